@@ -24,7 +24,7 @@ namespace PalroSelector
 
 		public int purposeofuse_palroPort = 50090;											// PALROのポート
 
-		private string	broadcastAddr = "255.255.255.255";	// 接続確認用のbroadcast先
+		private string	broadcastAddr = Environment.GetEnvironmentVariable("PALRO_BROADCAST_ADDR") ?? "255.255.255.255";	// 接続確認用のbroadcast先
 		private string	broadcastMsg = "REQ HOSTNAME";		// 接続確認用のメッセージ
 		private string	purposeofuseMsg = "REQ PURPOSEOFUSE";								// 出荷区分メッセージ
 		private string	checkauthMsg = "REQ CHECKAUTH"; // 認証確認メッセージ
@@ -727,7 +727,7 @@ namespace PalroSelector
 			int iRet = 1;
 
 			//PALROのTCPにつなげ、書き込みが出来るようにする。
-			if (this.loopCancel == false)
+			if (ignoreFlg || this.loopCancel == false)
 			{
 				try
 				{
@@ -745,7 +745,7 @@ namespace PalroSelector
 				}
 			}
 				
-			if (this.loopCancel == false)
+			if (ignoreFlg || this.loopCancel == false)
 			{
 				if (ignoreFlg || this.loopCancel == false)
 				{

@@ -788,7 +788,7 @@ namespace TinyCommandClient
 			string strParam = string.Empty;
 			// When ReplaceInvalidString returns true the handler stops here, so the line is not
 			// updated from this event.
-			if (ReplaceInvalidString(sender, e))
+			if (ReplaceInvalidString(sender, e, false))
 			{
 				return;
 			}

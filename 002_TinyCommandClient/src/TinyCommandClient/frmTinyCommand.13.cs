@@ -14,7 +14,6 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.Drawing.Drawing2D;
 
-using PALRO_API.GraphicUI.Object.ListAdapter;
 using Ionic.Zip;
 
 namespace TinyCommandClient

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Security.Cryptography;
 using Microsoft.VisualBasic.FileIO;
-using Palro.Selector;
 
 namespace TinyCommandClient
 {
@@ -307,7 +306,9 @@ namespace TinyCommandClient
             {
                 if (InvokeRequired)
                 {
-                    Invoke(new DrawSceListCallback(DrawSceList), showTodo);
+                    object[] args = { showTodo };
+                    Invoke(new DrawSceListCallback(DrawSceList), args);
+                    showTodo = (SHOW_TODO)args[0];
                 }
                 else
                 {

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-using TinyCommandClient.Algorithm;
 using TinyCommandClient.Properties;
 
 using Ionic.Zip;

@@ -3,7 +3,6 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Threading;
-using SceParseLib;
 using Ionic.Zip;
 
 namespace TinyCommandClient

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Palro.Util;
-using Palro.Messaging.Helpers;
 using System.IO;
 using Ionic.Zip;
 using System.Drawing.Imaging;
-using Palro.Messaging;
-using Palro.Messaging.Messages.Ext;
 
 namespace TinyCommandClient
 {

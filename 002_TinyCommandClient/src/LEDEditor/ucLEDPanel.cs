@@ -10,7 +10,7 @@ namespace LEDEditor
     /// <summary>
     /// ucLEDDrawPanel に対する概要の説明です。
     /// </summary>
-    public class ucLEDDrawPanel : System.Windows.Forms.UserControl
+    public class ucLEDPanel : System.Windows.Forms.UserControl
     {
         /// <summary>
         /// LEDラベル名
@@ -53,6 +53,24 @@ namespace LEDEditor
         /// 親フォーム
         /// </summary>
         public frmLEDEditor m_frmLEDEditor;
+
+        /// <summary>
+        /// Mainフォーム
+        /// </summary>
+        private TinyCommandClient.frmTinyCommand m_frmTinyCommand;
+
+        /// <summary>
+        /// LEDクリックで点灯状態が変わったときに発生します。
+        /// </summary>
+        public event EventHandler LEDClicked;
+
+        /// <summary>
+        /// Mainフォームを設定する
+        /// </summary>
+        public void setMainForm(TinyCommandClient.frmTinyCommand frm)
+        {
+            m_frmTinyCommand = frm;
+        }
 
         /// <summary>
         /// 必要なデザイナ変数です。
@@ -147,7 +165,7 @@ namespace LEDEditor
         /// <summary>
         /// ucLEDDrawPanel クラスの新しいインスタンスを初期化します。
         /// </summary>
-        public ucLEDDrawPanel()
+        public ucLEDPanel()
         {
             //
             // Windows フォーム デザイナ サポートに必要です。
@@ -541,7 +559,7 @@ namespace LEDEditor
         /// このコントロールの点灯状態をほかの描画コントロールへコピーする
         /// </summary>
         /// <param name="dest">コピー先のuc</param>
-        public void Copy(ref ucLEDDrawPanel dest)
+        public void Copy(ref ucLEDPanel dest)
         {
             // Cells are matched by Name, so dest must hold the same label names. Only LEDValue is
             // copied: neither the blink snapshot nor a redraw is carried over.
@@ -595,6 +613,10 @@ namespace LEDEditor
             if (ledLabel != null)
             {
                 ledLabel.ChangeLEDCell(); // LEDの状態変更
+                if (LEDClicked != null)
+                {
+                    LEDClicked(this, e);
+                }
             }
         }
 
