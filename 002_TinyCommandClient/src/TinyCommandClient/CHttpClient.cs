@@ -458,7 +458,9 @@ namespace TinyCommandClient
                 case frmTinyCommand.REQ_MODE_RELEASE_TODO:
                     foreach (string[] fields in Rows(reply))
                     {
-                        frm.m_todo_update_hist.todoInfo = ReadRelease(fields);
+                        frmTinyCommand.stTodoReleaseInfo hist = frm.m_todo_update_hist;
+                        hist.todoInfo = ReadRelease(fields);
+                        frm.m_todo_update_hist = hist;
                     }
                     break;
             }

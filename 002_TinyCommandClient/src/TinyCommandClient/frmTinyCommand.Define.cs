@@ -138,12 +138,10 @@ namespace TinyCommandClient
             move,
         }
 
-        // データ種別 (0:システム 2:ユーザー 3:編集可)
+        // データ種別 (0:システム、ほかはユーザー)
         internal enum eDataType
         {
             PALRO = 0,
-            USER = 2,
-            EDIT = 3,
         }
 
         internal enum CONNECT_INFO

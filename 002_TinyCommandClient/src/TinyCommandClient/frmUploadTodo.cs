@@ -42,7 +42,9 @@ namespace TinyCommandClient
         private void DrawRelease()
         {
             // 投稿済み(公開IDがある)なら公開・非公開を切り替えられる
-            btnPublic.Enabled = btnPrivate.Enabled = (TodoInfo != null && !string.IsNullOrEmpty(TodoInfo.ReleaseId));
+            bool bReleased = (TodoInfo != null && !string.IsNullOrEmpty(TodoInfo.ReleaseId));
+            btnPublic.Enabled = bReleased && (0 == TodoInfo.PublicFlg);
+            btnPrivate.Enabled = bReleased && (0 != TodoInfo.PublicFlg);
         }
 
         private void frmUploadTodo_Load(object sender, EventArgs e)
@@ -80,11 +82,19 @@ namespace TinyCommandClient
         private void btnPublic_Click(object sender, EventArgs e)
         {
             MainForm.ReleaseTodo(TodoInfo.ReleaseId, 1);
+            if (!ForcedClose)
+            {
+                DrawRelease();
+            }
         }
 
         private void btnPrivate_Click(object sender, EventArgs e)
         {
             MainForm.ReleaseTodo(TodoInfo.ReleaseId, 0);
+            if (!ForcedClose)
+            {
+                DrawRelease();
+            }
         }
     }
 }
