@@ -1,6 +1,7 @@
 // Stand-in for the robot (PALRO) on this machine: plays one robot on 127.0.0.1 for the client.
 // Its finder side (Finder.cs) answers PalroSelector; its HTTP side (HttpSide.cs) answers CHttpClient.
 // Usage: RobotStandIn.exe [host name] [robot name] [serial] [version] [data file] [--purpose=<answer>]
+//   the data file defaults to robot-data.txt beside the program.
 //   --purpose=<answer> makes the purpose-of-use check answer something other than OK (the robot is then not listed).
 using System;
 using System.Collections.Generic;
@@ -28,7 +29,7 @@ namespace RobotStandIn
                     pos.Add(arg);
                 }
             }
-            string[] defaults = { "palro-standin", "PALRO", "0000000001", "5.2.0", null };
+            string[] defaults = { "palro-standin", "PALRO", "0000000001", "5.2.0", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "robot-data.txt") };
             for (int i = pos.Count; i < defaults.Length; i++)
             {
                 pos.Add(defaults[i]);

@@ -408,7 +408,7 @@ namespace TinyCommandClient
         {
             if (grdSound != null)
             {
-                if (0 < grdSound.SelectedRows.Count)
+                if ((0 < grdSound.SelectedRows.Count) && (0 < dgvPrgList.SelectedRows.Count))
                 {
                     int idx = dgvPrgList.SelectedRows[0].Index;
 
