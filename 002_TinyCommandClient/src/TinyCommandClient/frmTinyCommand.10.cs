@@ -139,7 +139,7 @@ namespace TinyCommandClient
 			// grdExecApp.
 			if (grdExecApp != null)
 			{
-				if (0 < grdExecApp.SelectedRows.Count)
+				if ((0 < grdExecApp.SelectedRows.Count) && (0 < dgvPrgList.SelectedRows.Count))
 				{
 					int nIndex = dgvPrgList.SelectedRows[0].Index;
 

@@ -46,7 +46,7 @@ namespace TinyCommandClient
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.上へ移動ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.下へ移動ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.ツールTToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.接続CToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pALROと接続するToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pALROと切断するToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
@@ -273,7 +273,7 @@ namespace TinyCommandClient
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.ファイルFToolStripMenuItem,
             this.編集EToolStripMenuItem,
-            this.ツールTToolStripMenuItem,
+            this.接続CToolStripMenuItem,
             this.ヘルプHToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
@@ -441,16 +441,16 @@ namespace TinyCommandClient
             this.下へ移動ToolStripMenuItem.Text = "下へ移動";
             this.下へ移動ToolStripMenuItem.Click += new System.EventHandler(this.下へ移動ToolStripMenuItem_Click);
             // 
-            // ツールTToolStripMenuItem
+            // 接続CToolStripMenuItem
             // 
-            this.ツールTToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.接続CToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.pALROと接続するToolStripMenuItem,
             this.pALROと切断するToolStripMenuItem,
             this.toolStripSeparator5,
             this.設定SToolStripMenuItem});
-            this.ツールTToolStripMenuItem.Name = "ツールTToolStripMenuItem";
-            this.ツールTToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
-            this.ツールTToolStripMenuItem.Text = "ツール(&T)";
+            this.接続CToolStripMenuItem.Name = "接続CToolStripMenuItem";
+            this.接続CToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
+            this.接続CToolStripMenuItem.Text = "接続(&C)";
             // 
             // pALROと接続するToolStripMenuItem
             // 
@@ -475,7 +475,7 @@ namespace TinyCommandClient
             // 
             this.設定SToolStripMenuItem.Name = "設定SToolStripMenuItem";
             this.設定SToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
-            this.設定SToolStripMenuItem.Text = "設定(&S)";
+            this.設定SToolStripMenuItem.Text = "PALROと接続設定(&S)";
             this.設定SToolStripMenuItem.Click += new System.EventHandler(this.設定SToolStripMenuItem_Click);
             // 
             // ヘルプHToolStripMenuItem
@@ -874,6 +874,7 @@ namespace TinyCommandClient
             this.pnlQuestion.Name = "pnlQuestion";
             this.pnlQuestion.Size = new System.Drawing.Size(440, 594);
             this.pnlQuestion.TabIndex = 18;
+            this.pnlQuestion.Visible = false;
             // 
             // colTitle
             // 
@@ -1018,6 +1019,7 @@ namespace TinyCommandClient
             this.pnlMotion.Name = "pnlMotion";
             this.pnlMotion.Size = new System.Drawing.Size(440, 594);
             this.pnlMotion.TabIndex = 25;
+            this.pnlMotion.Visible = false;
             // 
             // label3
             // 
@@ -1153,6 +1155,7 @@ namespace TinyCommandClient
             this.pnlLed.Name = "pnlLed";
             this.pnlLed.Size = new System.Drawing.Size(440, 594);
             this.pnlLed.TabIndex = 33;
+            this.pnlLed.Visible = false;
             this.pnlLed.Paint += new System.Windows.Forms.PaintEventHandler(this.pnlLed_Paint);
             // 
             // pbPhoto
@@ -1194,6 +1197,7 @@ namespace TinyCommandClient
             this.pnlPhoto.Name = "pnlPhoto";
             this.pnlPhoto.Size = new System.Drawing.Size(440, 594);
             this.pnlPhoto.TabIndex = 37;
+            this.pnlPhoto.Visible = false;
             // 
             // label25
             // 
@@ -1220,6 +1224,7 @@ namespace TinyCommandClient
             this.pnlWalk.Name = "pnlWalk";
             this.pnlWalk.Size = new System.Drawing.Size(440, 594);
             this.pnlWalk.TabIndex = 40;
+            this.pnlWalk.Visible = false;
             // 
             // label22
             // 
@@ -1301,6 +1306,7 @@ namespace TinyCommandClient
             this.pnlTurn.Name = "pnlTurn";
             this.pnlTurn.Size = new System.Drawing.Size(440, 594);
             this.pnlTurn.TabIndex = 48;
+            this.pnlTurn.Visible = false;
             // 
             // cmbPause
             // 
@@ -1319,6 +1325,7 @@ namespace TinyCommandClient
             this.pnlPause.Name = "pnlPause";
             this.pnlPause.Size = new System.Drawing.Size(440, 594);
             this.pnlPause.TabIndex = 50;
+            this.pnlPause.Visible = false;
             // 
             // cmbVolume
             // 
@@ -1337,6 +1344,7 @@ namespace TinyCommandClient
             this.pnlVolume.Name = "pnlVolume";
             this.pnlVolume.Size = new System.Drawing.Size(440, 594);
             this.pnlVolume.TabIndex = 52;
+            this.pnlVolume.Visible = false;
             // 
             // txtTalk
             // 
@@ -1370,6 +1378,7 @@ namespace TinyCommandClient
             this.pnlTalk.Name = "pnlTalk";
             this.pnlTalk.Size = new System.Drawing.Size(440, 594);
             this.pnlTalk.TabIndex = 55;
+            this.pnlTalk.Visible = false;
             // 
             // txtGoto
             // 
@@ -1387,6 +1396,7 @@ namespace TinyCommandClient
             this.pnlGoto.Name = "pnlGoto";
             this.pnlGoto.Size = new System.Drawing.Size(440, 594);
             this.pnlGoto.TabIndex = 57;
+            this.pnlGoto.Visible = false;
             // 
             // cmbNeckPos
             // 
@@ -1456,6 +1466,7 @@ namespace TinyCommandClient
             this.pnlNeck.Name = "pnlNeck";
             this.pnlNeck.Size = new System.Drawing.Size(440, 594);
             this.pnlNeck.TabIndex = 64;
+            this.pnlNeck.Visible = false;
             // 
             // txtListen
             // 
@@ -1486,6 +1497,7 @@ namespace TinyCommandClient
             this.pnlListen.Name = "pnlListen";
             this.pnlListen.Size = new System.Drawing.Size(440, 594);
             this.pnlListen.TabIndex = 67;
+            this.pnlListen.Visible = false;
             // 
             // colSoundTitle
             // 
@@ -1557,6 +1569,7 @@ namespace TinyCommandClient
             this.pnlSound.Name = "pnlSound";
             this.pnlSound.Size = new System.Drawing.Size(440, 594);
             this.pnlSound.TabIndex = 70;
+            this.pnlSound.Visible = false;
             // 
             // colExecAppTitle
             // 
@@ -1593,6 +1606,7 @@ namespace TinyCommandClient
             this.pnlExecApp.Name = "pnlExecApp";
             this.pnlExecApp.Size = new System.Drawing.Size(440, 594);
             this.pnlExecApp.TabIndex = 72;
+            this.pnlExecApp.Visible = false;
             // 
             // pnlMenu
             // 
@@ -2129,7 +2143,7 @@ namespace TinyCommandClient
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
         private System.Windows.Forms.ToolStripMenuItem 上へ移動ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 下へ移動ToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem ツールTToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem 接続CToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem pALROと接続するToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem pALROと切断するToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
