@@ -1068,6 +1068,19 @@ namespace TinyCommandClient
         private void dgvPrgList_CurrentCellDirtyStateChanged(object sender, EventArgs e) {
         }
 
+        private void dgvPrgList_CellEndEdit(object sender, DataGridViewCellEventArgs e) {
+            // Mono keeps an edited new row new until its edit ends, and then moves the current
+            // cell on to the next new row; Windows leaves it on the edited row. When the user has
+            // gone on to the option panels, move it back.
+            if (e.RowIndex == dgvPrgList.NewRowIndex) {
+                BeginInvoke(new Action(delegate {
+                    if (!dgvPrgList.ContainsFocus && dgvPrgList.CurrentCell != null && dgvPrgList.CurrentCell.RowIndex == e.RowIndex + 1 && dgvPrgList.CurrentCell.RowIndex == dgvPrgList.NewRowIndex) {
+                        dgvPrgList.CurrentCell = dgvPrgList.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                    }
+                }));
+            }
+        }
+
 		/// <summary>
 		/// 接続
 		/// </summary>

@@ -494,10 +494,8 @@ namespace TinyCommandClient
                         // 削除された行を挿入
                         for (int i = 0; i < listHitoryML[iHistPosML].liPrePrgLine.Count; i++)
                         {
-                            // The inserted object array fills only the first two columns, so the
-                            // command goes into column 0 and the parameter into column 1.
                             dgvPrgList.Rows.Insert(listHitoryML[iHistPosML].iPreIndex + i,
-                                new object[] { listHitoryML[iHistPosML].liPrePrgLine[i].strCmd,
+                                new object[] { listHitoryML[iHistPosML].liPrePrgLine[i].strExecNo, listHitoryML[iHistPosML].liPrePrgLine[i].strCmd,
                                              listHitoryML[iHistPosML].liPrePrgLine[i].strPrm} );
                             dgvPrgList.Rows[listHitoryML[iHistPosML].iPreIndex + i].Selected = true;
                         }
@@ -539,7 +537,7 @@ namespace TinyCommandClient
                         for (int i = 0; i < listHitoryML[iHistPosML].liPrePrgLine.Count; i++)
                         {
                             dgvPrgList.Rows.Insert(listHitoryML[iHistPosML].iPreIndex + i,
-                                new object[] { listHitoryML[iHistPosML].liPrePrgLine[i].strCmd,
+                                new object[] { listHitoryML[iHistPosML].liPrePrgLine[i].strExecNo, listHitoryML[iHistPosML].liPrePrgLine[i].strCmd,
                                              listHitoryML[iHistPosML].liPrePrgLine[i].strPrm } );
                             dgvPrgList.Rows[listHitoryML[iHistPosML].iPreIndex + i].Selected = true;
                         }
@@ -586,7 +584,7 @@ namespace TinyCommandClient
                         for (int i = 0; i < listHitoryML[iHistPosML + 1].liAftPrgLine.Count; i++)
                         {
                             dgvPrgList.Rows.Insert(listHitoryML[iHistPosML + 1].iAftIndex + i,
-                                new object[] { listHitoryML[iHistPosML + 1].liAftPrgLine[i].strCmd,
+                                new object[] { listHitoryML[iHistPosML + 1].liAftPrgLine[i].strExecNo, listHitoryML[iHistPosML + 1].liAftPrgLine[i].strCmd,
                                              listHitoryML[iHistPosML + 1].liAftPrgLine[i].strPrm} );
                         }
                         dgvPrgList.ClearSelection();
@@ -637,7 +635,7 @@ namespace TinyCommandClient
                         for (int i = 0; i < listHitoryML[iHistPosML + 1].liAftPrgLine.Count; i++)
                         {
                             dgvPrgList.Rows.Insert(listHitoryML[iHistPosML + 1].iAftIndex + i,
-                                new object[] { listHitoryML[iHistPosML + 1].liAftPrgLine[i].strCmd,
+                                new object[] { listHitoryML[iHistPosML + 1].liAftPrgLine[i].strExecNo, listHitoryML[iHistPosML + 1].liAftPrgLine[i].strCmd,
                                              listHitoryML[iHistPosML + 1].liAftPrgLine[i].strPrm } );
                         }
                         dgvPrgList.ClearSelection();

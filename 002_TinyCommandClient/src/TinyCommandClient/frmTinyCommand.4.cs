@@ -354,7 +354,8 @@ namespace TinyCommandClient
                         m_strSelSceTitle = Path.GetFileNameWithoutExtension(m_dlgSceList.SelectedFileName);
 
                         txtSceTitle.Text = m_strSelSceTitle;
-                        OpenSceFile_2(m_dlgSceList.SelectedFileName);
+                        // Read as the ToDos from the robot are: the file Save writes has their form.
+                        DrawSceData(dgvPrgList, false, true, ref m_caiwa_info_list, ref m_line_info_list, ref m_image_info_list, m_dlgSceList.SelectedFileName);
 
                         InitActionInfo();
                         // -1 marks the action settings as unset because a local file carries none,

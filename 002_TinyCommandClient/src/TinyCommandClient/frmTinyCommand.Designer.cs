@@ -732,6 +732,7 @@ namespace TinyCommandClient
             this.dgvPrgList.TabIndex = 6;
             this.dgvPrgList.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvPrgList_CellClick);
             this.dgvPrgList.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvPrgList_CellDoubleClick);
+            this.dgvPrgList.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvPrgList_CellEndEdit);
             this.dgvPrgList.CellEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvPrgList_CellEnter);
             this.dgvPrgList.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvPrgList_CellMouseClick);
             this.dgvPrgList.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvPrgList_CellValueChanged);

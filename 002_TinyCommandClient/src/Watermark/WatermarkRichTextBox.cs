@@ -31,6 +31,10 @@ namespace Watermark
         /// ウォーターマークの表示色を保存するフィールド。
         /// </summary>
         private Color _WatermarkColor;
+        /// <summary>
+        /// TextChanged イベントの処理中であることを示すフラグ。
+        /// </summary>
+        private bool inTextChanged;
 
         /// <summary>
         /// WatermarkRichTextBox クラスの新しいインスタンスを初期化します。
@@ -79,6 +83,29 @@ namespace Watermark
             }
 
             base.OnModifiedChanged(e);
+        }
+
+        /// <summary>
+        /// TextChanged イベントを発生させます。イベント処理中にテキストを書き換えても再度は発生させません。
+        /// </summary>
+        /// <param name="e">空の EventArgs。</param>
+        protected override void OnTextChanged(EventArgs e)
+        {
+            // The form's handler rewrites the text it reads; on Windows that does not come back
+            // into the handler, on Mono every rewrite would.
+            if (inTextChanged)
+            {
+                return;
+            }
+            inTextChanged = true;
+            try
+            {
+                base.OnTextChanged(e);
+            }
+            finally
+            {
+                inTextChanged = false;
+            }
         }
 
         /// <summary>
@@ -155,19 +182,14 @@ namespace Watermark
             }
             set
             {
-                // With an empty watermark, an empty string is stored as ordinary text.
-                if (value == string.Empty && WatermarkText != string.Empty)
+                // With an empty watermark, or while the user is typing here, an empty string is
+                // stored as ordinary text.
+                if (value == string.Empty && WatermarkText != string.Empty && !this.Focused)
                 {
                     // ウォーターマークとして表示する。
                     this.empty = true;
                     base.ForeColor = this.WatermarkColor;
-
-                    // ウォータマーク表示の現在テキストを変更
-                    if (!this.Focused)
-                    {
-                        // コントロールにフォーカスがない
-                        base.Text = WatermarkText;
-                    }
+                    base.Text = WatermarkText;
                 }
                 else
                 {
@@ -218,6 +240,23 @@ namespace Watermark
 
         #endregion
 
+
+        /// <summary>
+        /// 選択範囲のフォントを取得または設定します。設定したフォントは複製して使うため、呼び出し元で破棄できます。
+        /// </summary>
+        public new Font SelectionFont
+        {
+            get
+            {
+                return base.SelectionFont;
+            }
+            set
+            {
+                // Windows copies the font into the control; Mono keeps the object itself, which the
+                // form disposes right after setting it.
+                base.SelectionFont = (value == null) ? null : (Font)value.Clone();
+            }
+        }
 
         #region WatermarkRichTextBox独自のプロパティ
 
