@@ -1544,6 +1544,9 @@ namespace TinyCommandClient
                 return;
             }
 
+            // The opened steps need the full command list, as the open label loads it.
+            SetExecCmdComboBox();
+
             //ToDoリスト画面を開く
             OpenSceList();
         }
@@ -1569,6 +1572,8 @@ namespace TinyCommandClient
             else
             {
                 UpdateFile(sender, e);
+                // Saved under its name, as 名前を付けて保存 marks it.
+                iSavePosML = iHistPosML;
             }
         }
     }

@@ -238,6 +238,8 @@ namespace TinyCommandClient
 			} else {
 				// ファイル名あり動作
 				this.UpdateFile(sender, e);
+				// Saved under its name, as 名前を付けて保存 marks it.
+				this.iSavePosML = this.iHistPosML;
 			}
 		}
 

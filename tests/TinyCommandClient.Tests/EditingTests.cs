@@ -1,0 +1,226 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TinyCommandClient.Tests
+{
+    // Writing a step program in the connected main window: the grid's editing tools, a question step
+    // saved to a .plr and opened again from the ToDo list's local-file choice, and a parameter check.
+    [Collection("Robot")]
+    public class EditingTests
+    {
+        // A program as the form's Save writes it: talk, a question whose yes answer jumps to 30, walk, end.
+        private const string PROGRAM =
+            "10\tTALK\thello\n" +
+            "20\tQUESTION\tsukidesuka,10000,10010\n" +
+            "10000\tTALK\tgood\n" +
+            "10001\tGOTO\t30\n" +
+            "10010\tTALK\tsorry\n" +
+            "10011\tGOTO\t40\n" +
+            "30\tWALK\t5\n" +
+            "40\tEND\t\n" +
+            "\n";
+
+        private sealed class Session
+        {
+            public ProgramHarness H;
+            public string OpenFile;
+            public DialogResult Answer = DialogResult.Yes;
+            public List<string> Messages = new List<string>();
+        }
+
+        // The window connected to the stand-in; its dialogs answered here: the ToDo list picks
+        // OpenFile as its local file, message boxes are noted and answered with Answer.
+        private static Session Start()
+        {
+            Session s = new Session();
+            s.H = ProgramHarness.Start(new string[0]);
+            s.H.Answer<Form>(delegate(Form f)
+            {
+                if (f == s.H.Form)
+                {
+                    return;
+                }
+                dlgSceList list = f as dlgSceList;
+                if (list != null && s.OpenFile != null)
+                {
+                    typeof(dlgSceList).GetProperty("SelectedFileName").SetValue(list, s.OpenFile);
+                    s.OpenFile = null;
+                    list.DialogResult = DialogResult.Yes;
+                }
+                else if ("MessageBoxForm" == f.GetType().Name)
+                {
+                    s.Messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                    f.DialogResult = s.Answer;
+                }
+                else
+                {
+                    f.DialogResult = DialogResult.No;
+                }
+            }, false);
+            Assert.True(s.H.WaitFor(f => f.m_bConnect));
+            return s;
+        }
+
+        private static string WriteProgram(string name, string text)
+        {
+            string path = Path.Combine(Path.GetTempPath(), name);
+            File.WriteAllText(path, text, new UTF8Encoding(false));
+            return path;
+        }
+
+        // The tool strip's and menus' items, clicked as a user would.
+        private static void Click(frmTinyCommand f, string name)
+        {
+            ToolStripItem item = AllControls(f).OfType<ToolStrip>().SelectMany(strip => AllItems(strip.Items)).First(i => i.Name == name);
+            item.PerformClick();
+        }
+
+        private static IEnumerable<ToolStripItem> AllItems(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                yield return item;
+                ToolStripDropDownItem menu = item as ToolStripDropDownItem;
+                if (menu != null)
+                {
+                    foreach (ToolStripItem child in AllItems(menu.DropDownItems))
+                    {
+                        yield return child;
+                    }
+                }
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in AllControls(c))
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        // 開く on the tool strip, then the ToDo list's local file.
+        private static void Open(Session s, string path)
+        {
+            s.OpenFile = path;
+            s.H.Ui(f => Click(f, "tsBtnOpen"));
+        }
+
+        private static DataGridView Grid(frmTinyCommand f)
+        {
+            return ProgramHarness.Find<DataGridView>(f, "dgvPrgList");
+        }
+
+        private static string[] Row(frmTinyCommand f, int i)
+        {
+            DataGridViewRow row = Grid(f).Rows[i];
+            return new[] { (string)row.Cells[0].Value, (string)row.Cells[1].Value, (string)row.Cells[2].Value };
+        }
+
+        private static void Select(frmTinyCommand f, int i)
+        {
+            Grid(f).CurrentCell = Grid(f).Rows[i].Cells[1];
+        }
+
+        // Insert, delete, undo and redo from the tool strip and the Edit menu on an opened program.
+        [Fact]
+        public void InsertAndDeleteAreUndoneAndRedone()
+        {
+            Session s = Start();
+            using (s.H)
+            {
+                Open(s, WriteProgram("i8-edit.plr", PROGRAM));
+                string[] walk = s.H.Ui(f => Row(f, 2));
+                Assert.Equal(new[] { "30", frmTinyCommand.EXEC_CMD_NAME_WALK, "5歩" }, walk);
+                int count = s.H.Ui(f => Grid(f).Rows.Count);
+
+                s.H.Ui(f => { Select(f, 2); Click(f, "tsBtnInsert"); });
+                Assert.Equal(count + 1, s.H.Ui(f => Grid(f).Rows.Count));
+                Assert.Equal(walk, s.H.Ui(f => Row(f, 3)));
+                s.H.Ui(f => Click(f, "tsBtnUndo"));
+                Assert.Equal(walk, s.H.Ui(f => Row(f, 2)));
+                s.H.Ui(f => Click(f, "やり直しRToolStripMenuItem"));
+                Assert.Equal(walk, s.H.Ui(f => Row(f, 3)));
+                s.H.Ui(f => Click(f, "元に戻すUToolStripMenuItem"));
+
+                s.H.Ui(f => { Select(f, 2); Click(f, "tsBtnDelete"); });
+                Assert.Equal(frmTinyCommand.EXEC_CMD_NAME_END, s.H.Ui(f => Row(f, 2))[1]);
+                s.H.Ui(f => Click(f, "tsBtnUndo"));
+                Assert.Equal(walk, s.H.Ui(f => Row(f, 2)));
+                Assert.Equal(count, s.H.Ui(f => Grid(f).Rows.Count));
+                s.H.Ui(f => Click(f, "tsBtnRedo"));
+                Assert.Equal(frmTinyCommand.EXEC_CMD_NAME_END, s.H.Ui(f => Row(f, 2))[1]);
+                s.Answer = DialogResult.No;
+            }
+        }
+
+        // A question step with its answers and jumps, its yes answer changed in the question panel,
+        // is saved to a .plr, the program is cleared, and the file opened again shows the same steps.
+        [Fact]
+        public void QuestionStepSurvivesSaveAndOpen()
+        {
+            Session s = Start();
+            using (s.H)
+            {
+                Open(s, WriteProgram("i8-question.plr", PROGRAM));
+                string saved = Path.Combine(Path.GetTempPath(), "i8-saved.plr");
+                File.Delete(saved);
+                string[][] rows = s.H.Ui(delegate(frmTinyCommand f)
+                {
+                    Select(f, 1);
+                    ProgramHarness.Find<TextBox>(f, "txtYes").Text = "great";
+                    f.strWorkFileName = saved;
+                    Click(f, "上書き保存SToolStripMenuItem");
+                    return Enumerable.Range(0, Grid(f).Rows.Count - 1).Select(i => Row(f, i)).ToArray();
+                });
+                Assert.Contains("10000\tTALK\tgreat\n", File.ReadAllText(saved));
+
+                s.H.Ui(f => Click(f, "tsBtnNew"));
+                Assert.Equal(1, s.H.Ui(f => Grid(f).Rows.Count));
+                Open(s, saved);
+
+                Assert.Equal(rows, s.H.Ui(f => Enumerable.Range(0, Grid(f).Rows.Count - 1).Select(i => Row(f, i)).ToArray()));
+                frmTinyCommand.stCaiwaInfo question = s.H.Ui(f => f.m_caiwa_info_list[1]);
+                Assert.Equal("sukidesuka", question.strQuestion);
+                Assert.Equal("great", question.strYes);
+                Assert.Equal("sorry", question.strNo);
+                Assert.Equal("30,40", question.strQuestionJump);
+                Assert.Empty(s.Messages);
+                s.Answer = DialogResult.No;
+            }
+        }
+
+        // A jump to a line that does not exist, typed in the jump panel, is refused when the ToDo is
+        // to be remembered: the row turns red and the program says what is wrong.
+        [Fact]
+        public void JumpToMissingLineIsRefused()
+        {
+            Session s = Start();
+            using (s.H)
+            {
+                Open(s, WriteProgram("i8-jump.plr", "10\tTALK\thello\n20\tGOTO\t10\n30\tEND\t\n\n"));
+                string text = s.H.Ui(delegate(frmTinyCommand f)
+                {
+                    Select(f, 1);
+                    ProgramHarness.Find<TextBox>(f, "txtGoto").Text = "99";
+                    typeof(frmTinyCommand).GetMethod("lblSaveFile_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(f, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                    return (string)Grid(f).Rows[1].Cells[2].Value;
+                });
+                Assert.Contains("99", text);
+                Assert.Equal(System.Drawing.Color.Red, s.H.Ui(f => Grid(f).Rows[1].DefaultCellStyle.ForeColor));
+                Assert.Equal(new[] { "設定内容に誤りがあります。\r\n赤文字で表示された設定内容を確認してください。" }, s.Messages);
+                s.Answer = DialogResult.No;
+            }
+        }
+    }
+}
