@@ -148,6 +148,8 @@ namespace TinyCommandClient.Tests
                 Assert.Equal(walk, s.H.Ui(f => Row(f, 3)));
                 s.H.Ui(f => Click(f, "tsBtnUndo"));
                 Assert.Equal(walk, s.H.Ui(f => Row(f, 2)));
+                // the steps' data below follows the rows back
+                Assert.Equal(frmTinyCommand.EXEC_CMD_NAME_END, s.H.Ui(f => f.m_line_info_list[3].strCmd));
                 s.H.Ui(f => Click(f, "やり直しRToolStripMenuItem"));
                 Assert.Equal(walk, s.H.Ui(f => Row(f, 3)));
                 s.H.Ui(f => Click(f, "元に戻すUToolStripMenuItem"));

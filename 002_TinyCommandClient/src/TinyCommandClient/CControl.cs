@@ -70,4 +70,28 @@ namespace TinyCommandClient
         }
     }
 
+    /// <summary>
+    /// 値が変わったときだけ CellValueChanged を起こすテキストセル
+    /// </summary>
+    public class CDataGridViewTextBoxCell : DataGridViewTextBoxCell
+    {
+        // Windows raises CellValueChanged only for a different value; Mono also for an equal one,
+        // which would put a change that is none into the undo history.
+        protected override bool SetValue(int rowIndex, object value)
+        {
+            return Equals(GetValue(rowIndex), value) || base.SetValue(rowIndex, value);
+        }
+    }
+
+    /// <summary>
+    /// 値が変わったときだけ CellValueChanged を起こすコンボボックスセル
+    /// </summary>
+    public class CDataGridViewComboBoxCell : DataGridViewComboBoxCell
+    {
+        protected override bool SetValue(int rowIndex, object value)
+        {
+            return Equals(GetValue(rowIndex), value) || base.SetValue(rowIndex, value);
+        }
+    }
+
 }

@@ -57,6 +57,9 @@ namespace TinyCommandClient
 					// kept. iRows holds the index from before the inserts.
 					dgvPrgList.Rows.Insert(wdvr.Index, liRowsBuf[rj].strExecNo, liRowsBuf[rj].strCmd, liRowsBuf[rj].strPrm);
 				}
+				// The steps' row data makes room for the pasted rows, as Insert does it.
+				InsertCaiwaInfo(iRows);
+				InsertLineInfo(iRows);
 
 				dgvPrgList.ClearSelection();
 				dgvPrgList.CurrentCell = dgvPrgList.Rows[iRows].Cells[dgvPrgList.CurrentCell.ColumnIndex];

@@ -484,6 +484,9 @@ namespace TinyCommandClient
                         {
                             dgvPrgList.Rows.RemoveAt(listHitoryML[iHistPosML].iAftIndex + i);
                         }
+                        // The steps' row data goes with the rows, as Delete does it.
+                        DeleteCaiwaInfo(listHitoryML[iHistPosML].iAftIndex, false);
+                        DeleteLineInfo(listHitoryML[iHistPosML].iAftIndex);
                         dgvPrgList.ClearSelection();
                         // Uses the current column index, so a current cell must exist; the row at
                         // iAftIndex must still exist after the removal.
@@ -491,6 +494,10 @@ namespace TinyCommandClient
                         dgvPrgList.Rows[listHitoryML[iHistPosML].iAftIndex].Selected = true;
                         break;
                     case eOperation.del:                    // 削除
+                        // The steps' row data makes room for the rows first: Mono already shows
+                        // the rows moved down while they are inserted.
+                        InsertCaiwaInfo(listHitoryML[iHistPosML].iPreIndex);
+                        InsertLineInfo(listHitoryML[iHistPosML].iPreIndex);
                         // 削除された行を挿入
                         for (int i = 0; i < listHitoryML[iHistPosML].liPrePrgLine.Count; i++)
                         {
@@ -587,6 +594,8 @@ namespace TinyCommandClient
                                 new object[] { listHitoryML[iHistPosML + 1].liAftPrgLine[i].strExecNo, listHitoryML[iHistPosML + 1].liAftPrgLine[i].strCmd,
                                              listHitoryML[iHistPosML + 1].liAftPrgLine[i].strPrm} );
                         }
+                        InsertCaiwaInfo(listHitoryML[iHistPosML + 1].iAftIndex);
+                        InsertLineInfo(listHitoryML[iHistPosML + 1].iAftIndex);
                         dgvPrgList.ClearSelection();
                         dgvPrgList.CurrentCell = dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iAftIndex].Cells[dgvPrgList.CurrentCell.ColumnIndex];
                         // 選択再設定
@@ -601,6 +610,8 @@ namespace TinyCommandClient
                         {
                             dgvPrgList.Rows.RemoveAt(listHitoryML[iHistPosML + 1].iPreIndex + i);
                         }
+                        DeleteCaiwaInfo(listHitoryML[iHistPosML + 1].iPreIndex, false);
+                        DeleteLineInfo(listHitoryML[iHistPosML + 1].iPreIndex);
                         dgvPrgList.ClearSelection();
                         dgvPrgList.CurrentCell = dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iPreIndex].Cells[dgvPrgList.CurrentCell.ColumnIndex];
                         dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iPreIndex].Selected = true;

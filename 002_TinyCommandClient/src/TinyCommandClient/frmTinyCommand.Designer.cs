@@ -694,6 +694,7 @@ namespace TinyCommandClient
             // 
             // clmNoStr
             // 
+            this.clmNoStr.CellTemplate = new TinyCommandClient.CDataGridViewTextBoxCell();
             this.clmNoStr.HeaderText = "行番号";
             this.clmNoStr.Name = "clmNoStr";
             this.clmNoStr.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
@@ -701,6 +702,7 @@ namespace TinyCommandClient
             // 
             // clmCmdStr
             // 
+            this.clmCmdStr.CellTemplate = new TinyCommandClient.CDataGridViewComboBoxCell();
             this.clmCmdStr.DisplayStyle = System.Windows.Forms.DataGridViewComboBoxDisplayStyle.Nothing;
             this.clmCmdStr.HeaderText = "動き";
             this.clmCmdStr.Name = "clmCmdStr";
@@ -708,6 +710,7 @@ namespace TinyCommandClient
             // 
             // clmPrmStr
             // 
+            this.clmPrmStr.CellTemplate = new TinyCommandClient.CDataGridViewTextBoxCell();
             this.clmPrmStr.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.clmPrmStr.HeaderText = "内容";
             this.clmPrmStr.Name = "clmPrmStr";

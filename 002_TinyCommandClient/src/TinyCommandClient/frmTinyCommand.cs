@@ -720,11 +720,6 @@ namespace TinyCommandClient
                 // 次のスクロールで、選択していた行に移動するための行番号
                 ind = ((DataGridViewRow)sortedList.GetByIndex(0)).Index;
 
-                // Per-row info is removed from the topmost deleted index before the rows
-                // themselves go, while indexes still refer to the old layout.
-                DeleteCaiwaInfo(ind, false);
-                DeleteLineInfo(ind);
-
                 // 該当行の削除
                 foreach (DataGridViewRow dgvrow in this.dgvPrgList.SelectedRows)
                 {
@@ -734,6 +729,11 @@ namespace TinyCommandClient
                     }
                     this.dgvPrgList.Rows.Remove(dgvrow);
                 }
+
+                // Per-row info is removed from the topmost deleted index once the rows are gone:
+                // Mono already selects the next row while removing, and shows it from this info.
+                DeleteCaiwaInfo(ind, false);
+                DeleteLineInfo(ind);
 
                 //スクロール
                 if (dgvPrgList.Rows.Count > ind)
