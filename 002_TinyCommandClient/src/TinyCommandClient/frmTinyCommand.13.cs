@@ -398,6 +398,7 @@ namespace TinyCommandClient
                 }
                 //2つ目のデータ
                 infos = (stMotInfo)mot_infos[1];
+                strStartTime = infos.strStartTime;
                 strExecTime = infos.strExecTime;
                 //「直前」がある場合は、最後の行(安定動作)の前までを前モーションデータとして保管しておく
                 if (3 <= mot_infos.Count)

@@ -909,9 +909,9 @@ namespace TinyCommandClient
             // colEdit
             // 
             this.colEdit.HeaderText = "編集";
+            this.colEdit.DefaultCellStyle.NullValue = global::TinyCommandClient.Properties.Resources.calender_edit;
             this.colEdit.Name = "colEdit";
             this.colEdit.ReadOnly = true;
-            this.colEdit.Visible = false;
             this.colEdit.Width = 40;
             // 
             // grdMotion
