@@ -305,7 +305,10 @@ namespace TinyCommandClient
                 m_frmUploadTodo.SelSceId = m_nSelSceId;
                 m_frmUploadTodo.Owner = this;
                 m_frmUploadTodo.StartPosition = FormStartPosition.CenterParent;
+                // The ToDo list holds bIsCmdExec; the dialog's UploadTodo and ReleaseTodo refuse while it is set.
+                bIsCmdExec = false;
                 m_frmUploadTodo.ShowDialog();
+                bIsCmdExec = true;
             }
             // The using block has disposed the form, so the field is cleared to stop later code
             // reaching a disposed dialog.
