@@ -23,8 +23,8 @@ namespace TinyCommandClient
 
         private void frmRepeatBarDisconnDlg_Activated(object sender, EventArgs e)
         {
-            // Activated can fire again on refocus, even inside the DoEvents loops below; the flag
-            // runs the disconnect sequence once.
+            // Hooked to Shown: Mono raises Activated only when a window manager reports the active
+            // window. The flag runs the disconnect sequence once.
             if (!m_bIsFormActived)
             {
                 m_bIsFormActived = true;
