@@ -720,7 +720,7 @@ namespace RobotStandIn
             {
                 using (Graphics g = Graphics.FromImage(bmp))
                 {
-                    g.Clear(Color.White);
+                    g.Clear(Color.LightSkyBlue);
                 }
                 bmp.Save(ms, ImageFormat.Jpeg);
                 return ms.ToArray();

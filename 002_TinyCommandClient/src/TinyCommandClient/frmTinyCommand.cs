@@ -416,6 +416,7 @@ namespace TinyCommandClient
 
             this.defaultCellStyle = this.dgvPrgList.DefaultCellStyle;
             this.previewCellStyle = new DataGridViewCellStyle();
+            this.previewCellStyle.Font = this.dgvPrgList.Font;
             this.previewCellStyle.SelectionBackColor = Color.FromArgb(255, 232, 166);
             this.previewCellStyle.SelectionForeColor = Color.Black;
             this.previewCellStyle.ForeColor = Color.Black;
