@@ -429,6 +429,8 @@ namespace TinyCommandClient
             dgvPrgList.Columns[0].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dgvPrgList.Columns[1].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dgvPrgList.Columns[2].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            // The start row is a row of its own: Mono shows no value in the new-row placeholder.
+            dgvPrgList.Rows.Add();
             dgvPrgList.Rows[0].Selected = true;
             dgvPrgList.Rows[0].Cells[1].Value = EXEC_CMD_NAME_INIT;
             this.liRowsBuf.Clear();
