@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using RobotStandIn;
@@ -125,6 +126,48 @@ namespace TinyCommandClient.Tests
                 Thread.Sleep(200);
             }
             return false;
+        }
+
+        // Mono shows file dialogs and message boxes as forms of its own types (CommonDialog.DialogForm,
+        // MessageBox.MessageBoxForm). Answers the next file dialog: path is typed into its file name box
+        // and its Open button pressed.
+        public void AnswerFileDialog(string path)
+        {
+            AnswerMono(typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic), delegate(Form f)
+            {
+                FileDialog dlg = (FileDialog)Field(f, f.GetType(), "owner");
+                ((ComboBox)Field(dlg, typeof(FileDialog), "fileNameComboBox")).Text = path;
+                ((Button)Field(dlg, typeof(FileDialog), "openSaveButton")).PerformClick();
+            });
+        }
+
+        // Answers the next message box with result; seen gets its text.
+        public void AnswerMessageBox(DialogResult result, Action<string> seen)
+        {
+            AnswerMono(typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic), delegate(Form f)
+            {
+                seen((string)Field(f, f.GetType(), "msgbox_text"));
+                f.DialogResult = result;
+            });
+        }
+
+        private void AnswerMono(Type type, Action<Form> answer)
+        {
+            lock (m_answers)
+            {
+                Action<Form> act = null;
+                act = delegate(Form f)
+                {
+                    m_answers.RemoveAll(kv => kv.Value == act);
+                    answer(f);
+                };
+                m_answers.Add(new KeyValuePair<Type, Action<Form>>(type, act));
+            }
+        }
+
+        private static object Field(object obj, Type type, string name)
+        {
+            return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
         }
 
         public static T Find<T>(Control parent, string name) where T : Control
