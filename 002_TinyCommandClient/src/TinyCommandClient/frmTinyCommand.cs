@@ -416,6 +416,7 @@ namespace TinyCommandClient
 
             this.defaultCellStyle = this.dgvPrgList.DefaultCellStyle;
             this.previewCellStyle = new DataGridViewCellStyle();
+            this.previewCellStyle.Font = this.dgvPrgList.Font;
             this.previewCellStyle.SelectionBackColor = Color.FromArgb(255, 232, 166);
             this.previewCellStyle.SelectionForeColor = Color.Black;
             this.previewCellStyle.ForeColor = Color.Black;
@@ -429,6 +430,8 @@ namespace TinyCommandClient
             dgvPrgList.Columns[0].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dgvPrgList.Columns[1].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dgvPrgList.Columns[2].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            // The start row is a row of its own: Mono shows no value in the new-row placeholder.
+            dgvPrgList.Rows.Add();
             dgvPrgList.Rows[0].Selected = true;
             dgvPrgList.Rows[0].Cells[1].Value = EXEC_CMD_NAME_INIT;
             this.liRowsBuf.Clear();
