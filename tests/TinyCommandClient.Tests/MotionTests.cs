@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -15,21 +14,6 @@ namespace TinyCommandClient.Tests
         private static void Click(frmTinyCommand f, string handler, object sender, EventArgs e)
         {
             typeof(frmTinyCommand).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { sender, e });
-        }
-
-        // Answers the message boxes (Mono's MessageBoxForm) with the given result and keeps their texts.
-        // (The answers run on the harness's timer, which does not tick again until they return: a click
-        // that opens a message box is posted with BeginInvoke.)
-        private static void AnswerMessageBoxes(ProgramHarness h, List<string> texts, DialogResult result)
-        {
-            h.Answer<Form>(d =>
-            {
-                if (d.GetType().Name == "MessageBoxForm")
-                {
-                    texts.Add((string)d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d));
-                    d.DialogResult = result;
-                }
-            }, false);
         }
 
         private static CDataGridViewRow MotionRow(frmTinyCommand f, string title)
@@ -52,24 +36,14 @@ namespace TinyCommandClient.Tests
             using (ProgramHarness h = ProgramHarness.Start(new string[0]))
             {
                 Assert.True(h.WaitFor(f => f.m_bConnect));
-                // The file dialog: the file name typed into its focused name box, then Open.
-                h.Answer<Form>(d =>
-                {
-                    if (d.Text == "PALROモーションファイル選択")
-                    {
-                        d.ActiveControl.Text = act;
-                        ((Button)d.AcceptButton).PerformClick();
-                    }
-                    else if (d.GetType().Name == "MessageBoxForm")
-                    {
-                        d.DialogResult = DialogResult.Yes;
-                    }
-                }, false);
-
+                h.AnswerFileDialog(act);
                 h.Ui(f => Click(f, "btnMotionUpload_Click", null, EventArgs.Empty));
                 Assert.Equal("testwave.act", h.Ui(f => MotionRow(f, "testwave")?.DataFile));
 
+                string strAsk = null;
+                h.AnswerMessageBox(DialogResult.Yes, text => strAsk = text);
                 h.Ui(f => ClickMotionCell(f, "testwave", "colDelete"));
+                Assert.Equal("「testwave」を削除しますか？", strAsk);
                 Assert.Null(h.Ui(f => MotionRow(f, "testwave")));
                 Assert.DoesNotContain(h.Ui(f => f.m_motion_info_list.Values.ToList()), m => m.strTitle == "testwave");
             }
@@ -83,21 +57,10 @@ namespace TinyCommandClient.Tests
             using (ProgramHarness h = ProgramHarness.Start(new string[0]))
             {
                 Assert.True(h.WaitFor(f => f.m_bConnect));
-                // The new motion (ID 0) is learned and saved; the reopened one is read and closed.
-                string[] reopened = null;
+                // The clicks are posted: the harness answers the message box of the save on its timer,
+                // which does not tick again while an answer runs.
                 h.Answer<dlgMotionEditor>(d =>
                 {
-                    if (d.Tag != null)
-                    {
-                        return;
-                    }
-                    d.Tag = "answered";
-                    if (0 < d.MotionId)
-                    {
-                        reopened = new string[] { d.MotionTitle, d.StartTime, d.ExecTime, d.Text };
-                        d.DialogResult = DialogResult.Cancel;
-                        return;
-                    }
                     ProgramHarness.Find<TextBox>(d, "txtTitle").Text = "testpose";
                     ProgramHarness.Find<NumericUpDown>(d, "numStartTime").Value = 500;
                     ProgramHarness.Find<NumericUpDown>(d, "numExecTime").Value = 1500;
@@ -106,14 +69,19 @@ namespace TinyCommandClient.Tests
                         ProgramHarness.Find<Button>(d, "btnLearnPose").PerformClick();
                         ProgramHarness.Find<Button>(d, "btnSave").PerformClick();
                     }));
-                }, false);
-                List<string> texts = new List<string>();
-                AnswerMessageBoxes(h, texts, DialogResult.OK);
-
+                });
+                string strSaved = null;
+                h.AnswerMessageBox(DialogResult.OK, text => strSaved = text);
                 h.Ui(f => Click(f, "lblCreateMotion_Click", null, EventArgs.Empty));
-                Assert.Contains("「testpose」を覚えました。", texts);
+                Assert.Equal("「testpose」を覚えました。", strSaved);
                 Assert.Equal(3, h.Ui(f => MotionRow(f, "testpose").DataType));
 
+                string[] reopened = null;
+                h.Answer<dlgMotionEditor>(d =>
+                {
+                    reopened = new string[] { d.MotionTitle, d.StartTime, d.ExecTime, d.Text };
+                    d.DialogResult = DialogResult.Cancel;
+                });
                 h.Ui(f => ClickMotionCell(f, "testpose", "colEdit"));
                 Assert.Equal(new string[] { "testpose", "500", "1500", "動作の編集" }, reopened);
             }
@@ -135,11 +103,11 @@ namespace TinyCommandClient.Tests
                         d.DialogResult = DialogResult.Cancel;
                     }));
                 });
-                List<string> texts = new List<string>();
-                AnswerMessageBoxes(h, texts, DialogResult.OK);
+                string strMsg = null;
+                h.AnswerMessageBox(DialogResult.OK, text => strMsg = text);
 
                 h.Ui(f => Click(f, "lblNewMotion_Click", null, EventArgs.Empty));
-                Assert.Equal(new string[] { "動きを記録できませんでした。" }, texts);
+                Assert.Equal("動きを記録できませんでした。", strMsg);
             }
         }
     }
