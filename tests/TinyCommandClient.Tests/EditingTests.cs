@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -24,47 +25,6 @@ namespace TinyCommandClient.Tests
             "30\tWALK\t5\n" +
             "40\tEND\t\n" +
             "\n";
-
-        private sealed class Session
-        {
-            public ProgramHarness H;
-            public string OpenFile;
-            public DialogResult Answer = DialogResult.Yes;
-            public List<string> Messages = new List<string>();
-        }
-
-        // The window connected to the stand-in; its dialogs answered here: the ToDo list picks
-        // OpenFile as its local file, message boxes are noted and answered with Answer.
-        private static Session Start()
-        {
-            Session s = new Session();
-            s.H = ProgramHarness.Start(new string[0]);
-            s.H.Answer<Form>(delegate(Form f)
-            {
-                if (f == s.H.Form)
-                {
-                    return;
-                }
-                dlgSceList list = f as dlgSceList;
-                if (list != null && s.OpenFile != null)
-                {
-                    typeof(dlgSceList).GetProperty("SelectedFileName").SetValue(list, s.OpenFile);
-                    s.OpenFile = null;
-                    list.DialogResult = DialogResult.Yes;
-                }
-                else if ("MessageBoxForm" == f.GetType().Name)
-                {
-                    s.Messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-                    f.DialogResult = s.Answer;
-                }
-                else
-                {
-                    f.DialogResult = DialogResult.No;
-                }
-            }, false);
-            Assert.True(s.H.WaitFor(f => f.m_bConnect));
-            return s;
-        }
 
         private static string WriteProgram(string name, string text)
         {
@@ -108,11 +68,12 @@ namespace TinyCommandClient.Tests
             }
         }
 
-        // 開く on the tool strip, then the ToDo list's local file.
-        private static void Open(Session s, string path)
+        // 開く on the tool strip, then the ToDo list's ファイル... and the file.
+        private static void Open(ProgramHarness h, string path)
         {
-            s.OpenFile = path;
-            s.H.Ui(f => Click(f, "tsBtnOpen"));
+            h.Answer<dlgSceList>(d => d.BeginInvoke(new Action(((Button)d.Controls.Find("btnFileOpen", true)[0]).PerformClick)));
+            h.AnswerFileDialog(path);
+            h.Ui(f => Click(f, "tsBtnOpen"));
         }
 
         private static DataGridView Grid(frmTinyCommand f)
@@ -135,33 +96,32 @@ namespace TinyCommandClient.Tests
         [Fact]
         public void InsertAndDeleteAreUndoneAndRedone()
         {
-            Session s = Start();
-            using (s.H)
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
             {
-                Open(s, WriteProgram("i8-edit.plr", PROGRAM));
-                string[] walk = s.H.Ui(f => Row(f, 2));
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Open(h, WriteProgram("i8-edit.plr", PROGRAM));
+                string[] walk = h.Ui(f => Row(f, 2));
                 Assert.Equal(new[] { "30", frmTinyCommand.EXEC_CMD_NAME_WALK, "5歩" }, walk);
-                int count = s.H.Ui(f => Grid(f).Rows.Count);
+                int count = h.Ui(f => Grid(f).Rows.Count);
 
-                s.H.Ui(f => { Select(f, 2); Click(f, "tsBtnInsert"); });
-                Assert.Equal(count + 1, s.H.Ui(f => Grid(f).Rows.Count));
-                Assert.Equal(walk, s.H.Ui(f => Row(f, 3)));
-                s.H.Ui(f => Click(f, "tsBtnUndo"));
-                Assert.Equal(walk, s.H.Ui(f => Row(f, 2)));
+                h.Ui(f => { Select(f, 2); Click(f, "tsBtnInsert"); });
+                Assert.Equal(count + 1, h.Ui(f => Grid(f).Rows.Count));
+                Assert.Equal(walk, h.Ui(f => Row(f, 3)));
+                h.Ui(f => Click(f, "tsBtnUndo"));
+                Assert.Equal(walk, h.Ui(f => Row(f, 2)));
                 // the steps' data below follows the rows back
-                Assert.Equal(frmTinyCommand.EXEC_CMD_NAME_END, s.H.Ui(f => f.m_line_info_list[3].strCmd));
-                s.H.Ui(f => Click(f, "やり直しRToolStripMenuItem"));
-                Assert.Equal(walk, s.H.Ui(f => Row(f, 3)));
-                s.H.Ui(f => Click(f, "元に戻すUToolStripMenuItem"));
+                Assert.Equal(frmTinyCommand.EXEC_CMD_NAME_END, h.Ui(f => f.m_line_info_list[3].strCmd));
+                h.Ui(f => Click(f, "やり直しRToolStripMenuItem"));
+                Assert.Equal(walk, h.Ui(f => Row(f, 3)));
+                h.Ui(f => Click(f, "元に戻すUToolStripMenuItem"));
 
-                s.H.Ui(f => { Select(f, 2); Click(f, "tsBtnDelete"); });
-                Assert.Equal(frmTinyCommand.EXEC_CMD_NAME_END, s.H.Ui(f => Row(f, 2))[1]);
-                s.H.Ui(f => Click(f, "tsBtnUndo"));
-                Assert.Equal(walk, s.H.Ui(f => Row(f, 2)));
-                Assert.Equal(count, s.H.Ui(f => Grid(f).Rows.Count));
-                s.H.Ui(f => Click(f, "tsBtnRedo"));
-                Assert.Equal(frmTinyCommand.EXEC_CMD_NAME_END, s.H.Ui(f => Row(f, 2))[1]);
-                s.Answer = DialogResult.No;
+                h.Ui(f => { Select(f, 2); Click(f, "tsBtnDelete"); });
+                Assert.Equal(frmTinyCommand.EXEC_CMD_NAME_END, h.Ui(f => Row(f, 2))[1]);
+                h.Ui(f => Click(f, "tsBtnUndo"));
+                Assert.Equal(walk, h.Ui(f => Row(f, 2)));
+                Assert.Equal(count, h.Ui(f => Grid(f).Rows.Count));
+                h.Ui(f => Click(f, "tsBtnRedo"));
+                Assert.Equal(frmTinyCommand.EXEC_CMD_NAME_END, h.Ui(f => Row(f, 2))[1]);
             }
         }
 
@@ -170,13 +130,13 @@ namespace TinyCommandClient.Tests
         [Fact]
         public void QuestionStepSurvivesSaveAndOpen()
         {
-            Session s = Start();
-            using (s.H)
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
             {
-                Open(s, WriteProgram("i8-question.plr", PROGRAM));
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Open(h, WriteProgram("i8-question.plr", PROGRAM));
                 string saved = Path.Combine(Path.GetTempPath(), "i8-saved.plr");
                 File.Delete(saved);
-                string[][] rows = s.H.Ui(delegate(frmTinyCommand f)
+                string[][] rows = h.Ui(delegate(frmTinyCommand f)
                 {
                     Select(f, 1);
                     ProgramHarness.Find<TextBox>(f, "txtYes").Text = "great";
@@ -186,18 +146,16 @@ namespace TinyCommandClient.Tests
                 });
                 Assert.Contains("10000\tTALK\tgreat\n", File.ReadAllText(saved));
 
-                s.H.Ui(f => Click(f, "tsBtnNew"));
-                Assert.Equal(1, s.H.Ui(f => Grid(f).Rows.Count));
-                Open(s, saved);
+                h.Ui(f => Click(f, "tsBtnNew"));
+                Assert.Equal(1, h.Ui(f => Grid(f).Rows.Count));
+                Open(h, saved);
 
-                Assert.Equal(rows, s.H.Ui(f => Enumerable.Range(0, Grid(f).Rows.Count - 1).Select(i => Row(f, i)).ToArray()));
-                frmTinyCommand.stCaiwaInfo question = s.H.Ui(f => f.m_caiwa_info_list[1]);
+                Assert.Equal(rows, h.Ui(f => Enumerable.Range(0, Grid(f).Rows.Count - 1).Select(i => Row(f, i)).ToArray()));
+                frmTinyCommand.stCaiwaInfo question = h.Ui(f => f.m_caiwa_info_list[1]);
                 Assert.Equal("sukidesuka", question.strQuestion);
                 Assert.Equal("great", question.strYes);
                 Assert.Equal("sorry", question.strNo);
                 Assert.Equal("30,40", question.strQuestionJump);
-                Assert.Empty(s.Messages);
-                s.Answer = DialogResult.No;
             }
         }
 
@@ -206,11 +164,13 @@ namespace TinyCommandClient.Tests
         [Fact]
         public void JumpToMissingLineIsRefused()
         {
-            Session s = Start();
-            using (s.H)
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
             {
-                Open(s, WriteProgram("i8-jump.plr", "10\tTALK\thello\n20\tGOTO\t10\n30\tEND\t\n\n"));
-                string text = s.H.Ui(delegate(frmTinyCommand f)
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Open(h, WriteProgram("i8-jump.plr", "10\tTALK\thello\n20\tGOTO\t10\n30\tEND\t\n\n"));
+                string strMsg = null;
+                h.AnswerMessageBox(DialogResult.OK, t => strMsg = t);
+                string text = h.Ui(delegate(frmTinyCommand f)
                 {
                     Select(f, 1);
                     ProgramHarness.Find<TextBox>(f, "txtGoto").Text = "99";
@@ -219,9 +179,8 @@ namespace TinyCommandClient.Tests
                     return (string)Grid(f).Rows[1].Cells[2].Value;
                 });
                 Assert.Contains("99", text);
-                Assert.Equal(System.Drawing.Color.Red, s.H.Ui(f => Grid(f).Rows[1].DefaultCellStyle.ForeColor));
-                Assert.Equal(new[] { "設定内容に誤りがあります。\r\n赤文字で表示された設定内容を確認してください。" }, s.Messages);
-                s.Answer = DialogResult.No;
+                Assert.Equal(System.Drawing.Color.Red, h.Ui(f => Grid(f).Rows[1].DefaultCellStyle.ForeColor));
+                Assert.Equal("設定内容に誤りがあります。\r\n赤文字で表示された設定内容を確認してください。", strMsg);
             }
         }
     }
