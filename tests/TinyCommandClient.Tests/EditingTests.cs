@@ -125,6 +125,23 @@ namespace TinyCommandClient.Tests
             }
         }
 
+        // A step moved up takes its settings along, and undo moves them back.
+        [Fact]
+        public void MovedStepKeepsItsSettings()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Open(h, WriteProgram("i8-move.plr", PROGRAM));
+                h.Ui(f => { Select(f, 2); Click(f, "tsBtnUp"); });
+                Assert.Equal(frmTinyCommand.EXEC_CMD_NAME_WALK, h.Ui(f => f.m_line_info_list[1].strCmd));
+                Assert.Equal("sukidesuka", h.Ui(f => f.m_caiwa_info_list[2].strQuestion));
+                h.Ui(f => Click(f, "tsBtnUndo"));
+                Assert.Equal(frmTinyCommand.EXEC_CMD_NAME_WALK, h.Ui(f => f.m_line_info_list[2].strCmd));
+                Assert.Equal("sukidesuka", h.Ui(f => f.m_caiwa_info_list[1].strQuestion));
+            }
+        }
+
         // A question step with its answers and jumps, its yes answer changed in the question panel,
         // is saved to a .plr, the program is cleared, and the file opened again shows the same steps.
         [Fact]
@@ -147,7 +164,7 @@ namespace TinyCommandClient.Tests
                 Assert.Contains("10000\tTALK\tgreat\n", File.ReadAllText(saved));
 
                 h.Ui(f => Click(f, "tsBtnNew"));
-                Assert.Equal(1, h.Ui(f => Grid(f).Rows.Count));
+                Assert.Equal(2, h.Ui(f => Grid(f).Rows.Count));
                 Open(h, saved);
 
                 Assert.Equal(rows, h.Ui(f => Enumerable.Range(0, Grid(f).Rows.Count - 1).Select(i => Row(f, i)).ToArray()));

@@ -76,7 +76,7 @@ namespace TinyCommandClient.Tests
                 Assert.Contains("「あいさつ」を覚えました。", messages);
 
                 h.Ui(f => Click(f, "lblNewFile"));
-                Assert.Empty(h.Ui(f => Steps(f)));
+                Assert.Equal(new[] { frmTinyCommand.EXEC_CMD_NAME_INIT + "|" }, h.Ui(f => Steps(f)));
                 Assert.Equal("", h.Ui(f => f.m_action_info.strCondition));
 
                 h.Ui(f => Click(f, "lblOpenFile"));

@@ -158,6 +158,9 @@ namespace TinyCommandClient
 				iHistPosML++;
 
 
+				// The selection follows the removed rows before the row data is moved, and its
+				// handler would write the panel into the wrong step's data.
+				dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
 				//行削除
 				foreach (DataGridViewRow rcRow3 in dgvPrgList.SelectedRows)
 				{
@@ -177,7 +180,9 @@ namespace TinyCommandClient
 					// insert already counts the earlier ones. Selecting rows 3 and 5 gives inserts
 					// at 2 and 4, and each row ends one place above where it was.
 					dgvPrgList.Rows.Insert(((int)stList.GetKey(rj) - (iPreIndex - iAftIndex)), strExecNo, strCmd, strPrm);
+					SwapRowInfo((int)stList.GetKey(rj) - 1, (int)stList.GetKey(rj));
 				}
+				dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
 				//行挿入
 				dgvPrgList.ClearSelection();
 				dgvPrgList.CurrentCell = dgvPrgList.Rows[(int)stList.GetKey(0) - (iPreIndex - iAftIndex)].Cells[dgvPrgList.CurrentCell.ColumnIndex];
@@ -269,6 +274,9 @@ namespace TinyCommandClient
 				listHitoryML.Add(stHist);
 				iHistPosML++;
 
+				// The selection follows the removed rows before the row data is moved, and its
+				// handler would write the panel into the wrong step's data.
+				dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
 				//行削除
 				foreach (DataGridViewRow rcRow3 in dgvPrgList.SelectedRows)
 				{
@@ -287,6 +295,12 @@ namespace TinyCommandClient
 					// was at 4 above them.
 					dgvPrgList.Rows.Insert(((int)stList.GetKey(rj) - (iPreIndex - iAftIndex)), strExecNo, strCmd, strPrm);
 				}
+				// The steps' row data moves with the rows, the lowest row first.
+				for (int rj = stList.Count - 1; rj >= 0; rj--)
+				{
+					SwapRowInfo((int)stList.GetKey(rj), (int)stList.GetKey(rj) + 1);
+				}
+				dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
 				//行挿入
 				dgvPrgList.ClearSelection();
 				dgvPrgList.CurrentCell = dgvPrgList.Rows[(int)stList.GetKey(0) - (iPreIndex - iAftIndex)].Cells[dgvPrgList.CurrentCell.ColumnIndex];
@@ -300,6 +314,36 @@ namespace TinyCommandClient
 				}
 			}
 			UpdateTitle();
+		}
+
+		// Swaps the steps' row data of two rows, as a move swaps the rows.
+		private void SwapRowInfo(int nRow1, int nRow2)
+		{
+			stLineInfo line_info1, line_info2;
+			bool bLine1 = m_line_info_list.TryGetValue(nRow1, out line_info1);
+			bool bLine2 = m_line_info_list.TryGetValue(nRow2, out line_info2);
+			m_line_info_list.Remove(nRow1);
+			m_line_info_list.Remove(nRow2);
+			if (bLine1) m_line_info_list[nRow2] = line_info1;
+			if (bLine2) m_line_info_list[nRow1] = line_info2;
+			stCaiwaInfo caiwa_info1, caiwa_info2;
+			bool bCaiwa1 = m_caiwa_info_list.TryGetValue(nRow1, out caiwa_info1);
+			bool bCaiwa2 = m_caiwa_info_list.TryGetValue(nRow2, out caiwa_info2);
+			m_caiwa_info_list.Remove(nRow1);
+			m_caiwa_info_list.Remove(nRow2);
+			if (bCaiwa1) m_caiwa_info_list[nRow2] = caiwa_info1;
+			if (bCaiwa2) m_caiwa_info_list[nRow1] = caiwa_info2;
+		}
+
+		// Moves the row data of nCount rows from nFrom to nTo, one place up or down, by the swaps
+		// Up and Down make.
+		private void MoveRowInfo(int nFrom, int nTo, int nCount)
+		{
+			for (int i = 0; i < nCount; i++)
+			{
+				int nRow = (nFrom < nTo) ? nFrom + nCount - 1 - i : nFrom + i;
+				SwapRowInfo(nRow, nRow + nTo - nFrom);
+			}
 		}
 
 		private void btnRun_Click(object sender, EventArgs e)

@@ -1430,6 +1430,8 @@ namespace TinyCommandClient
 
             // すべての行をクリアする
             dgvPrgList.Rows.Clear();
+            // The start row is a row of its own, as on Load: Mono shows no value in the new-row placeholder.
+            dgvPrgList.Rows.Add();
 
             // 初期表示する
             strWorkFileName = "";

@@ -532,6 +532,8 @@ namespace TinyCommandClient
                         dgvPrgList.Rows[listHitoryML[iHistPosML].iPreIndex].Selected = true;
                         break;
                     case eOperation.move:                   // 移動
+                        // As in Up and Down, the selection's handler waits for the row data.
+                        dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
                         // 移動した行を削除
                         for (int i = listHitoryML[iHistPosML].liPrePrgLine.Count - 1; i >= 0; i--)
                         {
@@ -539,6 +541,9 @@ namespace TinyCommandClient
                             // inserting the originals back at their old position.
                             dgvPrgList.Rows.RemoveAt(listHitoryML[iHistPosML].iAftIndex + i);
                         }
+                        // The steps' row data moves back before the rows are inserted and selected,
+                        // as Up and Down swap it.
+                        MoveRowInfo(listHitoryML[iHistPosML].iAftIndex, listHitoryML[iHistPosML].iPreIndex, listHitoryML[iHistPosML].liPrePrgLine.Count);
 
                         // 移動された行を挿入
                         for (int i = 0; i < listHitoryML[iHistPosML].liPrePrgLine.Count; i++)
@@ -548,6 +553,7 @@ namespace TinyCommandClient
                                              listHitoryML[iHistPosML].liPrePrgLine[i].strPrm } );
                             dgvPrgList.Rows[listHitoryML[iHistPosML].iPreIndex + i].Selected = true;
                         }
+                        dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
                         dgvPrgList.ClearSelection();
                         dgvPrgList.CurrentCell = dgvPrgList.Rows[listHitoryML[iHistPosML].iPreIndex].Cells[dgvPrgList.CurrentCell.ColumnIndex];
 
@@ -634,6 +640,7 @@ namespace TinyCommandClient
                         dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iAftIndex].Selected = true;
                         break;
                     case eOperation.move:                   // 移動
+                        dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
                         // 移動の取り消し
                         // 移動前の行を削除
                         for (int i = listHitoryML[iHistPosML + 1].liAftPrgLine.Count - 1; i >= 0; i--)
@@ -642,6 +649,7 @@ namespace TinyCommandClient
                             // liAftPrgLine, so both lists must have the same length.
                             dgvPrgList.Rows.RemoveAt(listHitoryML[iHistPosML + 1].iPreIndex + i);
                         }
+                        MoveRowInfo(listHitoryML[iHistPosML + 1].iPreIndex, listHitoryML[iHistPosML + 1].iAftIndex, listHitoryML[iHistPosML + 1].liAftPrgLine.Count);
                         // 移動後の行を挿入
                         for (int i = 0; i < listHitoryML[iHistPosML + 1].liAftPrgLine.Count; i++)
                         {
@@ -649,6 +657,7 @@ namespace TinyCommandClient
                                 new object[] { listHitoryML[iHistPosML + 1].liAftPrgLine[i].strExecNo, listHitoryML[iHistPosML + 1].liAftPrgLine[i].strCmd,
                                              listHitoryML[iHistPosML + 1].liAftPrgLine[i].strPrm } );
                         }
+                        dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
                         dgvPrgList.ClearSelection();
                         dgvPrgList.CurrentCell = dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iAftIndex].Cells[dgvPrgList.CurrentCell.ColumnIndex];
 
