@@ -319,20 +319,20 @@ namespace TinyCommandClient
 		// Swaps the steps' row data of two rows, as a move swaps the rows.
 		private void SwapRowInfo(int nRow1, int nRow2)
 		{
-			SwapEntry(m_line_info_list, nRow1, nRow2);
-			SwapEntry(m_caiwa_info_list, nRow1, nRow2);
-		}
-
-		// Swaps the entries of two keys, where they exist.
-		private static void SwapEntry<T>(IDictionary<int, T> list, int nKey1, int nKey2)
-		{
-			T value1, value2;
-			bool b1 = list.TryGetValue(nKey1, out value1);
-			bool b2 = list.TryGetValue(nKey2, out value2);
-			list.Remove(nKey1);
-			list.Remove(nKey2);
-			if (b1) list[nKey2] = value1;
-			if (b2) list[nKey1] = value2;
+			stLineInfo line_info1, line_info2;
+			bool bLine1 = m_line_info_list.TryGetValue(nRow1, out line_info1);
+			bool bLine2 = m_line_info_list.TryGetValue(nRow2, out line_info2);
+			m_line_info_list.Remove(nRow1);
+			m_line_info_list.Remove(nRow2);
+			if (bLine1) m_line_info_list[nRow2] = line_info1;
+			if (bLine2) m_line_info_list[nRow1] = line_info2;
+			stCaiwaInfo caiwa_info1, caiwa_info2;
+			bool bCaiwa1 = m_caiwa_info_list.TryGetValue(nRow1, out caiwa_info1);
+			bool bCaiwa2 = m_caiwa_info_list.TryGetValue(nRow2, out caiwa_info2);
+			m_caiwa_info_list.Remove(nRow1);
+			m_caiwa_info_list.Remove(nRow2);
+			if (bCaiwa1) m_caiwa_info_list[nRow2] = caiwa_info1;
+			if (bCaiwa2) m_caiwa_info_list[nRow1] = caiwa_info2;
 		}
 
 		// Moves the row data of nCount rows from nFrom to nTo, one place up or down, by the swaps
