@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -35,6 +36,28 @@ namespace TinyCommandClient.Tests
                 h.Answer<dlgDisconnectMsgBox>(d => { bAsked = true; d.DialogResult = DialogResult.No; });
                 h.Robot.Stop();
                 Assert.True(h.WaitFor(f => bAsked && !f.m_bConnect, 20));
+            }
+        }
+
+        // A new address in the connection settings while connected: the settings disconnect on purpose, so the
+        // health check stops and no lost-link prompt comes, even after two of its 3 s intervals.
+        [Fact]
+        public void NewAddressInTheSettingsDisconnectsWithoutALostLinkPrompt()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect && !f.m_bInConnect));
+                bool bAsked = false;
+                h.Answer<dlgDisconnectMsgBox>(d => { bAsked = true; d.DialogResult = DialogResult.No; });
+                h.Answer<frmSettingDlg>(delegate(frmSettingDlg d)
+                {
+                    ProgramHarness.Find<TextBox>(d, "txtHost").Text = "localhost";
+                    ProgramHarness.Find<Button>(d, "btnOK").PerformClick();
+                });
+                h.Ui(f => EditingTests.Click(f, "設定SToolStripMenuItem"));
+                Thread.Sleep(7000);
+                Assert.False(bAsked);
+                Assert.False(h.Ui(f => f.m_bConnect || f.m_tmA.Enabled));
             }
         }
     }

@@ -34,7 +34,7 @@ namespace TinyCommandClient.Tests
         }
 
         // The tool strip's and menus' items, clicked as a user would.
-        private static void Click(frmTinyCommand f, string name)
+        internal static void Click(frmTinyCommand f, string name)
         {
             ToolStripItem item = AllControls(f).OfType<ToolStrip>().SelectMany(strip => AllItems(strip.Items)).First(i => i.Name == name);
             item.PerformClick();

@@ -36,6 +36,9 @@ namespace TinyCommandClient
                     {
                         dlg.ShowDialog();
                     }
+                    // The dialog ended the robot side: the main window only stops its timers and shows disconnected
+                    m_clsActiveManager.MainFrame.m_bFirstConnected = false;
+                    m_clsActiveManager.MainFrame.Disconnect();
                 }
                 m_clsActiveManager.HttpClient.SetHost(strHost);
 

@@ -12,7 +12,7 @@ namespace TinyCommandClient {
         /// <summary>
         /// 接続を切断する
         /// </summary>
-        private void Disconnect() {
+        internal void Disconnect() {
             // Guards against re-entry: the DoEvents loops below pump messages, so a click or timer
             // tick can call Disconnect again while it is still waiting. The flag is cleared only
             // at the very end.
