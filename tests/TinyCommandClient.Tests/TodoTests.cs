@@ -86,7 +86,8 @@ namespace TinyCommandClient.Tests
             }
         }
 
-        // With room for one ToDo on the robot, remembering a second one says there are too many.
+        // With room for one ToDo on the robot, remembering a second one says there are too many, also when the
+        // current cell is still on the grid's new row, as a user leaves it after adding steps.
         [Fact]
         public void TooManyToDosIsSaid()
         {
@@ -97,7 +98,13 @@ namespace TinyCommandClient.Tests
                 Assert.True(h.WaitFor(f => f.m_bConnect));
                 List<string> messages = AnswerMessages(h);
                 h.Ui(f => { Write(f, "おはよう"); Click(f, "lblSaveFile"); });
-                h.Ui(f => { Write(f, "おやすみ"); Click(f, "lblSaveFile"); });
+                h.Ui(delegate(frmTinyCommand f)
+                {
+                    Write(f, "おやすみ");
+                    DataGridView grid = ProgramHarness.Find<DataGridView>(f, "dgvPrgList");
+                    grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[1];
+                    Click(f, "lblSaveFile");
+                });
 
                 Assert.Equal(2, messages.Count);
                 Assert.Equal("「おはよう」を覚えました。", messages[0]);

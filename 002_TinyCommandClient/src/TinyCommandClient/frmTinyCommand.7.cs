@@ -452,6 +452,10 @@ namespace TinyCommandClient
 
         private void SetDefaultCellStyle()
         {
+            if (0 == dgvPrgList.SelectedRows.Count)
+            {
+                return;
+            }
             dgvPrgList.SelectedRows[0].Cells[1].Style.SelectionForeColor = cmdCellStyle.SelectionForeColor;
         }
 
