@@ -26,6 +26,9 @@ namespace TinyCommandClient.Tests
             "40\tEND\t\n" +
             "\n";
 
+        // Four steps with parameters, as the form saves them.
+        private const string STEPS = "10\tTALK\thello robot\n20\tPAUSE\t1\n30\tNECKSP\t0,0,-1,0\n40\tVOLUME\t8\n\n";
+
         private static string WriteProgram(string name, string text)
         {
             string path = Path.Combine(Path.GetTempPath(), name);
@@ -92,6 +95,14 @@ namespace TinyCommandClient.Tests
             Grid(f).CurrentCell = Grid(f).Rows[i].Cells[1];
         }
 
+        // The program as 上書き保存 saves it.
+        private static string Saved(frmTinyCommand f)
+        {
+            f.strWorkFileName = Path.Combine(Path.GetTempPath(), "i17-saved.plr");
+            Click(f, "上書き保存SToolStripMenuItem");
+            return File.ReadAllText(f.strWorkFileName);
+        }
+
         // Insert, delete, undo and redo from the tool strip and the Edit menu on an opened program.
         [Fact]
         public void InsertAndDeleteAreUndoneAndRedone()
@@ -122,6 +133,40 @@ namespace TinyCommandClient.Tests
                 Assert.Equal(count, h.Ui(f => Grid(f).Rows.Count));
                 h.Ui(f => Click(f, "tsBtnRedo"));
                 Assert.Equal(frmTinyCommand.EXEC_CMD_NAME_END, h.Ui(f => Row(f, 2))[1]);
+            }
+        }
+
+        // Two steps deleted together come back with one undo, their parameters too, and redo deletes them again.
+        [Fact]
+        public void DeletedStepsComeBackWithOneUndo()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Open(h, WriteProgram("i17-delete.plr", STEPS));
+                string deleted = STEPS.Replace("10\tTALK\thello robot\n20\tPAUSE\t1\n", "");
+                h.Ui(f => { Select(f, 0); Grid(f).Rows[1].Selected = true; Click(f, "tsBtnDelete"); });
+                Assert.Equal(deleted, h.Ui(f => Saved(f)));
+                h.Ui(f => Click(f, "tsBtnUndo"));
+                Assert.Equal(STEPS, h.Ui(f => Saved(f)));
+                h.Ui(f => Click(f, "tsBtnRedo"));
+                Assert.Equal(deleted, h.Ui(f => Saved(f)));
+            }
+        }
+
+        // Two steps copied and pasted above a third keep their parameters and are numbered in between;
+        // one undo takes both away.
+        [Fact]
+        public void PastedStepsKeepTheirParametersAndGoWithOneUndo()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Open(h, WriteProgram("i17-paste.plr", STEPS));
+                h.Ui(f => { Select(f, 0); Grid(f).Rows[1].Selected = true; Click(f, "tsBtnCopy"); Select(f, 2); Click(f, "tsBtnPaste"); });
+                Assert.Equal(STEPS.Replace("30\t", "21\tTALK\thello robot\n22\tPAUSE\t1\n30\t"), h.Ui(f => Saved(f)));
+                h.Ui(f => Click(f, "tsBtnUndo"));
+                Assert.Equal(STEPS, h.Ui(f => Saved(f)));
             }
         }
 

@@ -39,6 +39,8 @@ namespace TinyCommandClient
 					clsRow.strExecNo = liRowsBuf[rj].strExecNo;
 					clsRow.strCmd = liRowsBuf[rj].strCmd;
 					clsRow.strPrm = liRowsBuf[rj].strPrm;
+					clsRow.lineInfo = liRowsBuf[rj].lineInfo;
+					clsRow.caiwaInfo = liRowsBuf[rj].caiwaInfo;
 					stHist.liAftPrgLine.Add(clsRow);
 				}
 				stHist.bAddrow = false;
@@ -50,23 +52,30 @@ namespace TinyCommandClient
 
 				wdvr = stList.GetByIndex(0) as DataGridViewRow;
 				int		iRows = wdvr.Index;
+				// As in Up and Down, the selection's handler waits for the row data.
+				dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
 				for (int rj = 0; rj < liRowsBuf.Count(); rj++)
 				{
 					// Each insert lands above wdvr and pushes its index down by one. The next
 					// buffered row therefore goes below the previous one, and the buffer order is
 					// kept. iRows holds the index from before the inserts.
 					dgvPrgList.Rows.Insert(wdvr.Index, liRowsBuf[rj].strExecNo, liRowsBuf[rj].strCmd, liRowsBuf[rj].strPrm);
+					// Each pasted row gets a row-data slot, with the copied step's row data.
+					InsertCaiwaInfo(iRows + rj);
+					InsertLineInfo(iRows + rj);
+					SetRowInfo(iRows + rj, liRowsBuf[rj]);
 				}
-				// The steps' row data makes room for the pasted rows, as Insert does it.
-				InsertCaiwaInfo(iRows);
-				InsertLineInfo(iRows);
+				dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
 
+				// Selected, the pasted steps get their numbers, which belong to the paste's history entry.
+				m_bInHistry = true;
 				dgvPrgList.ClearSelection();
 				dgvPrgList.CurrentCell = dgvPrgList.Rows[iRows].Cells[dgvPrgList.CurrentCell.ColumnIndex];
 				for (int rj = 0; rj < liRowsBuf.Count(); rj++)
 				{
 					dgvPrgList.Rows[iRows + rj].Selected = true;
 				}
+				m_bInHistry = false;
 				if (dgvPrgList.Rows.Count > wdvr.Index)
 				{
 					dgvPrgList.FirstDisplayedScrollingRowIndex = wdvr.Index;
@@ -333,6 +342,26 @@ namespace TinyCommandClient
 			m_caiwa_info_list.Remove(nRow2);
 			if (bCaiwa1) m_caiwa_info_list[nRow2] = caiwa_info1;
 			if (bCaiwa2) m_caiwa_info_list[nRow1] = caiwa_info2;
+		}
+
+		// Takes the row data of the step at nRow along with its program line.
+		private void GetRowInfo(int nRow, ref stPrgLine line)
+		{
+			line.lineInfo = m_line_info_list.ContainsKey(nRow) ? m_line_info_list[nRow] : (stLineInfo?)null;
+			line.caiwaInfo = m_caiwa_info_list.ContainsKey(nRow) ? m_caiwa_info_list[nRow] : (stCaiwaInfo?)null;
+		}
+
+		// Gives the step at nRow the row data that its program line took along. A line without a
+		// number (a pasted step) leaves the step unnumbered, to be numbered when it is selected.
+		private void SetRowInfo(int nRow, stPrgLine line)
+		{
+			if (line.lineInfo.HasValue)
+			{
+				stLineInfo line_info = line.lineInfo.Value;
+				if (string.IsNullOrEmpty(line.strExecNo)) line_info.nExecNo = 0;
+				m_line_info_list[nRow] = line_info;
+			}
+			if (line.caiwaInfo.HasValue) m_caiwa_info_list[nRow] = line.caiwaInfo.Value;
 		}
 
 		// Moves the row data of nCount rows from nFrom to nTo, one place up or down, by the swaps

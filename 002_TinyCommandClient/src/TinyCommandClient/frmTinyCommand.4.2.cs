@@ -479,14 +479,20 @@ namespace TinyCommandClient
                 switch (listHitoryML[iHistPosML].ope)
                 {
                     case eOperation.add:                    // 追加
+                        // As in Up and Down, the selection's handler waits for the row data.
+                        dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
                         // 追加された行を削除
                         for (int i = listHitoryML[iHistPosML].liAftPrgLine.Count - 1; i >= 0; i--)
                         {
                             dgvPrgList.Rows.RemoveAt(listHitoryML[iHistPosML].iAftIndex + i);
                         }
-                        // The steps' row data goes with the rows, as Delete does it.
-                        DeleteCaiwaInfo(listHitoryML[iHistPosML].iAftIndex, false);
-                        DeleteLineInfo(listHitoryML[iHistPosML].iAftIndex);
+                        // The steps' row data goes with the rows, one slot a row, as Delete does it.
+                        for (int i = 0; i < listHitoryML[iHistPosML].liAftPrgLine.Count; i++)
+                        {
+                            DeleteCaiwaInfo(listHitoryML[iHistPosML].iAftIndex, false);
+                            DeleteLineInfo(listHitoryML[iHistPosML].iAftIndex);
+                        }
+                        dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
                         dgvPrgList.ClearSelection();
                         // Uses the current column index, so a current cell must exist; the row at
                         // iAftIndex must still exist after the removal.
@@ -494,18 +500,24 @@ namespace TinyCommandClient
                         dgvPrgList.Rows[listHitoryML[iHistPosML].iAftIndex].Selected = true;
                         break;
                     case eOperation.del:                    // 削除
-                        // The steps' row data makes room for the rows first: Mono already shows
-                        // the rows moved down while they are inserted.
-                        InsertCaiwaInfo(listHitoryML[iHistPosML].iPreIndex);
-                        InsertLineInfo(listHitoryML[iHistPosML].iPreIndex);
+                        dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
+                        // The steps' row data makes room for the rows, one slot a row, and each
+                        // row gets back the row data that it took along when it was deleted.
+                        for (int i = 0; i < listHitoryML[iHistPosML].liPrePrgLine.Count; i++)
+                        {
+                            InsertCaiwaInfo(listHitoryML[iHistPosML].iPreIndex);
+                            InsertLineInfo(listHitoryML[iHistPosML].iPreIndex);
+                        }
                         // 削除された行を挿入
                         for (int i = 0; i < listHitoryML[iHistPosML].liPrePrgLine.Count; i++)
                         {
                             dgvPrgList.Rows.Insert(listHitoryML[iHistPosML].iPreIndex + i,
                                 new object[] { listHitoryML[iHistPosML].liPrePrgLine[i].strExecNo, listHitoryML[iHistPosML].liPrePrgLine[i].strCmd,
                                              listHitoryML[iHistPosML].liPrePrgLine[i].strPrm} );
+                            SetRowInfo(listHitoryML[iHistPosML].iPreIndex + i, listHitoryML[iHistPosML].liPrePrgLine[i]);
                             dgvPrgList.Rows[listHitoryML[iHistPosML].iPreIndex + i].Selected = true;
                         }
+                        dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
                         dgvPrgList.ClearSelection();
                         dgvPrgList.CurrentCell = dgvPrgList.Rows[listHitoryML[iHistPosML].iPreIndex].Cells[dgvPrgList.CurrentCell.ColumnIndex];
 
@@ -593,15 +605,21 @@ namespace TinyCommandClient
                 switch (listHitoryML[iHistPosML + 1].ope)
                 {
                     case eOperation.add:                    // 追加
+                        dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
+                        for (int i = 0; i < listHitoryML[iHistPosML + 1].liAftPrgLine.Count; i++)
+                        {
+                            InsertCaiwaInfo(listHitoryML[iHistPosML + 1].iAftIndex);
+                            InsertLineInfo(listHitoryML[iHistPosML + 1].iAftIndex);
+                        }
                         // 行挿入　リバースにしているので上から挿入
                         for (int i = 0; i < listHitoryML[iHistPosML + 1].liAftPrgLine.Count; i++)
                         {
                             dgvPrgList.Rows.Insert(listHitoryML[iHistPosML + 1].iAftIndex + i,
                                 new object[] { listHitoryML[iHistPosML + 1].liAftPrgLine[i].strExecNo, listHitoryML[iHistPosML + 1].liAftPrgLine[i].strCmd,
                                              listHitoryML[iHistPosML + 1].liAftPrgLine[i].strPrm} );
+                            SetRowInfo(listHitoryML[iHistPosML + 1].iAftIndex + i, listHitoryML[iHistPosML + 1].liAftPrgLine[i]);
                         }
-                        InsertCaiwaInfo(listHitoryML[iHistPosML + 1].iAftIndex);
-                        InsertLineInfo(listHitoryML[iHistPosML + 1].iAftIndex);
+                        dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
                         dgvPrgList.ClearSelection();
                         dgvPrgList.CurrentCell = dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iAftIndex].Cells[dgvPrgList.CurrentCell.ColumnIndex];
                         // 選択再設定
@@ -611,13 +629,18 @@ namespace TinyCommandClient
                         }
                         break;
                     case eOperation.del:                    // 削除
+                        dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
                         // 削除　リバースにしているので下から消していく
                         for (int i = listHitoryML[iHistPosML + 1].liPrePrgLine.Count - 1; i >= 0; i--)
                         {
                             dgvPrgList.Rows.RemoveAt(listHitoryML[iHistPosML + 1].iPreIndex + i);
                         }
-                        DeleteCaiwaInfo(listHitoryML[iHistPosML + 1].iPreIndex, false);
-                        DeleteLineInfo(listHitoryML[iHistPosML + 1].iPreIndex);
+                        for (int i = 0; i < listHitoryML[iHistPosML + 1].liPrePrgLine.Count; i++)
+                        {
+                            DeleteCaiwaInfo(listHitoryML[iHistPosML + 1].iPreIndex, false);
+                            DeleteLineInfo(listHitoryML[iHistPosML + 1].iPreIndex);
+                        }
+                        dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
                         dgvPrgList.ClearSelection();
                         dgvPrgList.CurrentCell = dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iPreIndex].Cells[dgvPrgList.CurrentCell.ColumnIndex];
                         dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iPreIndex].Selected = true;

@@ -94,6 +94,9 @@ namespace TinyCommandClient
             public string strExecNo;
             public string strCmd;
             public string strPrm;
+            // The step's row data, where a copied or deleted step takes it along (GetRowInfo)
+            public stLineInfo? lineInfo;
+            public stCaiwaInfo? caiwaInfo;
         }
 
         // 編集モーション情報

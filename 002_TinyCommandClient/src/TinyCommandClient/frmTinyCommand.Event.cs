@@ -918,10 +918,11 @@ namespace TinyCommandClient {
                 line_info.strDispText = string.Empty;
             }
             // An existing row entry is replaced whole, so its parameters and display text are
-            // reset.
+            // reset, except the parameters of a pasted step, which holds this command already.
             if (!m_line_info_list.ContainsKey(nRow)) {
                 m_line_info_list.Add(nRow, line_info);
             } else {
+                if (strCmd == m_line_info_list[nRow].strCmd) line_info.strParam = m_line_info_list[nRow].strParam;
                 m_line_info_list[nRow] = line_info;
             }
 

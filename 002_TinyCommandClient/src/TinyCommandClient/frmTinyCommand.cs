@@ -589,7 +589,7 @@ namespace TinyCommandClient
                 hst.bAddrow = false;
 
                 // 最新作業目の設定
-                stPrgLine li;
+                stPrgLine li = new stPrgLine();
                 for (int i = 0; i < sortedList.Count; i++)
                 {
                     sortedList.GetByIndex(i);
@@ -622,9 +622,12 @@ namespace TinyCommandClient
                 }
 
                 // Per-row info is shifted from the topmost selected index, the position where the
-                // new rows start.
-                InsertCaiwaInfo(iPreBottomIndex);
-                InsertLineInfo(iPreBottomIndex);
+                // new rows start, one slot a new row.
+                for (int i = 0; i < sortedList.Count; i++)
+                {
+                    InsertCaiwaInfo(iPreBottomIndex);
+                    InsertLineInfo(iPreBottomIndex);
+                }
 
                 // 挿入した行を選択する
                 this.dgvPrgList.ClearSelection();
@@ -710,6 +713,7 @@ namespace TinyCommandClient
                     li.strExecNo = (string)dgvrowDel.Cells[0].Value;
                     li.strCmd = (string)dgvrowDel.Cells[1].Value;
                     li.strPrm = (string)dgvrowDel.Cells[2].Value;
+                    GetRowInfo(dgvrowDel.Index, ref li);
                     hst.liPrePrgLine.Add(li);
                 }
                 hst.liAftPrgLine = null;
@@ -723,6 +727,17 @@ namespace TinyCommandClient
                 // 次のスクロールで、選択していた行に移動するための行番号
                 ind = ((DataGridViewRow)sortedList.GetByIndex(0)).Index;
 
+                // As in Up and Down: the selection follows the removed rows before the row data is
+                // removed, and its handler would write the panel into the wrong step's data.
+                this.dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
+                // Per-row info of each deleted row is removed, the lowest row first, while indexes
+                // still refer to the old layout.
+                for (int i = sortedList.Count - 1; i >= 0; i--)
+                {
+                    DeleteCaiwaInfo((int)sortedList.GetKey(i), false);
+                    DeleteLineInfo((int)sortedList.GetKey(i));
+                }
+
                 // 該当行の削除
                 foreach (DataGridViewRow dgvrow in this.dgvPrgList.SelectedRows)
                 {
@@ -732,11 +747,9 @@ namespace TinyCommandClient
                     }
                     this.dgvPrgList.Rows.Remove(dgvrow);
                 }
-
-                // Per-row info is removed from the topmost deleted index once the rows are gone:
-                // Mono already selects the next row while removing, and shows it from this info.
-                DeleteCaiwaInfo(ind, false);
-                DeleteLineInfo(ind);
+                this.dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
+                // The panel shows the step now selected.
+                DrawSelectedCommandController();
 
                 //スクロール
                 if (dgvPrgList.Rows.Count > ind)
@@ -764,12 +777,14 @@ namespace TinyCommandClient
                 for (int i = 0; i < sortedList.Count; i++)
                 {
                     dgvRow = (DataGridViewRow)sortedList.GetByIndex(i);
-                    stPrgLine stRow;
+                    stPrgLine stRow = new stPrgLine();
                     // The execution number is left blank in the buffer; only command and parameter
                     // are copied.
                     stRow.strExecNo = string.Empty;
                     stRow.strCmd = (string)dgvRow.Cells[1].Value;
                     stRow.strPrm = (string)dgvRow.Cells[2].Value;
+                    // The step's parameters are in its row data, which the paste gives to the pasted row.
+                    GetRowInfo(dgvRow.Index, ref stRow);
                     this.liRowsBuf.Add(stRow);
                 }
             }
