@@ -61,8 +61,7 @@ namespace TinyCommandClient
 					// kept. iRows holds the index from before the inserts.
 					dgvPrgList.Rows.Insert(wdvr.Index, liRowsBuf[rj].strExecNo, liRowsBuf[rj].strCmd, liRowsBuf[rj].strPrm);
 					// Each pasted row gets a row-data slot, with the copied step's row data.
-					InsertCaiwaInfo(iRows + rj);
-					InsertLineInfo(iRows + rj);
+					InsertRowInfo(iRows + rj, 1);
 					SetRowInfo(iRows + rj, liRowsBuf[rj]);
 				}
 				dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
@@ -342,6 +341,26 @@ namespace TinyCommandClient
 			m_caiwa_info_list.Remove(nRow2);
 			if (bCaiwa1) m_caiwa_info_list[nRow2] = caiwa_info1;
 			if (bCaiwa2) m_caiwa_info_list[nRow1] = caiwa_info2;
+		}
+
+		// Makes room in the steps' row data for nCount rows inserted at nRow, one slot a row.
+		private void InsertRowInfo(int nRow, int nCount)
+		{
+			for (int i = 0; i < nCount; i++)
+			{
+				InsertCaiwaInfo(nRow);
+				InsertLineInfo(nRow);
+			}
+		}
+
+		// Removes the steps' row data of nCount rows removed from nRow, one slot a row.
+		private void DeleteRowInfo(int nRow, int nCount)
+		{
+			for (int i = 0; i < nCount; i++)
+			{
+				DeleteCaiwaInfo(nRow, false);
+				DeleteLineInfo(nRow);
+			}
 		}
 
 		// Takes the row data of the step at nRow along with its program line.

@@ -487,11 +487,7 @@ namespace TinyCommandClient
                             dgvPrgList.Rows.RemoveAt(listHitoryML[iHistPosML].iAftIndex + i);
                         }
                         // The steps' row data goes with the rows, one slot a row, as Delete does it.
-                        for (int i = 0; i < listHitoryML[iHistPosML].liAftPrgLine.Count; i++)
-                        {
-                            DeleteCaiwaInfo(listHitoryML[iHistPosML].iAftIndex, false);
-                            DeleteLineInfo(listHitoryML[iHistPosML].iAftIndex);
-                        }
+                        DeleteRowInfo(listHitoryML[iHistPosML].iAftIndex, listHitoryML[iHistPosML].liAftPrgLine.Count);
                         dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
                         dgvPrgList.ClearSelection();
                         // Uses the current column index, so a current cell must exist; the row at
@@ -503,11 +499,7 @@ namespace TinyCommandClient
                         dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
                         // The steps' row data makes room for the rows, one slot a row, and each
                         // row gets back the row data that it took along when it was deleted.
-                        for (int i = 0; i < listHitoryML[iHistPosML].liPrePrgLine.Count; i++)
-                        {
-                            InsertCaiwaInfo(listHitoryML[iHistPosML].iPreIndex);
-                            InsertLineInfo(listHitoryML[iHistPosML].iPreIndex);
-                        }
+                        InsertRowInfo(listHitoryML[iHistPosML].iPreIndex, listHitoryML[iHistPosML].liPrePrgLine.Count);
                         // 削除された行を挿入
                         for (int i = 0; i < listHitoryML[iHistPosML].liPrePrgLine.Count; i++)
                         {
@@ -606,11 +598,7 @@ namespace TinyCommandClient
                 {
                     case eOperation.add:                    // 追加
                         dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
-                        for (int i = 0; i < listHitoryML[iHistPosML + 1].liAftPrgLine.Count; i++)
-                        {
-                            InsertCaiwaInfo(listHitoryML[iHistPosML + 1].iAftIndex);
-                            InsertLineInfo(listHitoryML[iHistPosML + 1].iAftIndex);
-                        }
+                        InsertRowInfo(listHitoryML[iHistPosML + 1].iAftIndex, listHitoryML[iHistPosML + 1].liAftPrgLine.Count);
                         // 行挿入　リバースにしているので上から挿入
                         for (int i = 0; i < listHitoryML[iHistPosML + 1].liAftPrgLine.Count; i++)
                         {
@@ -635,11 +623,7 @@ namespace TinyCommandClient
                         {
                             dgvPrgList.Rows.RemoveAt(listHitoryML[iHistPosML + 1].iPreIndex + i);
                         }
-                        for (int i = 0; i < listHitoryML[iHistPosML + 1].liPrePrgLine.Count; i++)
-                        {
-                            DeleteCaiwaInfo(listHitoryML[iHistPosML + 1].iPreIndex, false);
-                            DeleteLineInfo(listHitoryML[iHistPosML + 1].iPreIndex);
-                        }
+                        DeleteRowInfo(listHitoryML[iHistPosML + 1].iPreIndex, listHitoryML[iHistPosML + 1].liPrePrgLine.Count);
                         dgvPrgList.SelectionChanged += dgvPrgList_SelectionChanged;
                         dgvPrgList.ClearSelection();
                         dgvPrgList.CurrentCell = dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iPreIndex].Cells[dgvPrgList.CurrentCell.ColumnIndex];

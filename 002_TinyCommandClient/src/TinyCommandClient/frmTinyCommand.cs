@@ -623,11 +623,7 @@ namespace TinyCommandClient
 
                 // Per-row info is shifted from the topmost selected index, the position where the
                 // new rows start, one slot a new row.
-                for (int i = 0; i < sortedList.Count; i++)
-                {
-                    InsertCaiwaInfo(iPreBottomIndex);
-                    InsertLineInfo(iPreBottomIndex);
-                }
+                InsertRowInfo(iPreBottomIndex, sortedList.Count);
 
                 // 挿入した行を選択する
                 this.dgvPrgList.ClearSelection();
@@ -734,8 +730,7 @@ namespace TinyCommandClient
                 // still refer to the old layout.
                 for (int i = sortedList.Count - 1; i >= 0; i--)
                 {
-                    DeleteCaiwaInfo((int)sortedList.GetKey(i), false);
-                    DeleteLineInfo((int)sortedList.GetKey(i));
+                    DeleteRowInfo((int)sortedList.GetKey(i), 1);
                 }
 
                 // 該当行の削除
