@@ -27,7 +27,7 @@ namespace TinyCommandClient.Tests
             "\n";
 
         // Four steps with parameters, as the form saves them.
-        private const string STEPS = "10\tTALK\thello robot\n20\tPAUSE\t1\n30\tNECKSP\t0,0,-1,0\n40\tVOLUME\t8\n\n";
+        private const string STEPS = "10\tTALK\thello robot\n20\tPAUSE\t1\n30\tNECKSP\t-45,-60,-1,0\n40\tVOLUME\t8\n\n";
 
         private static string WriteProgram(string name, string text)
         {
@@ -151,6 +151,22 @@ namespace TinyCommandClient.Tests
                 Assert.Equal(STEPS, h.Ui(f => Saved(f)));
                 h.Ui(f => Click(f, "tsBtnRedo"));
                 Assert.Equal(deleted, h.Ui(f => Saved(f)));
+            }
+        }
+
+        // A neck angle chosen in the panel is recorded, and undo gives the step its angle back, also while
+        // the flag of a step just made in the grid's new row is still set.
+        [Fact]
+        public void AngleChosenInThePanelIsUndone()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Open(h, WriteProgram("i20-neck.plr", STEPS));
+                h.Ui(f => { Select(f, 2); f.m_bAddNewRow = true; ProgramHarness.Find<ComboBox>(f, "cmbUpDown").SelectedIndex = 5; });
+                Assert.Equal(STEPS.Replace("-45,", "-40,"), h.Ui(f => Saved(f)));
+                h.Ui(f => Click(f, "tsBtnUndo"));
+                Assert.Equal(STEPS, h.Ui(f => Saved(f)));
             }
         }
 

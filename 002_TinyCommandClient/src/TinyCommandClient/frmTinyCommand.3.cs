@@ -80,6 +80,9 @@ namespace TinyCommandClient
 						// パラメータ列 の場合は記録しておいた入力前パラメータ(PrePrm)を変更前内容第三要素に設定
 						OneLine.strPrm = this.m_dgvEditPrmBuf;
 					}
+					// The step's row data, which the panel has already changed, comes from its buffer.
+					OneLine.lineInfo = this.m_dgvEditRowBuf.lineInfo;
+					OneLine.caiwaInfo = this.m_dgvEditRowBuf.caiwaInfo;
 					HistoryML.liPrePrgLine.Add(OneLine);
 
 					// 変更後データを作成
@@ -93,13 +96,17 @@ namespace TinyCommandClient
 					AftOneLine.strCmd = (string)this.dgvPrgList.SelectedRows[0].Cells[1].Value;
 					// 変更後内容第三要素に入力後パラメータ(AftPrm)を設定
 					AftOneLine.strPrm = (string)this.dgvPrgList.SelectedRows[0].Cells[2].Value;
+					// The row data as the panel left it, which is also the next entry's before-value.
+					this.GetRowInfo(HistoryML.iAftIndex, ref AftOneLine);
+					this.GetRowInfo(HistoryML.iAftIndex, ref this.m_dgvEditRowBuf);
 					// Once this entry is built, redo entries after iHistPosML are dropped. With
 					// Count 5 and iHistPosML 2, entries 3 and 4 go. With iHistPosML at Count - 1,
 					// nothing is removed.
 					HistoryML.liAftPrgLine.Add(AftOneLine);
 				
 					// 新規行かどうかを履歴データに突っ込む
-					HistoryML.bAddrow = this.m_bAddNewRow;
+					// A row added from the grid's new row is the last one; the flag belongs to no other row.
+					HistoryML.bAddrow = this.m_bAddNewRow && HistoryML.iPreIndex == this.dgvPrgList.NewRowIndex - 1;
 
 					// 「やり直す」スタックがもし残っていれば捨てる
 					this.listHitoryML.RemoveRange(iHistPosML + 1, this.listHitoryML.Count - (iHistPosML + 1));
@@ -165,7 +172,12 @@ namespace TinyCommandClient
             this.m_dgvEditCmdBuf = cmd;
             this.m_dgvEditPrmBuf = prm;
 
+            // What showing the step's panel writes into the grid belongs to no history entry.
+            var bInHistry = this.m_bInHistry;
+            this.m_bInHistry = true;
             this.UpdateReference(cmd);
+            this.m_bInHistry = bInHistry;
+            this.GetRowInfo(this.dgvPrgList.SelectedRows[0].Index, ref this.m_dgvEditRowBuf);
         }
 
         private void dgvPrgList_CellClick(object sender, DataGridViewCellEventArgs e) {

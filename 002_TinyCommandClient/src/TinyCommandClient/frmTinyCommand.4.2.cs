@@ -524,6 +524,8 @@ namespace TinyCommandClient
                         dgvPrgList.Rows[listHitoryML[iHistPosML].iPreIndex].Cells[0].Value = listHitoryML[iHistPosML].liPrePrgLine[0].strExecNo;
                         dgvPrgList.Rows[listHitoryML[iHistPosML].iPreIndex].Cells[1].Value = listHitoryML[iHistPosML].liPrePrgLine[0].strCmd;
                         dgvPrgList.Rows[listHitoryML[iHistPosML].iPreIndex].Cells[2].Value = listHitoryML[iHistPosML].liPrePrgLine[0].strPrm;
+                        // The step's row data goes back too; selected again, the step's panel shows it.
+                        SetRowInfo(listHitoryML[iHistPosML].iPreIndex, listHitoryML[iHistPosML].liPrePrgLine[0]);
                         // 新規行追加していたら削除
                         if (true == listHitoryML[iHistPosML].bAddrow)
                         {
@@ -641,6 +643,7 @@ namespace TinyCommandClient
                         dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iAftIndex].Cells[0].Value = listHitoryML[iHistPosML + 1].liAftPrgLine[0].strExecNo;
                         dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iAftIndex].Cells[1].Value = listHitoryML[iHistPosML + 1].liAftPrgLine[0].strCmd;
                         dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iAftIndex].Cells[2].Value = listHitoryML[iHistPosML + 1].liAftPrgLine[0].strPrm;
+                        SetRowInfo(listHitoryML[iHistPosML + 1].iAftIndex, listHitoryML[iHistPosML + 1].liAftPrgLine[0]);
 
                         dgvPrgList.ClearSelection();
                         dgvPrgList.CurrentCell = dgvPrgList.Rows[listHitoryML[iHistPosML + 1].iAftIndex].Cells[dgvPrgList.CurrentCell.ColumnIndex];

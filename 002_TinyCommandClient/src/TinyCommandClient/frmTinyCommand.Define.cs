@@ -433,6 +433,8 @@ namespace TinyCommandClient
         internal string m_dgvEditExecNoBuf;
         internal string m_dgvEditCmdBuf;
         internal string m_dgvEditPrmBuf;
+        // The selected step's row data, the before-value of its next history entry.
+        internal stPrgLine m_dgvEditRowBuf;
         internal string m_exec_cmd = string.Empty;
         internal string m_load_data = string.Empty;
         internal char[] m_arstrInvalidKey;
