@@ -98,7 +98,7 @@ namespace TinyCommandClient
 					AftOneLine.strPrm = (string)this.dgvPrgList.SelectedRows[0].Cells[2].Value;
 					// The row data as the panel left it, which is also the next entry's before-value.
 					this.GetRowInfo(HistoryML.iAftIndex, ref AftOneLine);
-					this.GetRowInfo(HistoryML.iAftIndex, ref this.m_dgvEditRowBuf);
+					this.m_dgvEditRowBuf = AftOneLine;
 					// Once this entry is built, redo entries after iHistPosML are dropped. With
 					// Count 5 and iHistPosML 2, entries 3 and 4 go. With iHistPosML at Count - 1,
 					// nothing is removed.
