@@ -434,6 +434,7 @@ namespace PalroSelector
 								bool selectedFlg = false;
 
 								// リストの情報で被っているPALROがあるかを確認します。
+								lock (palroList)
 								foreach (PalroEntry elem in palroList)
 								{
 									if (elem.strSerialNo == newEntry.strSerialNo)
@@ -448,6 +449,7 @@ namespace PalroSelector
 								{
 									// リストビューの更新で重いようなので非同期でおこないます。
 									Task task = new Task( () =>	{
+										lock (palroList) {
 										palroList.Add(newEntry);
 										palroListAddOnly.Add(newEntry);
 
@@ -455,6 +457,7 @@ namespace PalroSelector
 										/// ようにしています。)
 										mainForm.AddPalroList(palroListAddOnly);
 										palroListAddOnly.RemoveAt(0);
+										}
 
 										if (this.loopCancel == false) {
 
@@ -630,8 +633,10 @@ namespace PalroSelector
 				this.palroInfo.strHostname = "";
 				this.palroInfo.strIP = "";
 				this.palroInfo.selectedEP = null;
+				lock (palroList) {
 				this.palroListAddOnly.Add(this.palroInfo);
 				this.mainForm.AddPalroList(this.palroListAddOnly);
+				}
 
 				// 再検索ボタンを有効にします。
 				this.mainForm.EnableReSearchBtn();
@@ -652,6 +657,7 @@ namespace PalroSelector
 				int index = -1;
 				if (serialNoPreset != "")
 				{
+					lock (palroList)
 					foreach (PalroEntry elem in palroList)
 					{
 						if (elem.strSerialNo == serialNoPreset)
@@ -1327,8 +1333,8 @@ namespace PalroSelector
 				mainForm.SetFromStyleDirectLaunchEndFailure();
 				// エラー終了
 			}
-			// 5回リトライした場合
-			if (i == 5)
+			// 10回リトライした場合
+			if (i == 10)
 			{
 				System.Console.WriteLine("2:" + notice_tout_01);
 				// 「PALROに接続できませんでした。」
@@ -1460,13 +1466,14 @@ namespace PalroSelector
 		//--------------------------------------------------------
 		private void SendLaunchResult() {
 		// 起動した側から接続成功の通知をPALROに送信します。
+			UdpClient	udpclit = null;
 			try
 			{
 				bool	sendOK = true;
 
 				// 起動完了送信文字列を設定
 				byte[]	sendBuf = Encoding.UTF8.GetBytes("ACK READY CTRP");
-				UdpClient	udpclit = new UdpClient(selectorPort);
+				udpclit = new UdpClient(selectorPort);
 
 				udpclit.DontFragment = true;
 				udpclit.Client.ReceiveTimeout = 5000;
@@ -1503,6 +1510,10 @@ namespace PalroSelector
 			catch (Exception ex)
 			{
 				System.Console.WriteLine("SendLaunchResult. Exception=[{0}]", ex.Message);
+			}
+			finally
+			{
+				if (udpclit != null) udpclit.Close();
 			}
 		}
 
