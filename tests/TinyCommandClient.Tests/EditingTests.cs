@@ -170,6 +170,19 @@ namespace TinyCommandClient.Tests
             }
         }
 
+        // A step's number changed twice in a row is undone one change at a time.
+        [Fact]
+        public void TwoEditsOfAStepAreUndoneOneByOne()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Open(h, WriteProgram("i24-edit.plr", STEPS));
+                h.Ui(f => { Select(f, 3); Grid(f).Rows[3].Cells[0].Value = "45"; Grid(f).Rows[3].Cells[0].Value = "50"; Click(f, "tsBtnUndo"); });
+                Assert.Equal("45", h.Ui(f => Row(f, 3))[0]);
+            }
+        }
+
         // Two steps copied and pasted above a third keep their parameters and are numbered in between;
         // one undo takes both away.
         [Fact]

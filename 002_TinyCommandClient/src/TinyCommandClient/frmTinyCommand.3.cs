@@ -39,9 +39,9 @@ namespace TinyCommandClient
                 return;
             }
 
-			// The before-values come from the m_dgvEdit*Buf fields filled in RowEnter and
-			// SelectionChanged. By the time this event fires, the cell already holds the new
-			// value.
+			// The before-values come from the m_dgvEdit*Buf fields filled in RowEnter,
+			// SelectionChanged and the row's edit before. By the time this event fires, the cell
+			// already holds the new value.
 			stHistoryML HistoryML = new stHistoryML();
 
 			// DataGirdViewのイベントの上書きが出来ないため
@@ -126,11 +126,11 @@ namespace TinyCommandClient
 					// 新規行入力フラグOFF
 					this.m_bAddNewRow = false;
 				}
-				// The buffers are cleared even when no entry was recorded. SelectionChanged or
-				// RowEnter must refill them before the next edit.
-				this.m_dgvEditExecNoBuf = "";
-				this.m_dgvEditCmdBuf = "";
-				this.m_dgvEditPrmBuf = "";
+				// The buffers take the row as it stands now, even when no entry was recorded: it is
+				// the before-value of a next edit in the same row, for which no RowEnter comes.
+				this.m_dgvEditExecNoBuf = (string)this.dgvPrgList.SelectedRows[0].Cells[0].Value;
+				this.m_dgvEditCmdBuf = (string)this.dgvPrgList.SelectedRows[0].Cells[1].Value;
+				this.m_dgvEditPrmBuf = (string)this.dgvPrgList.SelectedRows[0].Cells[2].Value;
 			}
 
             this.UpdateTitle();

@@ -14,8 +14,8 @@ namespace TinyCommandClient
 
         /// <summary>
         /// Records one undo entry for an edit to the selected row. The "before" state is the
-        /// buffered value, which SelectionChanged or RowEnter captured, for the edited column only.
-        /// The "after" state is the row as it stands now.
+        /// buffered value, which SelectionChanged, RowEnter or the row's edit before captured,
+        /// for the edited column only. The "after" state is the row as it stands now.
         /// </summary>
         private void dgvPrgList_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
@@ -103,11 +103,11 @@ namespace TinyCommandClient
                     m_bAddNewRow = false;
                 }
                 // 変更前の値に戻しておく
-                m_dgvEditExecNoBuf = "";
-                // The buffers are cleared after use so a stale pre-edit value cannot leak into the
-                // next entry. SelectionChanged and RowEnter fill them again.
-                m_dgvEditCmdBuf = "";
-                m_dgvEditPrmBuf = "";
+                m_dgvEditExecNoBuf = (string)dgvPrgList.SelectedRows[0].Cells[0].Value;
+                // The buffers take the row as it stands now: it is the before-value of a next
+                // edit in the same row, for which neither SelectionChanged nor RowEnter comes.
+                m_dgvEditCmdBuf = (string)dgvPrgList.SelectedRows[0].Cells[1].Value;
+                m_dgvEditPrmBuf = (string)dgvPrgList.SelectedRows[0].Cells[2].Value;
             }
             // タイトルバー処理
             UpdateTitle();
