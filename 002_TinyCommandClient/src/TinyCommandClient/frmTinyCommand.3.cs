@@ -455,7 +455,9 @@ namespace TinyCommandClient
             if(e.Control is DataGridViewComboBoxEditingControl && ((DataGridView)sender).CurrentCell.OwningColumn.Name == "clmCmdStr") {
                 this.dgvcbCommand = (DataGridViewComboBoxEditingControl)e.Control;
                 // The command combo's index change drives UpdateReference, so the panels follow
-                // the choice before the cell value is committed.
+                // the choice before the cell value is committed. The grid can hand back the same
+                // editing control, so the handler is removed before it is added.
+                this.dgvcbCommand.SelectedIndexChanged -= new EventHandler(dataGridViewComboBox_SelectedIndexChanged);
                 this.dgvcbCommand.SelectedIndexChanged += new EventHandler(dataGridViewComboBox_SelectedIndexChanged);
             }
 

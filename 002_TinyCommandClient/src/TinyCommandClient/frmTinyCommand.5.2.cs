@@ -373,8 +373,9 @@ namespace TinyCommandClient
                 if(((DataGridView)sender).CurrentCell.OwningColumn.Name == "clmCmdStr")
                 {
                     dgvcbCommand = (DataGridViewComboBoxEditingControl)e.Control;
-                    // The combo editing control is reused between edits. Each time it is shown,
-                    // this line attaches the handler again.
+                    // The combo editing control is reused between edits, so the handler is
+                    // removed before it is attached again.
+                    dgvcbCommand.SelectedIndexChanged -= new EventHandler(dataGridViewComboBox_SelectedIndexChanged);
                     dgvcbCommand.SelectedIndexChanged += new EventHandler(dataGridViewComboBox_SelectedIndexChanged);
                 }
             }
