@@ -182,9 +182,10 @@ namespace TinyCommandClient
 
         private void dgvPrgList_CellClick(object sender, DataGridViewCellEventArgs e) {
             // ctrlキー押下時は選択行を全クリアして1行だけ選択状態に設定
-            if((Control.ModifierKeys & Keys.Control) == Keys.Control) {
+            if((Control.ModifierKeys & Keys.Control) == Keys.Control && e.RowIndex >= 0) {
                 this.dgvPrgList.ClearSelection();
-                // A Ctrl-click collapses the selection to the clicked row only.
+                // A Ctrl-click collapses the selection to the clicked row only; a header cell
+                // (row index -1) has no row and leaves it.
                 this.dgvPrgList.Rows[e.RowIndex].Selected = true;
             }
         }

@@ -158,8 +158,9 @@ namespace TinyCommandClient
         private void dgvPrgList_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             // A Ctrl+click normally toggles multi-selection. It is forced back to just the clicked
-            // row, which keeps SelectedRows[0] meaningful for the single-row logic elsewhere.
-            if ((ModifierKeys & Keys.Control) == Keys.Control)
+            // row, which keeps SelectedRows[0] meaningful for the single-row logic elsewhere. A
+            // header cell (row index -1) has no row to select.
+            if ((ModifierKeys & Keys.Control) == Keys.Control && e.RowIndex >= 0)
             {
                 this.dgvPrgList.ClearSelection();
                 this.dgvPrgList.Rows[e.RowIndex].Selected = true;
