@@ -216,6 +216,19 @@ namespace TinyCommandClient.Tests
             }
         }
 
+        // Two separate steps, the lower one the last, do not move down, as a block at the bottom.
+        [Fact]
+        public void SeparateStepsAtTheBottomStay()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Open(h, WriteProgram("i33-down.plr", STEPS));
+                h.Ui(f => { Select(f, 1); Grid(f).Rows[3].Selected = true; Click(f, "tsBtnDown"); });
+                Assert.Equal(STEPS, h.Ui(f => Saved(f)));
+            }
+        }
+
         // A question step with its answers and jumps, its yes answer changed in the question panel,
         // is saved to a .plr, the program is cleared, and the file opened again shows the same steps.
         [Fact]

@@ -285,10 +285,10 @@ namespace TinyCommandClient
                 // 1.
                 int aftIdx = preIdx + 1;
 
-                // This assumes the selection is one contiguous block: the row just below it is
-                // preIdx + count. If that row is the placeholder, the block is already at the
+                // The row just below the last selected row is checked, also for a selection that
+                // is not one block. If that row is the placeholder, the selection is already at the
                 // bottom and no history is written.
-                if (dgvPrgList.Rows[preIdx + sl_movedRows.Count].IsNewRow)
+                if (dgvPrgList.Rows[(int)sl_movedRows.GetKey(sl_movedRows.Count - 1) + 1].IsNewRow)
                 {
                     return;
                 }

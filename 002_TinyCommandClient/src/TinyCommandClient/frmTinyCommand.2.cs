@@ -257,10 +257,10 @@ namespace TinyCommandClient
 				// 操作後の位置
 				int iAftIndex = iPreIndex + 1;
 
-				// The guard treats the selection as one block starting at its first row. For rows
-				// 2 to 4 it checks row 5, and a new row there means the block is already at the
-				// bottom.
-				if (dgvPrgList.Rows[iPreIndex + stList.Count].IsNewRow) return;
+				// The guard checks the row below the last selected row. For rows 2 to 4 it checks
+				// row 5, and a new row there means the selection is already at the bottom; for rows
+				// 1 and 3 it checks row 4.
+				if (dgvPrgList.Rows[(int)stList.GetKey(stList.Count - 1) + 1].IsNewRow) return;
 
 				stHistoryML stHist;
 				stHist.ope = eOperation.move;
