@@ -154,6 +154,51 @@ namespace TinyCommandClient.Tests
             }
         }
 
+        // A row typed into the grid's new row, moved up and deleted, leaves the step below it its settings.
+        [Fact]
+        public void DeletedRowWithoutStepLeavesTheStepsBelow()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Open(h, WriteProgram("i16-delete.plr", STEPS));
+                h.Ui(delegate(frmTinyCommand f)
+                {
+                    DataGridView g = Grid(f);
+                    g.CurrentCell = g.Rows[g.NewRowIndex].Cells[2];
+                    g.BeginEdit(true);
+                    g.EditingControl.Text = "note";
+                    g.NotifyCurrentCellDirty(true);
+                    g.EndEdit();
+                    Select(f, 4);
+                    Click(f, "tsBtnUp");
+                    Click(f, "tsBtnDelete");
+                });
+                Assert.Equal(STEPS, h.Ui(f => Saved(f)));
+            }
+        }
+
+        // Clearing a step's command leaves the photo of a later step with that step.
+        [Fact]
+        public void ClearedStepLeavesTheNextPhoto()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Open(h, WriteProgram("i37-photo.plr", "10\tTALK\thello\n20\tPHOTO\t\n30\tEND\t\n\n"));
+                Assert.True(h.Ui(f => f.m_image_info_list.ContainsKey(1)));
+                h.Ui(delegate(frmTinyCommand f)
+                {
+                    Select(f, 0);
+                    Grid(f).BeginEdit(false);
+                    ((ComboBox)Grid(f).EditingControl).SelectedIndex = 0;
+                    Grid(f).EndEdit();
+                });
+                Assert.Equal("", h.Ui(f => Row(f, 0))[1]);
+                Assert.True(h.Ui(f => f.m_image_info_list.ContainsKey(1)));
+            }
+        }
+
         // A neck angle chosen in the panel is recorded, and undo gives the step its angle back, also while
         // the flag of a step just made in the grid's new row is still set.
         [Fact]

@@ -1070,27 +1070,27 @@ namespace TinyCommandClient
 		void DeleteLineInfo( int nRow )
 		{
 			// Rows after the deleted one move up by one, e.g. {0,1,3} with row 1 deleted becomes
-			// {0,2}.
+			// {0,2}, also when the deleted row had no entry ({0,3} becomes {0,2}).
 			if (m_line_info_list.ContainsKey(nRow))
 			{
 				// 保持情報リスト
 				m_line_info_list.Remove(nRow);
-				SortedDictionary<int, stLineInfo> dic = new SortedDictionary<int, stLineInfo>(m_line_info_list);
-				m_line_info_list.Clear();
+			}
+			SortedDictionary<int, stLineInfo> dic = new SortedDictionary<int, stLineInfo>(m_line_info_list);
+			m_line_info_list.Clear();
 
-				// 削除対象より上の行はそのままで残す
-				foreach (KeyValuePair<int, stLineInfo> item in dic)
+			// 削除対象より上の行はそのままで残す
+			foreach (KeyValuePair<int, stLineInfo> item in dic)
+			{
+				if (item.Key < nRow)
 				{
-					if (item.Key < nRow)
-					{
-						m_line_info_list.Add(item.Key, item.Value);
-					}
-					else
-					{
-						// 削除対象行のデータは表示行が繰り上がるため
-						// 行番号を-1して、コマンドリストに追加
-						m_line_info_list.Add(item.Key - 1, item.Value);
-					}
+					m_line_info_list.Add(item.Key, item.Value);
+				}
+				else
+				{
+					// 削除対象行のデータは表示行が繰り上がるため
+					// 行番号を-1して、コマンドリストに追加
+					m_line_info_list.Add(item.Key - 1, item.Value);
 				}
 			}
 
@@ -1178,7 +1178,13 @@ namespace TinyCommandClient
 						dgvPrgList.Rows[nRow].Cells[(int)COL_INDEX.EXEC_NO].Value = string.Empty;
 
 						// フォトコマンドで作るPictureBoxを削除
-						DeleteImageInfo(nRow);
+						// (only this row's: the row stays, so later rows keep their pictures)
+						if (m_image_info_list.ContainsKey(nRow))
+						{
+							pnlPhoto.Controls.Remove(m_image_info_list[nRow]);
+							m_image_info_list[nRow].Dispose();
+							m_image_info_list.Remove(nRow);
+						}
 					}
 				}
 

@@ -988,18 +988,18 @@ namespace TinyCommandClient {
         /// </summary>
         /// <param name="nRow">削除する行</param>
         private void DeleteLineInfo(int nRow) {
-            // Later line entries move up one only when the deleted row had an entry; image entries
-            // are shifted in every case.
+            // Later line entries move up one, as image entries do, also when the deleted row had
+            // no entry.
             if (m_line_info_list.ContainsKey(nRow)) {
                 m_line_info_list.Remove(nRow);
-                SortedDictionary<int, stLineInfo> old_line_info_list = new SortedDictionary<int, stLineInfo>(m_line_info_list);
-                m_line_info_list.Clear();
-                foreach (KeyValuePair<int, stLineInfo> kvp in old_line_info_list) {
-                    if (kvp.Key < nRow) {
-                        m_line_info_list.Add(kvp.Key, kvp.Value);
-                    } else {
-                        m_line_info_list.Add(kvp.Key - 1, kvp.Value);
-                    }
+            }
+            SortedDictionary<int, stLineInfo> old_line_info_list = new SortedDictionary<int, stLineInfo>(m_line_info_list);
+            m_line_info_list.Clear();
+            foreach (KeyValuePair<int, stLineInfo> kvp in old_line_info_list) {
+                if (kvp.Key < nRow) {
+                    m_line_info_list.Add(kvp.Key, kvp.Value);
+                } else {
+                    m_line_info_list.Add(kvp.Key - 1, kvp.Value);
                 }
             }
             DeleteImageInfo(nRow);
@@ -1064,10 +1064,15 @@ namespace TinyCommandClient {
                     //現在有効な行を無効（空）にする場合、実行順をクリアする
                     if (string.Empty == strCmd) {
                         // An empty command sets the execution number to 0, which the numbering in
-                        // CreateLineInfo skips, and removes the row's picture box.
+                        // CreateLineInfo skips, and removes the row's picture box; the row stays, so
+                        // the later rows keep theirs where they are.
                         line_info.nExecNo = 0;
                         dgvPrgList.Rows[nRow].Cells[0].Value = string.Empty;
-                        DeleteImageInfo(nRow);
+                        if (m_image_info_list.ContainsKey(nRow)) {
+                            pnlPhoto.Controls.Remove(m_image_info_list[nRow]);
+                            m_image_info_list[nRow].Dispose();
+                            m_image_info_list.Remove(nRow);
+                        }
                     }
                 }
                 m_line_info_list[nRow] = line_info;
