@@ -896,17 +896,19 @@ namespace LEDEditor
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this.Invoke(new MethodInvoker(delegate { MessageBox.Show(this, "ＬＥＤを覚えられませんでした。\r\n" + ex.Message, strAplname, MessageBoxButtons.OK, MessageBoxIcon.Asterisk); }));
             }
             finally
             {
-                // On failure or an exception, the dialog is still closed here and DialogResult
-                // stays unset.
+                // On failure or an exception, the dialog is still closed here, DialogResult
+                // stays unset and the form is enabled again, so the user can save once more or leave.
                 if (this.m_dlgPalroMsgBox != null)
                 {
                     this.m_dlgPalroMsgBox.DoClose();
                     this.m_dlgPalroMsgBox = null;
+                    this.Invoke(new MethodInvoker(delegate { this.Enabled = true; }));
                 }
                 this.m_thSave = null;
             }

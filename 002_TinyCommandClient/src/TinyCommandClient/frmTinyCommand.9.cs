@@ -641,15 +641,14 @@ namespace TinyCommandClient
         /// <summary>
         /// Uploads the LED data in tmp.led under the system temp folder with the title ledFileName.
         /// strNewFlg "1" asks before overwriting an existing user entry; any other value overwrites
-        /// without asking. A call from another thread is marshalled and returns true at once.
+        /// without asking. A call from another thread is marshalled and returns its result.
         /// </summary>
         public bool UpdateNewLed(string ledFileName,string strNewFlg)
         {
 
             if (this.InvokeRequired)
             {
-                this.Invoke(new UpdateNewLedDelegate(this.UpdateNewLed), new object[] { ledFileName, strNewFlg });
-                return true;
+                return (bool)this.Invoke(new UpdateNewLedDelegate(this.UpdateNewLed), new object[] { ledFileName, strNewFlg });
             }
 
 
@@ -842,7 +841,7 @@ namespace TinyCommandClient
                         return;
                     }
                     m_selected_index_led = row.Index;
-                    m_selected_file_led = "dummy";
+                    m_selected_file_led = row.DataFile;
                     // LEDを削除
                     this.Cursor = Cursors.WaitCursor;
                     DeleteLed(row.DataId);
@@ -1004,8 +1003,8 @@ namespace TinyCommandClient
 
         /// <summary>
         /// Runs on the UI thread after the robot confirms an LED delete. Because
-        /// m_selected_file_led was set to "dummy", the redraw also clears timeline steps whose
-        /// parameter equals that marker. nRet is not used.
+        /// m_selected_file_led holds the deleted LED's file, the redraw also clears timeline steps
+        /// that use it. nRet is not used.
         /// </summary>
         internal void DrawLedDeleteResult(int nRet)
         {
