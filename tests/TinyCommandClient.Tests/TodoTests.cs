@@ -86,6 +86,42 @@ namespace TinyCommandClient.Tests
             }
         }
 
+        // A time trigger repeated every 30 minutes from 7:00 to 9:00, chosen in the trigger dialog, reads as that time
+        // range, and so it does again when the remembered ToDo is opened.
+        [Fact]
+        public void RepeatedTimeTriggerReadsAsItsTimeRange()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                h.Answer<dlgAction>(d =>
+                {
+                    ProgramHarness.Find<ComboBox>(d, "cmbCondition").SelectedIndex = 2;
+                    ProgramHarness.Find<ComboBox>(d, "cmbRepeat").SelectedIndex = 3;
+                    ProgramHarness.Find<DateTimePicker>(d, "dtpStart").Value = DateTime.Today.AddHours(7);
+                    ProgramHarness.Find<DateTimePicker>(d, "dtpEnd").Value = DateTime.Today.AddHours(9);
+                    ProgramHarness.Find<Button>(d, "btnOK").PerformClick();
+                });
+                h.Answer<dlgSceList>(d =>
+                {
+                    DataGridView list = ProgramHarness.Find<DataGridView>(d, "dgvSceList");
+                    list.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "まいあさ").Selected = true;
+                    ProgramHarness.Find<Button>(d, "btnOpen").PerformClick();
+                });
+                AnswerMessages(h);
+                h.Ui(delegate(frmTinyCommand f)
+                {
+                    Write(f, "まいあさ");
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(ProgramHarness.Find<Control>(f, "lblActionBtn"), new object[] { EventArgs.Empty });
+                });
+                Assert.Equal("毎日、7:00 から 9:00 の間だったら", h.Ui(f => ProgramHarness.Find<Label>(f, "lblAction").Text));
+
+                h.Ui(f => { Click(f, "lblSaveFile"); Click(f, "lblNewFile"); Click(f, "lblOpenFile"); });
+                Assert.Equal("毎日、7:00 から 9:00 の間だったら", h.Ui(f => ProgramHarness.Find<Label>(f, "lblAction").Text));
+            }
+        }
+
         // With room for one ToDo on the robot, remembering a second one says there are too many, also when the
         // current cell is still on the grid's new row, as a user leaves it after adding steps.
         [Fact]

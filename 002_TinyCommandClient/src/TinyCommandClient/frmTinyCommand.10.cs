@@ -559,7 +559,7 @@ namespace TinyCommandClient
 							// throws.
 							strActionMessageTime = GetDOWStringForActionText() + string.Format(ACTION_MSG_FMT_TIME_FROMTO, int.Parse(m_action_info.strHour), int.Parse(m_action_info.strMinute), int.Parse(m_action_info.strEndHour), int.Parse(m_action_info.strEndMinute));
 						}
-						else if ((0 < m_action_info.nRepeatInterval) && (0 > m_action_info.nRepeatInterval))
+						else if (0 < m_action_info.nRepeatInterval)
 						{
 							strActionMessageTime = GetDOWStringForActionText() + string.Format(ACTION_MSG_FMT_TIME_REPEAT, int.Parse(m_action_info.strHour), int.Parse(m_action_info.strMinute), int.Parse(m_action_info.strEndHour), int.Parse(m_action_info.strEndMinute));
 						}

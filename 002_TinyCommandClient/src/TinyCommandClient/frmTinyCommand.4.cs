@@ -458,7 +458,7 @@ namespace TinyCommandClient
                                                                                Int32.Parse(m_action_info.strEndHour),
                                                                                Int32.Parse(m_action_info.strEndMinute));
                         }
-                        else if(0 < m_action_info.nRepeatInterval && m_action_info.nRepeatInterval < 0)
+                        else if(0 < m_action_info.nRepeatInterval)
                         {
                             strActionText2 = GetDOWStringForActionText()
                                            + String.Format(ACTION_MSG_FMT_TIME_REPEAT,

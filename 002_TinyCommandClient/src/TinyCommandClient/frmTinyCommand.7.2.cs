@@ -418,7 +418,7 @@ namespace TinyCommandClient
 							// window, prefixed by the days of week.
 							joken2 = GetDOWStringForActionText() + string.Format(ACTION_MSG_FMT_TIME_FROMTO, (int.Parse(m_action_info.strHour)), (int.Parse(m_action_info.strMinute)), (int.Parse(m_action_info.strEndHour)), (int.Parse(m_action_info.strEndMinute)));
 						}
-						else if(0 < m_action_info.nRepeatInterval && m_action_info.nRepeatInterval < 0)
+						else if(0 < m_action_info.nRepeatInterval)
 						{
 							joken2 = GetDOWStringForActionText() + string.Format(ACTION_MSG_FMT_TIME_REPEAT, (int.Parse(m_action_info.strHour)), (int.Parse(m_action_info.strMinute)), (int.Parse(m_action_info.strEndHour)), (int.Parse(m_action_info.strEndMinute)));
 						}
