@@ -308,6 +308,25 @@ namespace TinyCommandClient.Tests
             }
         }
 
+        // Writing a question leaves what the user has copied on the clipboard.
+        [Fact]
+        public void QuestionTextLeavesTheClipboard()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Open(h, WriteProgram("i8-question.plr", PROGRAM));
+                string clip = h.Ui(delegate(frmTinyCommand f)
+                {
+                    Select(f, 1);
+                    Clipboard.SetText("copied");
+                    ProgramHarness.Find<RichTextBox>(f, "txtQuestion").Text = "すきですか？";
+                    return Clipboard.GetText();
+                });
+                Assert.Equal("copied", clip);
+            }
+        }
+
         // A jump to a line that does not exist, typed in the jump panel, is refused when the ToDo is
         // to be remembered: the row turns red and the program says what is wrong.
         [Fact]

@@ -344,10 +344,10 @@ namespace TinyCommandClient
                 }
                 if (-1 < nEndcharidx)
                 {
-                    // Cut empties the box and puts the text on the clipboard. It and the Text
-                    // assignment both change the text, which raises TextChanged again.
+                    // Emptying the selection clears the box without touching the clipboard. It and
+                    // the Text assignment both change the text, which raises TextChanged again.
                     txtQuestion.SelectAll();
-                    txtQuestion.Cut();
+                    txtQuestion.SelectedText = string.Empty;
                     txtQuestion.Text = strTitle;
                     // Underlines from the start of the ending to the end of the text. A length
                     // past the end selects up to the last character.
@@ -365,7 +365,7 @@ namespace TinyCommandClient
             else
             {
                 txtQuestion.SelectAll();
-                txtQuestion.Cut();
+                txtQuestion.SelectedText = string.Empty;
                 txtQuestion.Text = strTitle;
                 txtQuestion.SelectionStart = txtQuestion.Text.Length;
                 txtQuestion.SelectAll();

@@ -350,7 +350,7 @@ namespace TinyCommandClient
                 {
                     //文末の条件にマッチする終了文言の始点から下線を付ける。
                     txtQuestion.SelectAll();
-                    txtQuestion.Cut();
+                    txtQuestion.SelectedText = string.Empty;
                     txtQuestion.Text = strVal;
                     txtQuestion.Select(nMinEndIndex, strVal.Length);
 
@@ -372,7 +372,7 @@ namespace TinyCommandClient
             else
             {
                 txtQuestion.SelectAll();
-                txtQuestion.Cut();
+                txtQuestion.SelectedText = string.Empty;
                 txtQuestion.Text = strVal;
                 txtQuestion.SelectionStart = txtQuestion.Text.Length;
                 txtQuestion.SelectAll();
