@@ -283,7 +283,8 @@ namespace TinyCommandClient
 			FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read);
 			if (0 < fs.Length)
 			{
-				pbPhoto.Image = Image.FromStream(fs);
+				// The image keeps its own copy of the bytes, which it reads while it lives.
+				pbPhoto.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(file)));
 
 				if (m_image_info_list.ContainsKey(index))
 				{

@@ -948,7 +948,8 @@ namespace TinyCommandClient
                         FileStream imgStream = new FileStream(m_strImgFile, FileMode.Open, FileAccess.Read);
                         if (0 < imgStream.Length)
                         {
-                            pbPhoto.Image = Image.FromStream(imgStream);
+                            // The image keeps its own copy of the bytes, which it reads while it lives.
+                            pbPhoto.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(m_strImgFile)));
                             // m_imgline is an output line number; it is mapped to a grid row to
                             // find that row's preview box. UpdateFile sets it to -1, which matches
                             // no entry.

@@ -81,7 +81,7 @@ namespace TinyCommandClient
             // リードオンリーでは無い場合は、画像ファイル情報を削除
             if (!bReadOnly)
             {
-                foreach (KeyValuePair<int, PictureBox> item in m_image_info_list)        // 画像情報リストの行番号と画像情報
+                foreach (KeyValuePair<int, PictureBox> item in image_info_list)        // 画像情報リストの行番号と画像情報
                 {
                     PictureBox pb = item.Value;
                     if (pb != null)
@@ -904,7 +904,7 @@ namespace TinyCommandClient
                             }
                   
                         }
-                        else if (EXEC_CMD_NAME_PHOTO == strCmd && !m_image_info_list.ContainsKey(rowList))        //撮影の場合、予測用画像を作成
+                        else if (EXEC_CMD_NAME_PHOTO == strCmd && !image_info_list.ContainsKey(rowList))        //撮影の場合、予測用画像を作成
                         {
                             PictureBox foreImage = new PictureBox();
                             ((System.ComponentModel.ISupportInitialize)(foreImage)).BeginInit();
@@ -917,7 +917,7 @@ namespace TinyCommandClient
                             foreImage.Visible = false;
                             pnlPhoto.Controls.Add(foreImage);
                             ((System.ComponentModel.ISupportInitialize)(foreImage)).EndInit();
-                            m_image_info_list.Add(rowList, foreImage);
+                            image_info_list.Add(rowList, foreImage);
                         }
                     }
                 }

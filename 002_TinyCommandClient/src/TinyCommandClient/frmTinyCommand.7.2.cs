@@ -75,8 +75,8 @@ namespace TinyCommandClient
 
 			if (false == bReadOnly)
 			{
-				// This walks the form's own image map, not the image_info_list argument.
-				foreach (KeyValuePair<int, PictureBox> Original in m_image_info_list)
+				// The pictures of the image_info_list argument are removed and disposed.
+				foreach (KeyValuePair<int, PictureBox> Original in image_info_list)
 				{
 
 
@@ -849,7 +849,7 @@ namespace TinyCommandClient
 						{
 							// One hidden placeholder per photo row, with the size and position of
 							// pbPhoto.
-							if (false == m_image_info_list.ContainsKey(nInsertRow))
+							if (false == image_info_list.ContainsKey(nInsertRow))
 							{
 								System.Windows.Forms.PictureBox picImage = new System.Windows.Forms.PictureBox();
 								((System.ComponentModel.ISupportInitialize)(picImage)).BeginInit();
@@ -865,7 +865,7 @@ namespace TinyCommandClient
 								pnlPhoto.Controls.Add(picImage);
 								((System.ComponentModel.ISupportInitialize)(picImage)).EndInit();
 
-								m_image_info_list.Add(nInsertRow, picImage);
+								image_info_list.Add(nInsertRow, picImage);
 							}
 						}
 					}
