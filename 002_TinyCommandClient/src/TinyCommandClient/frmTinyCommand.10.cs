@@ -24,16 +24,15 @@ namespace TinyCommandClient
 					{
 						try
 						{
-							// With AllDirectories, a subfolder is visited on its own and again
-							// inside its parent's file scan, so a file in a nested folder feeds
-							// both its own task and every ancestor's task.
+							// With AllDirectories, every folder below is visited on its own, and
+							// its task reads only the files directly in it.
 							foreach( var charedir in subdir.EnumerateDirectories( "*" , SearchOption.AllDirectories ) )
 							{
 								// A fresh task per folder; the file loaders below fill its fields
 								// through ref.
 								stTodoReleaseInfo task = new stTodoReleaseInfo();
 
-								foreach( var file in charedir.EnumerateFiles( "*" , SearchOption.AllDirectories ) )
+								foreach( var file in charedir.EnumerateFiles( "*" ) )
 								{
 									try
 									{
@@ -107,13 +106,12 @@ namespace TinyCommandClient
 		{
 			try
 			{
-				FileStream fsXml = new FileStream( strFilePath , FileMode.Open );
+				using( FileStream fsXml = new FileStream( strFilePath , FileMode.Open ) )
+				{
+					XmlSerializer srlz = new XmlSerializer( typeof(CTodoRelaseInfo) );
 
-				XmlSerializer srlz = new XmlSerializer( typeof(CTodoRelaseInfo) );
-
-				todoReleaseInfo.todoInfo = ( CTodoRelaseInfo )srlz.Deserialize( fsXml );
-	
-				fsXml.Close();
+					todoReleaseInfo.todoInfo = ( CTodoRelaseInfo )srlz.Deserialize( fsXml );
+				}
 			}
 			catch(Exception e)
 			{

@@ -195,8 +195,10 @@ namespace TinyCommandClient
 			{
 				// The sign of the degree is dropped before the lookup, so "R,-90" and "R,90"
 				// select the same degree entry; direction comes only from the first field.
-				// int.Parse throws on a non-numeric degree.
-				strTurnDegree = Math.Abs(int.Parse(arrStrParam[1])).ToString();
+				// An empty or non-numeric degree counts as 0.
+				int nDegree;
+				int.TryParse(arrStrParam[1], out nDegree);
+				strTurnDegree = Math.Abs(nDegree).ToString();
 				nTurnIndex = m_combobox_list.SelectIndexTurn(arrStrParam[0]);
 				nTurnDegreeIndex = m_combobox_list.SelectIndexTurnDegree(strTurnDegree);
 			}

@@ -338,10 +338,8 @@ namespace TinyCommandClient
                     return false;
                 }
 
-                // The file is read as UTF-8, one line at a time.
-                StreamReader sr = new StreamReader(strRead, Encoding.UTF8);
-                string strLine = string.Empty;
-                while ((strLine = sr.ReadLine()) != null)
+                // The file is read as UTF-8 and closed before its lines are parsed.
+                foreach (string strLine in File.ReadAllLines(strRead, Encoding.UTF8))
                 {
                     //コメント行以外を取得
                     if (strLine.IndexOf("//") <= -1 && strLine.IndexOf("_DTMOT_INF") <= -1)

@@ -178,8 +178,10 @@ namespace TinyCommandClient
             if (items.Length == 2)
             {
                 // The sign is dropped so the degree lookup goes by magnitude; direction comes only
-                // from the first field. int.Parse throws if the second field is not an integer.
-                strDegreeRet = Math.Abs(int.Parse(items[1])).ToString();
+                // from the first field. An empty or non-integer second field counts as 0.
+                int nDegreeParam;
+                int.TryParse(items[1], out nDegreeParam);
+                strDegreeRet = Math.Abs(nDegreeParam).ToString();
                 nRightLeft  = m_combobox_list.SelectIndexTurn(items[0]);
                 nDegree     = m_combobox_list.SelectIndexTurnDegree(strDegreeRet);
             }
