@@ -421,7 +421,7 @@ namespace TinyCommandClient
 			else if (-1 < nRow)
 			{
 				stLineInfo stInfo = m_line_info_list[nRow];
-				stInfo.strParam = txtTalk.Text;
+				stInfo.strParam = txtTalk.Text.Replace("\r\n", REPLACE_LF).Replace("\r", REPLACE_LF).Replace("\n", REPLACE_LF);
 
 				string strFormaceList = string.Empty;
 				if (0 < grdMotion.SelectedRows.Count)

@@ -85,10 +85,9 @@ namespace TinyCommandClient
             liParamHelperStr2.Add(new String[] { "0,0,1", "-45,0,1", "17,0,1", "0,-60,1", "0,60,1" });// 首上下左右(仮)
             liParamHelperStr2.Add(new String[] { "1", "2", "5" });            // 首右左動き(仮)
             liParamHelperStr2.Add(new String[] { "8", "1", "15" });            // 首右左動き(仮)
-            // Built from the working directory at the moment the form is constructed, not from
-            // AppDomain.CurrentDomain.BaseDirectory as the helper CSVs are. If the process starts
-            // in another folder, this path points there.
-            liParamHelperStr2.Add(new String[] { System.Environment.CurrentDirectory + "\\sample.act" });// うごきポン(仮)
+            // Built from AppDomain.CurrentDomain.BaseDirectory, as the helper CSVs are, so the path
+            // does not depend on the folder the process starts in.
+            liParamHelperStr2.Add(new String[] { AppDomain.CurrentDomain.BaseDirectory + "\\sample.act" });// うごきポン(仮)
             liParamHelperStr2.Add(new String[] { "パルロでーす！", "おはようございます。", "さようなら。" });    // しゃべりながらモーション(仮)
             liParamHelperStr2.Add(new String[] { });            // なし(仮)
             liParamHelperStr2.Add(new String[] { });            // なし(仮)
@@ -97,7 +96,7 @@ namespace TinyCommandClient
             liParamHelperStr2.Add(new String[] { });            // なし(仮)
             liParamHelperStr2.Add(new String[] { });            // なし(仮)
             liParamHelperStr2.Add(new String[] { });            // なし(仮)
-            liParamHelperStr2.Add(new String[] { System.Environment.CurrentDirectory + "\\sample.wav" });// 音再生(仮)
+            liParamHelperStr2.Add(new String[] { AppDomain.CurrentDomain.BaseDirectory + "\\sample.wav" });// 音再生(仮)
             liParamHelperStr2.Add(new String[] { });            // なし(仮)
             liParamHelperStr2.Add(new String[] { });            // なし(仮)
 

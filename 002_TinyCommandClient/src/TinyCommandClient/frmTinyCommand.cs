@@ -70,7 +70,7 @@ namespace TinyCommandClient
                 new String[] {"0,0,1", "-45,0,1", "17,0,1", "0,-60,1", "0,60,1"},
                 new String[]{"1", "2", "5"},
                 new String[]{"8", "1", "15"},
-                new String[]{System.Environment.CurrentDirectory + "\\sample.act"},
+                new String[]{System.AppDomain.CurrentDomain.BaseDirectory + "\\sample.act"},
                 new String[]{"パルロでーす！", "おはようございます。", "さようなら。"},
                 new String[]{},
                 new String[]{},
@@ -79,7 +79,7 @@ namespace TinyCommandClient
                 new String[]{},
                 new String[]{},
                 new String[]{},
-                new String[]{System.Environment.CurrentDirectory + "\\sample.wav"},
+                new String[]{System.AppDomain.CurrentDomain.BaseDirectory + "\\sample.wav"},
                 new String[]{},
                 new String[]{}
             };
