@@ -1,8 +1,8 @@
 // Stand-in for the robot's HTTP side: answers every request of the client's CHttpClient
 // (002_TinyCommandClient/src/TinyCommandClient/CHttpClient.cs, whose header comment is the transport).
 // Transport: HttpListener on http://127.0.0.1:50080/ (the client asks /tinycommand?cmd=ReqMode_X&value=Y,
-// unescaped); post data "KEY=value&KEY=value" as a UTF-8 body, split on '&' and at the first '=' ('+' stays
-// '+'); the HTTP status is the result code, the header X-Warning the warning code ("1001" too many ToDos);
+// unescaped); post data "KEY=value&KEY=value" as a UTF-8 body, split on '&' and at the first '=', values
+// decoded ('+' stays '+'); the HTTP status is the result code, the header X-Warning the warning code ("1001" too many ToDos);
 // text replies are UTF-8 lines of '\t'-separated fields, file replies the file itself.
 // It keeps what the client uploads in memory (ToDos, motions, LED patterns, sounds, shared ToDos) and
 // answers lists from that plus the built-in system entries (type 0) of its data file (robot-data.txt):
@@ -185,7 +185,7 @@ namespace RobotStandIn
                         int eq = pair.IndexOf('=');
                         if (0 < eq)
                         {
-                            post[pair.Substring(0, eq)] = pair.Substring(eq + 1);
+                            post[pair.Substring(0, eq)] = Uri.UnescapeDataString(pair.Substring(eq + 1));
                         }
                     }
                 }

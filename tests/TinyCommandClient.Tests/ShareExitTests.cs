@@ -23,6 +23,19 @@ namespace TinyCommandClient.Tests
             ProgramHarness.Find<TextBox>(f, "txtSceTitle").Text = TITLE;
         }
 
+        // Remembers the loaded program on the robot, as the form saves a ToDo; gives its id there.
+        private static int SaveProgram(ProgramHarness h)
+        {
+            h.Ui(delegate(frmTinyCommand f)
+            {
+                LoadProgram(f);
+                f.m_exec_cmd = frmTinyCommand.REQ_MODE_SCE_SAVE;
+                f.SaveSceData();
+                f.m_exec_cmd = string.Empty;
+            });
+            return h.Ui(f => f.m_sce_info_list.Single(kv => kv.Value.strTitle == TITLE).Key);
+        }
+
         // Answers the program's message boxes and hands other dialogs to dialog, one at a time.
         private void AnswerDialogs(ProgramHarness h, Action<Form> dialog)
         {
@@ -95,14 +108,7 @@ namespace TinyCommandClient.Tests
                     }
                 });
 
-                h.Ui(delegate(frmTinyCommand f)
-                {
-                    LoadProgram(f);
-                    f.m_exec_cmd = frmTinyCommand.REQ_MODE_SCE_SAVE;
-                    f.SaveSceData();
-                    f.m_exec_cmd = string.Empty;
-                });
-                int nSavedId = h.Ui(f => f.m_sce_info_list.Single(kv => kv.Value.strTitle == TITLE).Key);
+                int nSavedId = SaveProgram(h);
 
                 h.Ui(f => f.OpenSceList());
                 Assert.Equal("published", step);
@@ -117,6 +123,22 @@ namespace TinyCommandClient.Tests
                 Assert.Equal(2, h.Ui(f => f.m_sce_info_list.Count(kv => kv.Value.strTitle == TITLE)));
                 Assert.NotEqual(nSavedId, h.Ui(f => f.m_nSelSceId));
                 Assert.Equal("よろしくね", h.Ui(f => (string)ProgramHarness.Find<DataGridView>(f, "dgvPrgList").Rows[1].Cells[2].Value));
+                m_msgAnswer = DialogResult.No;
+            }
+        }
+
+        // A title and description with '&' and '=' in them, as typed in the upload dialog, are shared whole.
+        [Fact]
+        public void SharedToDoKeepsAmpersandsInItsTitleAndDescription()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                AnswerDialogs(h, d => { });
+                int nSavedId = SaveProgram(h);
+
+                Assert.True(h.Ui(f => f.UploadTodo(nSavedId, "Q&A", "x=1&y=2")));
+                Assert.Equal("Q&A|x=1&y=2", h.Ui(f => f.m_todo_update_hist.todoInfo.Title + "|" + f.m_todo_update_hist.todoInfo.Description));
                 m_msgAnswer = DialogResult.No;
             }
         }

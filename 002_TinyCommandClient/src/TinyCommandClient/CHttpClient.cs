@@ -15,8 +15,9 @@ namespace TinyCommandClient
     /// Transport (the robot stand-in, stubs/RobotStandIn/HttpSide.cs, serves exactly this):
     /// - One request per query: http://&lt;host&gt;:50080/tinycommand?cmd=ReqMode_X&amp;value=Y, the query as
     ///   CActiveManager.SetQuery builds it (unescaped). Without post data it is a GET; with post data
-    ///   (the form's m_strPostdata, "KEY=value&amp;KEY=value", values unescaped, Base64 kept as it is) a
-    ///   POST whose body is that text in UTF-8: the robot splits it on '&amp;' and at the first '='.
+    ///   (the form's m_strPostdata, "KEY=value&amp;KEY=value", titles and descriptions escaped with
+    ///   Uri.EscapeDataString, Base64 kept as it is) a POST whose body is that text in UTF-8: the robot
+    ///   splits it on '&amp;' and at the first '=', and decodes the values.
     /// - The HTTP status code is the result code (m_strHttpRescodeError: "200" success, "415" the robot
     ///   could not record; "" when the robot did not answer). The reply header X-Warning is the warning
     ///   code (m_strHttpRescodeWarning: "1001" too many ToDos).

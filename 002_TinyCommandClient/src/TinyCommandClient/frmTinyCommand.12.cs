@@ -249,7 +249,7 @@ namespace TinyCommandClient
                     // positive id overwrites that entry.
                     m_strPostdata = SCE_SAVE_PARAM_ID + nSoundId.ToString();
                     m_strPostdata += "&";
-                    m_strPostdata += SCE_SAVE_PARAM_TITLE + strtmpMediaTitle;
+                    m_strPostdata += SCE_SAVE_PARAM_TITLE + Uri.EscapeDataString(strtmpMediaTitle);
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_FILE + Convert.ToBase64String(arrbyteRawData);
 
@@ -1266,7 +1266,7 @@ namespace TinyCommandClient
 
                     this.m_strPostdata = SCE_SAVE_PARAM_ID + nLedId.ToString();
                     this.m_strPostdata += "&";
-                    this.m_strPostdata += SCE_SAVE_PARAM_TITLE + strFileTtitle;
+                    this.m_strPostdata += SCE_SAVE_PARAM_TITLE + Uri.EscapeDataString(strFileTtitle);
                     this.m_strPostdata += "&";
                     this.m_strPostdata += SCE_SAVE_PARAM_FILE + Convert.ToBase64String(arrbyteRawData);
 

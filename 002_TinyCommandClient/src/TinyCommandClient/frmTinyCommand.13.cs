@@ -799,9 +799,8 @@ namespace TinyCommandClient
                     //モーション名
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                    // The title is concatenated raw. A title containing '&' or '=' would add or
-                    // break form fields.
-                    m_strPostdata += strTitle;
+                    // The title is escaped, so a '&' or '=' in it adds or breaks no form field.
+                    m_strPostdata += Uri.EscapeDataString(strTitle);
                     //サーボ情報
                     m_strPostdata += "&";
                     m_strPostdata += MOT_EDIT_SERVO_INFO;
@@ -1588,8 +1587,8 @@ namespace TinyCommandClient
                     //title情報
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                    // The title is concatenated raw into the form data.
-                    m_strPostdata += title;
+                    // The title is escaped into the form data.
+                    m_strPostdata += Uri.EscapeDataString(title);
 
                     //立ち上がり実行
                     m_strPostdata += "&";

@@ -559,10 +559,10 @@ namespace TinyCommandClient
                         m_strPostdata += nSceId.ToString();
                         m_strPostdata += "&";
                         m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                        m_strPostdata += strTitle;
+                        m_strPostdata += Uri.EscapeDataString(strTitle);
                         m_strPostdata += "&";
                         m_strPostdata += SCE_SAVE_PARAM_DESCRIPTION;
-                        m_strPostdata += strDescription;
+                        m_strPostdata += Uri.EscapeDataString(strDescription);
 
                         if (m_bConnect)
                         {

@@ -1005,7 +1005,7 @@ namespace TinyCommandClient
 
                         // title
                         m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                        m_strPostdata += txtSceTitle.Text;
+                        m_strPostdata += Uri.EscapeDataString(txtSceTitle.Text);
                         m_strPostdata += "&";
 
                         // 行動promise_id

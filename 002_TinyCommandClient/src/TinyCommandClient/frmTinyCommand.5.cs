@@ -1053,7 +1053,7 @@ namespace TinyCommandClient
                     m_strPostdata += nCheckMotionId.ToString();
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                    m_strPostdata += strFileTitle;
+                    m_strPostdata += Uri.EscapeDataString(strFileTitle);
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_FILE;
                     m_strPostdata += System.Convert.ToBase64String(bytes);
@@ -1237,7 +1237,7 @@ namespace TinyCommandClient
                             m_strPostdata += nCheckMotionId.ToString();
                             m_strPostdata += "&";
                             m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                            m_strPostdata += strFileTitle;
+                            m_strPostdata += Uri.EscapeDataString(strFileTitle);
 
                             if (m_bConnect)
                             {

@@ -239,7 +239,7 @@ namespace TinyCommandClient
                     m_strPostdata += nDataId;
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                    m_strPostdata += strTitle;
+                    m_strPostdata += Uri.EscapeDataString(strTitle);
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_FILE;
                     m_strPostdata += Convert.ToBase64String(binByte);
@@ -1152,7 +1152,7 @@ namespace TinyCommandClient
                     m_strPostdata += nDataId;
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                    m_strPostdata += strTitle;
+                    m_strPostdata += Uri.EscapeDataString(strTitle);
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_FILE;
                     m_strPostdata += Convert.ToBase64String(binByte);

@@ -1054,7 +1054,7 @@ namespace TinyCommandClient
                     m_strPostdata += nKey.ToString();
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                    m_strPostdata += strMotionTitle;
+                    m_strPostdata += Uri.EscapeDataString(strMotionTitle);
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_FILE;
                     m_strPostdata += System.Convert.ToBase64String(bs);
@@ -1232,7 +1232,7 @@ namespace TinyCommandClient
                             m_strPostdata += nKey.ToString();
                             m_strPostdata += "&";
                             m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                            m_strPostdata += strMotionTitle;
+                            m_strPostdata += Uri.EscapeDataString(strMotionTitle);
 
                             if (m_bConnect)
                             {

@@ -449,9 +449,9 @@ namespace TinyCommandClient
 
         /// <summary>
         /// Uploads a scenario as a shared task. The body is id, title and description joined by
-        /// "&amp;", each after its parameter key. For example, id 5 gives SCE_SAVE_PARAM_ID +
-        /// "5&amp;" + SCE_SAVE_PARAM_TITLE + title + "&amp;" + SCE_SAVE_PARAM_DESCRIPTION +
-        /// description.
+        /// "&amp;", each after its parameter key, title and description escaped. For example, id 5
+        /// gives SCE_SAVE_PARAM_ID + "5&amp;" + SCE_SAVE_PARAM_TITLE + title + "&amp;" +
+        /// SCE_SAVE_PARAM_DESCRIPTION + description.
         /// </summary>
         public bool UploadTodo(int nSceId, string strTitle, string strDescription)
         {
@@ -493,10 +493,10 @@ namespace TinyCommandClient
                     m_strPostdata += nSceId.ToString();
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                    m_strPostdata += strTitle;
+                    m_strPostdata += Uri.EscapeDataString(strTitle);
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_DESCRIPTION;
-                    m_strPostdata += strDescription;
+                    m_strPostdata += Uri.EscapeDataString(strDescription);
 
                     if (m_bConnect == true)
                     {

@@ -605,7 +605,7 @@ namespace TinyCommandClient
                     m_strPostdata += nId.ToString();
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                    m_strPostdata += strFileTitle;
+                    m_strPostdata += Uri.EscapeDataString(strFileTitle);
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_FILE;
                     m_strPostdata += System.Convert.ToBase64String(data);
@@ -763,7 +763,7 @@ namespace TinyCommandClient
                     m_strPostdata += nId.ToString();
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                    m_strPostdata += strFileTitle;
+                    m_strPostdata += Uri.EscapeDataString(strFileTitle);
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_FILE;
                     m_strPostdata += System.Convert.ToBase64String(data);
@@ -978,7 +978,7 @@ namespace TinyCommandClient
                     m_strPostdata += nLedId.ToString();
                     m_strPostdata += "&";
                     m_strPostdata += SCE_SAVE_PARAM_TITLE;
-                    m_strPostdata += sFile;
+                    m_strPostdata += Uri.EscapeDataString(sFile);
 
                     // 通信開始
                     if (m_bConnect == true)
