@@ -1225,6 +1225,9 @@ namespace TinyCommandClient
 			catch( Exception ex )
             {
                 var d = ex.Message;
+                // 接続確認中のリクエストフラグ
+                this.m_bInConnect = false;
+                this.Cursor = Cursors.Default;
             }
             finally{
                 // Controls are made visible again on every exit path, including early returns and

@@ -136,6 +136,8 @@ namespace TinyCommandClient
             catch (Exception ee1)
             {
                 string strTmp = ee1.Message;
+                m_bInConnect = false; // 二重起動防止OFF
+                this.Cursor = Cursors.Default;
                 return;
             }
             finally
