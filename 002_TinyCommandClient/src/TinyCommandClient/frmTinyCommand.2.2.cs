@@ -696,7 +696,11 @@ namespace TinyCommandClient
                     if (strCmd.Equals(EXEC_CMD_LISTEN))
                     {
                         string[] sPrams = strPrm.Split(',');
-                        if (sPrams.Length != 2) return false;
+                        if (sPrams.Length != 2)
+                        {
+                            bIsCmdExec = false;
+                            return false;
+                        }
                         m_clsActiveManager.SetQuery(true, "ReqMode_addukb", sPrams[0]);
                         bResult = StartCommunicat();
                         // Application.DoEvents keeps the form responsive while the HTTP thread
@@ -732,9 +736,9 @@ namespace TinyCommandClient
             }
             catch (Exception)
             {
+                bResult = false;
             }
-            // Any exception is swallowed. The flag is still cleared and bResult holds the result
-            // of the last request.
+            // An exception makes the result false. The flag is still cleared.
             bIsCmdExec = false;
             return bResult;
         }

@@ -775,6 +775,7 @@ namespace TinyCommandClient
 						if (strParams.Length != 2)
 						{
 							//パラメータ不正のため強制終了
+							bIsCmdExec = false;
 							return false;
 						}
 						// Each keyword is sent on its own, and its response is awaited before the
@@ -809,6 +810,7 @@ namespace TinyCommandClient
 			}
 			catch (Exception)
 			{
+				bRtn = false;
 			}
 			bIsCmdExec = false;
 
