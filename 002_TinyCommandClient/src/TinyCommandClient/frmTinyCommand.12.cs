@@ -961,6 +961,7 @@ namespace TinyCommandClient
                 Console.WriteLine(ex.Message);
                 Console.WriteLine("chotto start failure.");
                 return;
+                socket.Close();
             }
 
             // HTTPリクエストを送信します。
@@ -977,7 +978,18 @@ namespace TinyCommandClient
             while (true)
             {
                 // サーバーからデータを受信し、受信したバイト数を取得します。
-                int responseLength = socket.Receive(buffer, buffer.Length, SocketFlags.None);
+                int responseLength;
+                try
+                {
+                    responseLength = socket.Receive(buffer, buffer.Length, SocketFlags.None);
+                }
+                catch (SocketException ex)
+                {
+                    // 3秒のタイムアップ
+                    Console.WriteLine(ex.Message);
+                    socket.Close();
+                    return;
+                }
                 // 受信したバイト数をチェックし、0ならループを抜けます。
                 if (responseLength == 0)
                 {
