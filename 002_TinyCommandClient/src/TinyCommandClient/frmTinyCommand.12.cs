@@ -192,6 +192,7 @@ namespace TinyCommandClient
                     // An exception in the capacity check cancels the upload without a message.
                     bUploadExec = false;
                 }
+                this.Cursor = Cursors.Default;
             }
 
             if (bUploadExec)
@@ -960,8 +961,8 @@ namespace TinyCommandClient
             {
                 Console.WriteLine(ex.Message);
                 Console.WriteLine("chotto start failure.");
-                return;
                 socket.Close();
+                return;
             }
 
             // HTTPリクエストを送信します。

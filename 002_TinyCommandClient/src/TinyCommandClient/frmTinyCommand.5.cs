@@ -1078,6 +1078,8 @@ namespace TinyCommandClient
                 }
                 catch (Exception)
                 {
+                    grdMotion.Enabled = true;
+                    btnMotionUpload.Enabled = true;
                 }
                 finally
                 {

@@ -185,6 +185,7 @@ namespace TinyCommandClient
                     // Any failure during the capacity check skips the upload.
                     bFileOK = false;
                 }
+                Cursor = Cursors.Default;
             }
 
             if (bFileOK)

@@ -1075,6 +1075,8 @@ namespace TinyCommandClient
                 }
                 catch (Exception)
                 {
+                    grdMotion.Enabled = true;
+                    btnMotionUpload.Enabled = true;
                 }
                 finally
                 {
