@@ -110,5 +110,16 @@ namespace TinyCommandClient.Tests
                 Assert.Equal("動きを記録できませんでした。", strMsg);
             }
         }
+
+        // Called off the UI thread (here the test's), the clear runs on the UI thread and its caller gets the robot's answer.
+        [Fact]
+        public void RecordingClearedFromAnotherThreadGivesTheAnswer()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                Assert.Equal(RET_REC_MOT.RET_REC_MOT_OK, h.Form.RecordMotionClear(0, true));
+            }
+        }
     }
 }

@@ -359,10 +359,10 @@ namespace TinyCommandClient
             try
             {
                 // When called from another thread, the call is marshalled to the UI thread; in
-                // that case this call returns false whatever the delete did.
+                // that case this call returns what the delete did there.
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new DeleteSoundCallback(DeleteSound), new object[] { nSoundId });
+                    bRet = (bool)this.Invoke(new DeleteSoundCallback(DeleteSound), new object[] { nSoundId });
                 }
                 else
                 {

@@ -716,9 +716,11 @@ namespace TinyCommandClient
 
                 if (this.InvokeRequired == true)
                 {
-                    // Through Invoke, bSave is boxed by value, so a worker-thread caller keeps its
-                    // original flag.
-                    this.Invoke(new SaveMotionDelegate(SaveMotion), new object[] { nId, strTitle, strStartTime, strExecTime, strInitMotion, bSave });
+                    // Through Invoke, bSave is boxed by value; the flag is read back from the
+                    // argument array for the worker-thread caller.
+                    object[] args = new object[] { nId, strTitle, strStartTime, strExecTime, strInitMotion, bSave };
+                    this.Invoke(new SaveMotionDelegate(SaveMotion), args);
+                    bSave = (bool)args[5];
                     return;
                 }
 
@@ -1141,8 +1143,8 @@ namespace TinyCommandClient
         /// <returns></returns>
         public RET_REC_MOT RecordMotion(int parts)
         {
-            // NONE is returned when nothing was attempted: a worker-thread call, a program already
-            // running, or no connection.
+            // NONE is returned when nothing was attempted: a program already running, or no
+            // connection.
             RET_REC_MOT ret = RET_REC_MOT.RET_REC_MOT_NONE;
 
             try
@@ -1153,9 +1155,8 @@ namespace TinyCommandClient
 
                 if (this.InvokeRequired == true)
                 {
-                    // The worker-thread caller always gets NONE. The result of the UI-thread run
-                    // is discarded.
-                    this.Invoke(new RecordMotionCallback(RecordMotion), new object[] { parts });
+                    // The worker-thread caller gets the result of the UI-thread run.
+                    ret = (RET_REC_MOT)this.Invoke(new RecordMotionCallback(RecordMotion), new object[] { parts });
                     return ret;
                 }
 
@@ -1296,8 +1297,7 @@ namespace TinyCommandClient
 
                 if (this.InvokeRequired == true)
                 {
-                    // The worker-thread caller always gets NONE.
-                    this.Invoke(new RecordMotionPlayCallback(RecordMotionPlay), new object[] { parts, standup, alignment_type });
+                    ret = (RET_REC_MOT)this.Invoke(new RecordMotionPlayCallback(RecordMotionPlay), new object[] { parts, standup, alignment_type });
                     return ret;
                 }
 
@@ -1459,9 +1459,11 @@ namespace TinyCommandClient
 
                 if (this.InvokeRequired == true)
                 {
-                    // save_id is boxed by value for Invoke, so a worker-thread caller never
-                    // receives the new ID.
-                    this.Invoke(new RecordMotionSaveCallback(RecordMotionSave), new object[] { id, title, standup, alignment_type, save_id });
+                    // save_id is boxed by value for Invoke; the new ID is read back from the
+                    // argument array for the worker-thread caller.
+                    object[] args = new object[] { id, title, standup, alignment_type, save_id };
+                    ret = (RET_REC_MOT)this.Invoke(new RecordMotionSaveCallback(RecordMotionSave), args);
+                    save_id = (int)args[4];
                     return ret;
                 }
 

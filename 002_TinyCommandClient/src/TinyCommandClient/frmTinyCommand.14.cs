@@ -31,7 +31,7 @@ namespace TinyCommandClient
                 // cursor below need the window's own thread.
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new RecordMotionClearCallback(RecordMotionClear), new object[] { parts, connect_check });
+                    nRet = (RET_REC_MOT)this.Invoke(new RecordMotionClearCallback(RecordMotionClear), new object[] { parts, connect_check });
                 }
                 else
                 {
@@ -139,7 +139,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new RecordMotionExistsCallback(RecordMotionExists), new object[] { parts });
+                    bRet = (bool)this.Invoke(new RecordMotionExistsCallback(RecordMotionExists), new object[] { parts });
                 }
                 else
                 {
@@ -367,7 +367,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new ReleaseTodoCallback(ReleaseTodo), new object[] { strReleaseId, nPublicFlg });
+                    bRet = (bool)this.Invoke(new ReleaseTodoCallback(ReleaseTodo), new object[] { strReleaseId, nPublicFlg });
                 }
                 else
                 {
@@ -522,7 +522,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new UploadTodoCallback(UploadTodo), new object[] { nSceId, strTitle, strDescription });
+                    bRet = (bool)this.Invoke(new UploadTodoCallback(UploadTodo), new object[] { nSceId, strTitle, strDescription });
                 }
                 else
                 {
@@ -653,7 +653,7 @@ namespace TinyCommandClient
 
             if (this.InvokeRequired)
             {
-                this.Invoke(new DrawTodoDownloadListCallback(DrawTodoDownloadList));
+                bRet = (bool)this.Invoke(new DrawTodoDownloadListCallback(DrawTodoDownloadList));
             }
             else
             {
@@ -729,7 +729,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new DownloadTodoCallback(DownloadTodo), new object[] { strReleaseId });
+                    bRet = (bool)this.Invoke(new DownloadTodoCallback(DownloadTodo), new object[] { strReleaseId });
                 }
                 else
                 {

@@ -742,17 +742,14 @@ namespace TinyCommandClient
         //----------------------------------------------------------------------
         public bool WaitHttpResponseThread()
         {
-            // Stays false when the call is marshalled or throws, which ends the monitor loop
-            // below.
+            // Stays false when the call throws, which ends the monitor loop below.
             bool bRet = false;
 
             try
             {
                 if (this.InvokeRequired == true)
                 {
-                    // The marshalled call's return value is discarded, so calling from a worker
-                    // thread always returns false.
-                    this.Invoke(new WaitHttpResponseThreadCallback(WaitHttpResponseThread), null);
+                    bRet = (bool)this.Invoke(new WaitHttpResponseThreadCallback(WaitHttpResponseThread), null);
                 }
                 else
                 {
@@ -776,8 +773,7 @@ namespace TinyCommandClient
             //----------------------
             do
             {
-                // Repeats until the response wait reports false; a call from a worker thread ends
-                // after one pass.
+                // Repeats until the response wait reports false.
                 if (WaitHttpResponseThread() == false)
                 {
                     break;

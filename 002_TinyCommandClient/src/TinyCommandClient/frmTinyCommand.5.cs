@@ -75,8 +75,8 @@ namespace TinyCommandClient
                 if (this.InvokeRequired)
                 {
                     // When this is called from another thread, the work runs on the UI thread and
-                    // this call returns false, because the Invoke result is not used.
-                    this.Invoke(new DeleteSceDataCallback(DeleteSceData), new object[] { nSceId });
+                    // this call returns its result.
+                    ret = (bool)this.Invoke(new DeleteSceDataCallback(DeleteSceData), new object[] { nSceId });
                 }
                 else
                 {
@@ -675,8 +675,8 @@ namespace TinyCommandClient
                 if (this.InvokeRequired)
                 {
                     // From another thread the load runs on the UI thread and this call returns
-                    // false.
-                    this.Invoke(new LoadListCallback(LoadList), new object[] { strCmd });
+                    // its result.
+                    ret = (bool)this.Invoke(new LoadListCallback(LoadList), new object[] { strCmd });
                 }
                 else
                 {
@@ -1137,7 +1137,7 @@ namespace TinyCommandClient
                 // ここを Invoke で実行された場合、「Invoke 以降を行わない」のではなく単純に処理の終わりの場所に飛ぶだけ。
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new DownloadMotionCallback(DownloadMotion), new object[] { row });
+                    ret = (bool)this.Invoke(new DownloadMotionCallback(DownloadMotion), new object[] { row });
                 }
                 else
                 {

@@ -490,7 +490,7 @@ namespace TinyCommandClient
 				// because the controls and the message box may only be used there.
 				if (this.InvokeRequired)
 				{
-					this.Invoke(new StopPreviewCallback(StopPreview));
+					bRet = (bool)this.Invoke(new StopPreviewCallback(StopPreview));
 				}
 				else
 				{

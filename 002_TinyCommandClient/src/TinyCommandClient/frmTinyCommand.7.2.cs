@@ -289,7 +289,9 @@ namespace TinyCommandClient
 				if (this.InvokeRequired)
 				{
 					// m_exec_cmdは引き継ぐ
-					this.Invoke(new DrawSceListCallback(this.DrawSceList), new object[] { showTodo });
+					object[] args = { showTodo };
+					this.Invoke(new DrawSceListCallback(this.DrawSceList), args);
+					showTodo = (SHOW_TODO)args[0];
 				}
 				else
 				{

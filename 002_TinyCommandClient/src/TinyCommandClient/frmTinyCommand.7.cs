@@ -329,11 +329,10 @@ namespace TinyCommandClient
 
             try
             {
-                // A call from a worker thread is re-run on the UI thread. In that case the value
-                // returned is the initial false.
+                // A call from a worker thread is re-run on the UI thread, and its result returned.
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new DeleteSoundCallback(DeleteSound), new object[] { nSoundId });
+                    bRet = (bool)this.Invoke(new DeleteSoundCallback(DeleteSound), new object[] { nSoundId });
                 }
                 else
                 {

@@ -65,7 +65,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new DeleteSceDataCallback(DeleteSceData), new object[] { nSceId });
+                    bRet = (bool)this.Invoke(new DeleteSceDataCallback(DeleteSceData), new object[] { nSceId });
                 }
                 else
                 {
@@ -680,7 +680,7 @@ namespace TinyCommandClient
                 m_load_data = strCmd;
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new LoadListCallback(LoadList), new object[] { strCmd });
+                    bRet = (bool)this.Invoke(new LoadListCallback(LoadList), new object[] { strCmd });
                 }
                 else
                 {
@@ -1130,7 +1130,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new DownloadMotionCallback(DownloadMotion), new object[] { row });
+                    bRet = (bool)this.Invoke(new DownloadMotionCallback(DownloadMotion), new object[] { row });
                 }
                 else
                 {

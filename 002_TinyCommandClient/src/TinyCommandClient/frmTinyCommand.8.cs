@@ -36,7 +36,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired == true)
                 {
-                    this.Invoke(new RecordMotionClearCallback(RecordMotionClear), new object[] { parts, connect_check });
+                    ret = (RET_REC_MOT)this.Invoke(new RecordMotionClearCallback(RecordMotionClear), new object[] { parts, connect_check });
                     return ret;
                 }
 
@@ -129,7 +129,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired == true)
                 {
-                    this.Invoke(new RecordMotionExistsCallback(RecordMotionExists), new object[] { parts });
+                    ret = (bool)this.Invoke(new RecordMotionExistsCallback(RecordMotionExists), new object[] { parts });
                     return ret;
                 }
 
@@ -327,7 +327,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired == true)
                 {
-                    this.Invoke(new ReleaseTodoCallback(ReleaseTodo), new object[] { strReleaseId, nPublicFlg });
+                    ret = (bool)this.Invoke(new ReleaseTodoCallback(ReleaseTodo), new object[] { strReleaseId, nPublicFlg });
                     return ret;
                 }
 
@@ -460,7 +460,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired == true)
                 {
-                    this.Invoke(new UploadTodoCallback(UploadTodo), new object[] { nSceId, strTitle, strDescription });
+                    ret = (bool)this.Invoke(new UploadTodoCallback(UploadTodo), new object[] { nSceId, strTitle, strDescription });
                     return ret;
                 }
 
@@ -579,7 +579,7 @@ namespace TinyCommandClient
             bool ret = false;
             if (this.InvokeRequired == true)
             {
-                this.Invoke(new DrawTodoDownloadListCallback(DrawTodoDownloadList));
+                ret = (bool)this.Invoke(new DrawTodoDownloadListCallback(DrawTodoDownloadList));
                 return ret;
             }
 
@@ -646,7 +646,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired == true)
                 {
-                    this.Invoke(new DownloadTodoCallback(DownloadTodo), new object[] { strReleaseId });
+                    ret = (bool)this.Invoke(new DownloadTodoCallback(DownloadTodo), new object[] { strReleaseId });
                     return ret;
                 }
 

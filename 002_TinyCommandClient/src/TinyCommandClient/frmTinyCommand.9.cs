@@ -217,8 +217,8 @@ namespace TinyCommandClient
 
         /// <summary>
         /// Sends a delete request for one motion id. Ids of 0 or below are ignored and return
-        /// false. When called from another thread the call is marshalled to the UI thread and false
-        /// is returned at once, without waiting for the result.
+        /// false. When called from another thread the call is marshalled to the UI thread and its
+        /// result is returned.
         /// </summary>
         public bool DeleteMotion(int nMotionId)
         {
@@ -227,7 +227,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new DeleteMotionCallback(this.DeleteMotion), new object[] { nMotionId });
+                    bRet = (bool)this.Invoke(new DeleteMotionCallback(this.DeleteMotion), new object[] { nMotionId });
                     return bRet;
                 }
                 if (0 < nMotionId)
@@ -919,7 +919,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new DeleteLedCallback(this.DeleteLed), new object[] { nLedId });
+                    bRet = (bool)this.Invoke(new DeleteLedCallback(this.DeleteLed), new object[] { nLedId });
                     return bRet;
                 }
                 if (0 < nLedId)
@@ -963,7 +963,7 @@ namespace TinyCommandClient
             {
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new LoadLedCallback(this.LoadLed), new object[] { nLedId, sFile });
+                    bRet = (bool)this.Invoke(new LoadLedCallback(this.LoadLed), new object[] { nLedId, sFile });
                     return bRet;
                 }
                 if (0 < nLedId)

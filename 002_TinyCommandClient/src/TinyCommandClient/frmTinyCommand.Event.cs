@@ -444,9 +444,8 @@ namespace TinyCommandClient {
             strSceTitile = txtSceTitle.Text;
             try {
                 if (InvokeRequired) {
-                    // Off the UI thread the work is marshalled, but the marshalled call's result
-                    // is discarded, so such a caller always gets false.
-                    Invoke(new StopPreviewCallback(StopPreview), new object[] { });
+                    // Off the UI thread the work is marshalled, and its result is returned.
+                    bRet = (bool)Invoke(new StopPreviewCallback(StopPreview), new object[] { });
                 } else {
                     // The playback timers are stopped only when the robot accepts the stop. On
                     // failure they keep running and the warning names the scenario title when
