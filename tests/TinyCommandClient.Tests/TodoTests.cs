@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -122,6 +123,20 @@ namespace TinyCommandClient.Tests
             }
         }
 
+        // Asked for off the UI thread (here by the test's), the ToDo list opens there.
+        [Fact]
+        public void ToDoListOpensFromAnotherThread()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                bool bShown = false;
+                h.Answer<dlgSceList>(d => { bShown = true; d.DialogResult = DialogResult.Cancel; });
+                h.Form.OpenSceList();
+                Assert.True(bShown);
+            }
+        }
+
         // With room for one ToDo on the robot, remembering a second one says there are too many, also when the
         // current cell is still on the grid's new row, as a user leaves it after adding steps.
         [Fact]
@@ -175,6 +190,23 @@ namespace TinyCommandClient.Tests
                 Assert.Equal(new[] { 0, 1, 2, 3 }, rows);
                 Assert.Equal(160, h.Ui(f => ProgramHarness.Find<PictureBox>(f, "pbPhoto").Image.Width));
                 Assert.True(h.Ui(f => File.Exists(f.m_strImgFile)));
+            }
+        }
+
+        // A preview started off the UI thread runs there; the response wait, asked from another thread meanwhile, says
+        // the request still runs.
+        [Fact]
+        public void PreviewRunsFromAnotherThread()
+        {
+            using (ProgramHarness h = ProgramHarness.Start(new string[0]))
+            {
+                Assert.True(h.WaitFor(f => f.m_bConnect));
+                AnswerMessages(h);
+                h.Ui(f => { Write(f, "あいさつ"); f.m_exec_cmd = frmTinyCommand.REQ_MODE_PREVIEW; });
+                Task<bool> preview = Task.Run(() => h.Form.ExecNextLine());
+                Assert.True(h.WaitFor(f => f.m_bPreviewFlg, 10));
+                Assert.True(h.Form.WaitHttpResponseThread());
+                Assert.True(preview.Result);
             }
         }
     }

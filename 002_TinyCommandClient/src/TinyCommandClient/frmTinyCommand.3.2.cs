@@ -905,6 +905,12 @@ namespace TinyCommandClient
         /// <returns></returns>
         public bool ExecNextLine()
         {
+            // Off the UI thread the whole call runs there, before the guard and its flag are set.
+            if (this.InvokeRequired)
+            {
+                return (bool)this.Invoke(new ExecNextLineCallback(ExecNextLine), new object[] { });
+            }
+
             // 実行済み？
             if (bIsCmdExec)
             {

@@ -102,6 +102,12 @@ namespace TinyCommandClient
         /// </summary>
         public bool OpenSceList()
         {
+            // Off the UI thread the whole call runs there, before the guard and its flag are set.
+            if (InvokeRequired)
+            {
+                return (bool)Invoke(new OpenSceListCallback(OpenSceList));
+            }
+
             // Re-entrancy guard. The HTTP wait loops pump messages with DoEvents, so a second
             // request could otherwise start while one is running.
             if (bIsCmdExec)

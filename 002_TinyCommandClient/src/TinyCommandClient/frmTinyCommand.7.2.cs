@@ -99,6 +99,11 @@ namespace TinyCommandClient
 		/// <returns></returns>
 		public bool OpenSceList()
 		{
+			// Off the UI thread the whole call runs there, before the guard and its flag are set.
+			if (this.InvokeRequired)
+			{
+				return (bool)this.Invoke(new OpenSceListCallback(this.OpenSceList));
+			}
 			// Re-entry guard: while a command is running, a second call returns false at once.
 			if (false != bIsCmdExec)
 			{
