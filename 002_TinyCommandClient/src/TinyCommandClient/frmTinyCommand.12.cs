@@ -139,9 +139,9 @@ namespace TinyCommandClient
                         frmdlg.ShowDialog();
                     }
 
-                    // This early return, and the one after the second connection check, leave
-                    // bIsCmdExec set to true, so every later call to this method returns false
-                    // until something else clears the flag.
+                    // This early return, and the one after the second connection check, clear
+                    // bIsCmdExec, so a later call can run again.
+                    bIsCmdExec = false;
                     return false;
                 }
 
@@ -210,6 +210,7 @@ namespace TinyCommandClient
                         frmdlg.ShowDialog();
                     }
 
+                    bIsCmdExec = false;
                     return false;
                 }
 

@@ -143,6 +143,7 @@ namespace TinyCommandClient
                         dlg.ShowDialog();
                     }
 
+                    bIsCmdExec = false;
                     return false;
                 }
 
@@ -203,6 +204,7 @@ namespace TinyCommandClient
                         dlg.ShowDialog();
                     }
 
+                    bIsCmdExec = false;
                     return false;
                 }
 
