@@ -10,7 +10,7 @@ namespace TinyCommandClient
     public class CComboBoxList
     {
         /// <summary>
-        /// Set when the robot runs Sapie 4.8 or later (fTC.Event.cs). No list differs by it.
+        /// Set when the robot runs Sapie 4.8 or later (frmTinyCommand.Event.cs). No list differs by it.
         /// </summary>
         public bool m_bSapieVer = false;
 
