@@ -611,7 +611,7 @@ namespace TinyCommandClient
                 string cmd = "";
                 string prm = "";
                 DataGridViewRow dgvrow = (DataGridViewRow)sortedList.GetByIndex(0);
-                int iPreBottomIndex = dgvrow.Index;
+                int iInsertIndex = dgvrow.Index;
                 for (int i = 0; i < sortedList.Count; i++)
                 {
                     // Each insert goes at the current index of the topmost selected row, and that
@@ -623,13 +623,13 @@ namespace TinyCommandClient
 
                 // Per-row info is shifted from the topmost selected index, the position where the
                 // new rows start, one slot a new row.
-                InsertRowInfo(iPreBottomIndex, sortedList.Count);
+                InsertRowInfo(iInsertIndex, sortedList.Count);
 
                 // 挿入した行を選択する
                 this.dgvPrgList.ClearSelection();
 
                 // The current cell moves to the first inserted row and keeps its column.
-                this.dgvPrgList.CurrentCell = this.dgvPrgList.Rows[iPreBottomIndex].Cells[this.dgvPrgList.CurrentCell.ColumnIndex];
+                this.dgvPrgList.CurrentCell = this.dgvPrgList.Rows[iInsertIndex].Cells[this.dgvPrgList.CurrentCell.ColumnIndex];
 
                 for (
                     int i = 0;
@@ -637,7 +637,7 @@ namespace TinyCommandClient
                     i++
                     )
                 {
-                    this.dgvPrgList.Rows[iPreBottomIndex + i].Selected = true;
+                    this.dgvPrgList.Rows[iInsertIndex + i].Selected = true;
                 }
 
                 //スクロール
@@ -693,10 +693,10 @@ namespace TinyCommandClient
                 hst.ope = eOperation.del;
 
                 // 最新作業目の設定
-                DataGridViewRow dgvrow2 = (DataGridViewRow)sortedList.GetByIndex(0);
+                DataGridViewRow dgvTopRow = (DataGridViewRow)sortedList.GetByIndex(0);
                 // iPreIndex is the topmost deleted row; liPrePrgLine keeps the deleted rows' cells
                 // in top-to-bottom order.
-                hst.iPreIndex = dgvrow2.Index;
+                hst.iPreIndex = dgvTopRow.Index;
                 hst.iAftIndex = -1;
                 hst.liPrePrgLine = new List<stPrgLine>();
 
