@@ -956,9 +956,9 @@ namespace TinyCommandClient
                         }
 
                         // プレビュー用の作業用ファイル
-                        foreach (KeyValuePair<int, PictureBox> kvp2 in m_image_info_list)
+                        foreach (KeyValuePair<int, PictureBox> kvp in m_image_info_list)
                         {
-                            PictureBox pbox = kvp2.Value;
+                            PictureBox pbox = kvp.Value;
                             if (pbox != null)
                             {
                                 pbox.Visible = false;
@@ -971,9 +971,9 @@ namespace TinyCommandClient
                     strWorkFileName = System.IO.Path.GetTempFileName();
 
                     // ファイルアップデート
-                    object obj = new object();
+                    object objSender = new object();
                     EventArgs arg = new EventArgs();
-                    UpdateFile(obj, arg);
+                    UpdateFile(objSender, arg);
                     
                     // パラメーターの設定
                     String strExecCmd = m_exec_cmd;

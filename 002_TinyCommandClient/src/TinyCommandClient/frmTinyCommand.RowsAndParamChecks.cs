@@ -110,17 +110,17 @@ namespace TinyCommandClient
 
 				// 移動できる行かリスト作成
 				if (dgvPrgList.EditingControl != null) dgvPrgList.EndEdit();	// 入力フォーカス行は確定
-				foreach (DataGridViewRow rcRow2 in dgvPrgList.SelectedRows)
+				foreach (DataGridViewRow selRow in dgvPrgList.SelectedRows)
 				{
 					/* 最終行で無ければ、移動対象 */
-					if (rcRow2.IsNewRow)
+					if (selRow.IsNewRow)
 					{
 						// 最終行は移動対象にしない
-						rcRow2.Selected = false;
+						selRow.Selected = false;
 					}
 					else
 					{
-						stList.Add(rcRow2.Index, rcRow2);
+						stList.Add(selRow.Index, selRow);
 					}
 				}
 				// Only the new row was selected. When it is also row 0, the grid holds no data
@@ -170,11 +170,11 @@ namespace TinyCommandClient
 				// handler would write the panel into the wrong step's data.
 				dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
 				//行削除
-				foreach (DataGridViewRow rcRow3 in dgvPrgList.SelectedRows)
+				foreach (DataGridViewRow delRow in dgvPrgList.SelectedRows)
 				{
 					// The removed rows are still held in stList, and their cells are read below to
 					// rebuild them at the new positions.
-					if (!rcRow3.IsNewRow)	dgvPrgList.Rows.Remove(rcRow3);
+					if (!delRow.IsNewRow)	dgvPrgList.Rows.Remove(delRow);
 				}
 
 				for (int rj = 0; rj < stList.Count; rj++)
@@ -231,17 +231,17 @@ namespace TinyCommandClient
 
 				// 移動できる行かリスト作成
 				if (dgvPrgList.EditingControl != null) dgvPrgList.EndEdit();	// 入力フォーカス行は確定
-				foreach (DataGridViewRow rcRow2 in dgvPrgList.SelectedRows)
+				foreach (DataGridViewRow selRow in dgvPrgList.SelectedRows)
 				{
 					/* 最終行で無ければ、移動対象 */
-					if (rcRow2.IsNewRow)
+					if (selRow.IsNewRow)
 					{
 						// 最終行は移動対象にしない
-						rcRow2.Selected = false;
+						selRow.Selected = false;
 					}
 					else
 					{
-						stList.Add(rcRow2.Index, rcRow2);
+						stList.Add(selRow.Index, selRow);
 					}
 				}
 				if (0 == stList.Count)
@@ -286,9 +286,9 @@ namespace TinyCommandClient
 				// handler would write the panel into the wrong step's data.
 				dgvPrgList.SelectionChanged -= dgvPrgList_SelectionChanged;
 				//行削除
-				foreach (DataGridViewRow rcRow3 in dgvPrgList.SelectedRows)
+				foreach (DataGridViewRow delRow in dgvPrgList.SelectedRows)
 				{
-					if (!rcRow3.IsNewRow) dgvPrgList.Rows.Remove(rcRow3);
+					if (!delRow.IsNewRow) dgvPrgList.Rows.Remove(delRow);
 				}
 
 				for (int rj = 0; rj < stList.Count; rj++)
@@ -1366,10 +1366,10 @@ namespace TinyCommandClient
 			bool rtn = true;
 			int iVal = 0;
 
-			int icmdnum=5;
+			int iMinVal=5;
 			// The lowest accepted value is 5, or 3 with m_bOldVersion. The upper bound is 13 in
 			// both cases.
-			if (m_bOldVersion)icmdnum = 3;
+			if (m_bOldVersion)iMinVal = 3;
 
 
 
@@ -1382,7 +1382,7 @@ namespace TinyCommandClient
 
 					if (Int32.TryParse(Item, NumberStyles.AllowLeadingSign, null, out iVal))
 					{
-						if (icmdnum > iVal || 13 < iVal)
+						if (iMinVal > iVal || 13 < iVal)
 						{
 							rtn = false;
 						}
