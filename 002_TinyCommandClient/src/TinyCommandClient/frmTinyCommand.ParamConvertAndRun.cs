@@ -409,14 +409,14 @@ namespace TinyCommandClient
 
             if (2 == arrayOfStrings.Length)
             {
-                if ((arrayOfStrings[0].ToString().Equals("u"))
-                 || (arrayOfStrings[0].ToString().Equals("d"))
-                 || (arrayOfStrings[0].ToString().Equals("r"))
-                 || (arrayOfStrings[0].ToString().Equals("l")))
+                if ((arrayOfStrings[0].Equals("u"))
+                 || (arrayOfStrings[0].Equals("d"))
+                 || (arrayOfStrings[0].Equals("r"))
+                 || (arrayOfStrings[0].Equals("l")))
                 {
-                    if (checkParamOnlyInt(arrayOfStrings[1].ToString(),1))
+                    if (checkParamOnlyInt(arrayOfStrings[1],1))
                     {
-                        int iAngle = int.Parse(arrayOfStrings[1].ToString());
+                        int iAngle = int.Parse(arrayOfStrings[1]);
 
                         string strPitchAngle    = string.Empty;
                         string strRollAngle     = string.Empty;
@@ -427,7 +427,7 @@ namespace TinyCommandClient
                         strSpeed = "-1";
                         strTurnDir = "1";
 
-                        if (arrayOfStrings[0].ToString().Equals("u"))
+                        if (arrayOfStrings[0].Equals("u"))
                         {
                             if ((iAngle < -60) || (60 < iAngle))
                             {
@@ -440,7 +440,7 @@ namespace TinyCommandClient
                             strRollAngle = "0";
 
                         }
-                        else if (arrayOfStrings[0].ToString().Equals("d"))
+                        else if (arrayOfStrings[0].Equals("d"))
                         {
                             if ((iAngle < -60) || (60 < iAngle))
                             {
@@ -453,7 +453,7 @@ namespace TinyCommandClient
                             strRollAngle = "0";
 
                         }
-                        else if (arrayOfStrings[0].ToString().Equals("r"))
+                        else if (arrayOfStrings[0].Equals("r"))
                         {
                             strPitchAngle = "0";
 
@@ -466,7 +466,7 @@ namespace TinyCommandClient
                                 strRollAngle = (-1 * iAngle).ToString();
                             }
                         }
-                        else if (arrayOfStrings[0].ToString().Equals("l"))
+                        else if (arrayOfStrings[0].Equals("l"))
                         {
                             strPitchAngle = "0";
                             if ((iAngle < -120) || (120 < iAngle))
@@ -686,7 +686,7 @@ namespace TinyCommandClient
 
                 int iValue = 0;
 
-                if (int.TryParse(arrayOfStrings[1].ToString(), NumberStyles.AllowLeadingSign, null, out iValue))
+                if (int.TryParse(arrayOfStrings[1], NumberStyles.AllowLeadingSign, null, out iValue))
                 {
                     if ((iValue < -60) || (60 < iValue))
                     {

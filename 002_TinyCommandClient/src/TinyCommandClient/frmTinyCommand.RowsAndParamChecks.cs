@@ -953,9 +953,7 @@ namespace TinyCommandClient
 		private bool checkPath(string strExecNo, string strCmd, string strPrms)
 		{
 			// This check always passes, so bMsg03 never turns false.
-			bool rtn = true;
-
-			return rtn;
+			return true;
 		}
 
 		/// <summary>
@@ -1304,12 +1302,12 @@ namespace TinyCommandClient
 
 			if (prmsSplit.Length == 2)
 			{
-				if (!(prmsSplit[0].ToString().Equals("u") || prmsSplit[0].ToString().Equals("d") || prmsSplit[0].ToString().Equals("r") || prmsSplit[0].ToString().Equals("l")))
+				if (!(prmsSplit[0].Equals("u") || prmsSplit[0].Equals("d") || prmsSplit[0].Equals("r") || prmsSplit[0].Equals("l")))
 				{
 					bRtn = false;
 				}
 
-				if (!checkParamOnlyInt(prmsSplit[1].ToString(), 1))
+				if (!checkParamOnlyInt(prmsSplit[1], 1))
 				{
 					bRtn = false;
 				}
@@ -1333,13 +1331,13 @@ namespace TinyCommandClient
 			if (prmsSplit.Length == 2)
 			{
 				// The direction is r or l, and the angle is -60 to 60.
-				if (!(prmsSplit[0].ToString().Equals("r") || prmsSplit[0].ToString().Equals("l")))
+				if (!(prmsSplit[0].Equals("r") || prmsSplit[0].Equals("l")))
 				{
 					bRtn = false;
 				}
 
 				int iVal = 0;
-				if (Int32.TryParse(prmsSplit[1].ToString(), NumberStyles.AllowLeadingSign, null, out iVal))
+				if (Int32.TryParse(prmsSplit[1], NumberStyles.AllowLeadingSign, null, out iVal))
 				{
 					if (-60 > iVal || 60 < iVal)
 					{
