@@ -79,7 +79,7 @@ namespace WordCollect
             }
 
             var r = 0;
-            var j = 0;
+            var mergedCount = 0;
 
             // Every occurrence counts, including one at index 0, because the do-while counts
             // before it searches again.
@@ -90,7 +90,7 @@ namespace WordCollect
                     r = sIn.IndexOf(renon[i], 0);
                     do
                     {
-                        j++;
+                        mergedCount++;
                         r = sIn.IndexOf(renon[i], r + renon[i].Length);
                     } while (0 < r);
                 }
@@ -119,7 +119,7 @@ namespace WordCollect
                                 }
                                 else
                                 {
-                                    j++;
+                                    mergedCount++;
                                 }
                                 k = z;
                                 z = sIn.IndexOf(reiziyou[i], z + reiziyou[i].Length);
@@ -132,12 +132,12 @@ namespace WordCollect
 
             // For example, "キャンプ" is 4 characters minus 1 for ャ, giving 3, and "ラーメン" is 4 minus 1
             // for ー, giving 3. The result is never negative.
-            var z2 = sIn.Length - j;
-            if (0 > z2)
+            var voiceSize = sIn.Length - mergedCount;
+            if (0 > voiceSize)
             {
                 return (0);
             }
-            return (z2);
+            return (voiceSize);
         }
         /// <summary>
         /// 受付レベルを取得
@@ -163,8 +163,8 @@ namespace WordCollect
             }
 
             // 文字数
-            var i1 = GetVoiceSize(sOriginal);
-            if (3 > i1)
+            var voiceSize = GetVoiceSize(sOriginal);
+            if (3 > voiceSize)
             {
                 return (false);
             }
@@ -201,14 +201,14 @@ namespace WordCollect
 
 
             // A word of exactly 3 sounds skips the vowel-ratio check below.
-            if (3 == i1)
+            if (3 == voiceSize)
             {
                 return (true);
             }
 
             // 個数をかぞえて、
             var index = 0;
-            var j = 0;
+            var vowelCount = 0;
             // Unlike GetVoiceSize, this counts every vowel occurrence, not only repeats.
             for (var i = 0; i < reiziyou.Length; i++)
             {//連音
@@ -217,14 +217,14 @@ namespace WordCollect
                     index = sOriginal.IndexOf(reiziyou.Substring(i, 1), 0);
                     do
                     {
-                        j++;
+                        vowelCount++;
                         index = sOriginal.IndexOf(reiziyou.Substring(i, 1), index + 1);
                     } while (0 < index);
                 }
             }
 
             // 文字数の半分がアイウエオなら発音が不正確と認定
-            if (j * 2 >= sOriginal.Length)
+            if (vowelCount * 2 >= sOriginal.Length)
             {
                 Level = Level - 1;
             }
@@ -262,23 +262,23 @@ namespace WordCollect
                     if( "" == sNormal )
                     {
                         // 先頭の「ー」は読み飛ばす。
-                        var i2 = VerifyFirstChar( s1 );
+                        var skipLength = VerifyFirstChar( s1 );
                         // This check runs only while nothing has been emitted, so every leading ー
                         // is skipped, not just the first.
-                        if( 0 < i2 )
+                        if( 0 < skipLength )
                         {
-                            i += i2;
+                            i += skipLength;
                             continue;
                         }
                     }
                     var sNormalize = "";
                     // Pair rules run before the phoneme table. Otherwise "ッッ" would pass as two
                     // separate ッ entries.
-                    var i3 = NormalizeIllegalChar( s1, ref sNormalize );
-                    if( 0 < i3 )
+                    var illegalLength = NormalizeIllegalChar( s1, ref sNormalize );
+                    if( 0 < illegalLength )
                     {
                         sNormal += sNormalize;
-                        i += i3;
+                        i += illegalLength;
                         continue;
                     }
                     // 正規化が必要なものに関する処理終わり
@@ -286,11 +286,11 @@ namespace WordCollect
                     // カタカナ→音素 変換テーブルに関する処理
                     var sConvert = "";
                     var sTmp = "";
-                    var i4 = ConvertPhoneme( s1, ref sTmp, ref sConvert );
-                    if( 0 < i4 )
+                    var phonemeLength = ConvertPhoneme( s1, ref sTmp, ref sConvert );
+                    if( 0 < phonemeLength )
                     {
                         sNormal += sTmp;
-                        i += i4;
+                        i += phonemeLength;
                     }
                     // カタカナ→音素 変換テーブルに関する処理終わり
                     else
@@ -336,11 +336,11 @@ namespace WordCollect
                 var sNormalize = "";
                 var sPhonemeTmp = "";
                 var s1 = sKatakanaNormal.Substring(i);
-                var i2 = ConvertPhoneme(s1, ref sNormalize, ref sPhonemeTmp);
-                if (0 != i2)
+                var matchLength = ConvertPhoneme(s1, ref sNormalize, ref sPhonemeTmp);
+                if (0 != matchLength)
                 {
                     sPhoneme = sPhoneme + sPhonemeTmp;
-                    i += i2;
+                    i += matchLength;
                     continue;
                 }
                 // A character with no table entry is skipped and adds no phoneme.
@@ -352,18 +352,18 @@ namespace WordCollect
 
             string[,] first = { { "ー", null }
 			,{null,null}};
-            var i5 = 0;
-            for (var i6 = 0; first[i6, 0] != null; i6++)
+            var length = 0;
+            for (var row = 0; first[row, 0] != null; row++)
             {
-                var first0 = first[i6, 0];
-                i5 = first0.Length;
+                var first0 = first[row, 0];
+                length = first0.Length;
                 if (sText.Length > first0.Length)
                 {
-                    sText = sText.Substring(0, i5);
+                    sText = sText.Substring(0, length);
                 }
                 if (0 == sText.CompareTo(first0))
                 {
-                    return (i5);
+                    return (length);
                 }
             }
             return (0);
@@ -373,22 +373,22 @@ namespace WordCollect
             string[,] illegal ={ {"ッッ","ッ"}
         , {"ッー","ー"}
         ,{null,null}};
-            var j5 = 0;
+            var length = 0;
             // Returns the number of characters the matched rule consumes and sets its replacement.
             // 0 means no rule applies, and sNormal is left unchanged in that case.
-            for (var j6 = 0; illegal[j6, 0] != null; j6++)
+            for (var row = 0; illegal[row, 0] != null; row++)
             {
                 var sIllegalHen = sText;
-                var i1 = illegal[j6, 0];
-                j5 = i1.Length;
-                if (sText.Length > i1.Length)
+                var sIllegal = illegal[row, 0];
+                length = sIllegal.Length;
+                if (sText.Length > sIllegal.Length)
                 {
-                    sIllegalHen = sText.Substring(0, j5);
+                    sIllegalHen = sText.Substring(0, length);
                 }
-                if (0 == sIllegalHen.CompareTo(i1))
+                if (0 == sIllegalHen.CompareTo(sIllegal))
                 {
-                    sNormal = illegal[j6, 1];
-                    return (j5);
+                    sNormal = illegal[row, 1];
+                    return (length);
                 }
             }
             return (0);
@@ -436,23 +436,23 @@ namespace WordCollect
 		};
 
 
-            var k5 = 0;
+            var length = 0;
             // Two-character entries come before single ones, so "キャ" matches as one unit before
             // "キ" can match alone.
-            for (var k6 = 0; conv[k6, 0] != null; k6++)
+            for (var row = 0; conv[row, 0] != null; row++)
             {
                 var sConvertHen = sText;
-                var i2 = conv[k6, 0];
-                k5 = i2.Length;
-                if (sText.Length > i2.Length)
+                var sKatakana = conv[row, 0];
+                length = sKatakana.Length;
+                if (sText.Length > sKatakana.Length)
                 {
-                    sConvertHen = sText.Substring(0, k5);
+                    sConvertHen = sText.Substring(0, length);
                 }
-                if (0 == sConvertHen.CompareTo(i2))
+                if (0 == sConvertHen.CompareTo(sKatakana))
                 {
-                    sNormal = conv[k6, 0];
-                    sPhoneme = conv[k6, 1];
-                    return (k5);
+                    sNormal = conv[row, 0];
+                    sPhoneme = conv[row, 1];
+                    return (length);
                 }
             }
             return (0);
