@@ -342,8 +342,8 @@ namespace LEDEditor
             {	//新規ファイルでない場合
                 // Existing pattern: the temp file is read here rather than written, so it must
                 // already hold the pattern when the form loads.
-                List<string> strtest = convertLed(this.GetLedFilePath());
-                ucEditPanel.SetLEDData(strtest);
+                List<string> ledRows = convertLed(this.GetLedFilePath());
+                ucEditPanel.SetLEDData(ledRows);
                 ucEditPanel.RefleshLED();
             }
             else
@@ -700,13 +700,13 @@ namespace LEDEditor
         {
             // Builds the source text from the current panel and mode through frmSourceShow. This
             // is the text written to the temp file.
-            ConfigInfo m_bright = new ConfigInfo();
-            int m_interval = 0;
-            ConfigInfo m_info = new ConfigInfo();
-            List<string> m_lis = new List<string>();
-            GetLEDConfig(ref m_bright, ref m_interval, ref m_info, ref m_lis);
+            ConfigInfo bright = new ConfigInfo();
+            int interval = 0;
+            ConfigInfo mode = new ConfigInfo();
+            List<string> ledRows = new List<string>();
+            GetLEDConfig(ref bright, ref interval, ref mode, ref ledRows);
             frmSourceShow fss = new frmSourceShow();
-            fss.ShowLEDParamerter(m_bright.sConst, m_interval, m_info.sConst, m_lis);
+            fss.ShowLEDParamerter(bright.sConst, interval, mode.sConst, ledRows);
 
             return fss.GetSoucrce();
         }
@@ -829,17 +829,17 @@ namespace LEDEditor
             File.WriteAllText(GetLedFilePath(), strBuf, enc);
 
 
-            string b = "1";
+            string strNewFlg = "1";
             // The flag is "0" when the title still equals the name given through LedName, and "1"
             // otherwise. ThreadSave passes it to UpdateNewLed.
             if (txtLedTitle.Text == m_strLedName)
             {   //新規格納でない場合
-                b = "0";
+                strNewFlg = "0";
             }
 
             object[] arrobj = new object[3];
             arrobj[0] = txtLedTitle.Text;
-            arrobj[1] = b;
+            arrobj[1] = strNewFlg;
 
             // The progress dialog is shown modeless, so this handler returns while the save
             // continues on m_thSave.
@@ -981,15 +981,15 @@ namespace LEDEditor
                     string strBuf = MakeLEDPattern(false);
                     File.WriteAllText(GetLedFilePath(), strBuf, enc);
 
-                    string b = "1";
+                    string strNewFlg = "1";
                     if (txtLedTitle.Text == m_strLedName)
                     {   //新規格納でない場合
-                        b = "0";
+                        strNewFlg = "0";
                     }
 
                     object[] arrobj = new object[3];
                     arrobj[0] = txtLedTitle.Text;
-                    arrobj[1] = b;
+                    arrobj[1] = strNewFlg;
 
                     this.m_dlgPalroMsgBox = new dlgPalroMsgBox();
                     this.m_dlgPalroMsgBox.StartPosition = FormStartPosition.CenterScreen;
@@ -1039,15 +1039,15 @@ namespace LEDEditor
                         string[] arrLED1 = sr.ReadLine().Split(charSplit);
 
                         // はじめは空文字をいれておく
-                        string aa = string.Empty;
+                        string rowText = string.Empty;
 
                         // スペース、コンマ、タブをカットする
-                        foreach (string bb in arrLED1)
+                        foreach (string piece in arrLED1)
                         {
-                            aa += bb;
+                            rowText += piece;
                         }
 
-                        returnValue.Add(aa);
+                        returnValue.Add(rowText);
                     }
 
                     sr.Close();
