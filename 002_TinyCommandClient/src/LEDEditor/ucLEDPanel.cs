@@ -238,7 +238,7 @@ namespace LEDEditor
                     var ledLabel = (lblLED) t;
 
                     // ラベル表示対象内のラベルのみ処理する
-                    var isExsist = false;
+                    var isDisabled = false;
                     // Corner cells stay hidden whatever is passed in; only the other 60 follow the
                     // visible argument.
                     foreach (var s in DISABLE_LED)
@@ -246,12 +246,12 @@ namespace LEDEditor
                         if (ledLabel.Name.IndexOf(s) >= 0)
                         {
                             ledLabel.Visible = false;        // 非表示
-                            isExsist = true;
+                            isDisabled = true;
                             break;
                         }
                     }
 
-                    if (isExsist == false)
+                    if (isDisabled == false)
                     {
                         ledLabel.Visible = visible;
                     }
@@ -300,8 +300,7 @@ namespace LEDEditor
                 for (var intCol = 1; intCol <= COL_MAX; intCol++)
                 {
                     // Labels are looked up by name: row 3, column 5 formats to "lblLED0305".
-                    var strTemp = ((lblLED)Controls[string.Format(LABEL_NAME, intRow, intCol)]).LEDValue ? "1" : "0";
-                    sb.Append(strTemp);
+                    sb.Append(((lblLED)Controls[string.Format(LABEL_NAME, intRow, intCol)]).LEDValue ? "1" : "0");
                 }
                 ledArray.Add(sb.ToString());
             }
