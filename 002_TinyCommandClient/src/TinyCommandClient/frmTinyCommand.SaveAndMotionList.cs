@@ -203,12 +203,12 @@ namespace TinyCommandClient
 
                 Size baseSize = clsDlgQuestionEnd.Size;
                 clsDlgQuestionEnd.StartPosition = FormStartPosition.Manual;
-                Point basePoint = pnlQuestion.PointToScreen(new Point(0, 0));       // パネルの表示座標取得
-                Point basePoint2 = txtSceTitle.PointToScreen(new Point(0, 0));      // タイトル欄の座標取得
+                Point questionPoint = pnlQuestion.PointToScreen(new Point(0, 0));   // パネルの表示座標取得
+                Point titlePoint = txtSceTitle.PointToScreen(new Point(0, 0));      // タイトル欄の座標取得
                 // The dialog's right edge sits 20 px left of the question panel, and its top is 2
                 // px below the title box. The height grows by 22 px.
-                int nDispX = basePoint.X - clsDlgQuestionEnd.Width - 20;            // 左揃えの座標を算出
-                int nDispY = basePoint2.Y + 2;                                      // 上揃えの座標を算出
+                int nDispX = questionPoint.X - clsDlgQuestionEnd.Width - 20;        // 左揃えの座標を算出
+                int nDispY = titlePoint.Y + 2;                                      // 上揃えの座標を算出
                 
 
                 clsDlgQuestionEnd.Location = new Point(nDispX, nDispY);
@@ -291,15 +291,15 @@ namespace TinyCommandClient
             }
 
             // TrimEnd with an empty array strips trailing white space.
-            string strTitle = txtQuestion.Text.TrimEnd(new char[] { });
+            string strQuestion = txtQuestion.Text.TrimEnd(new char[] { });
             // Empty text clears the question-end info and still updates the program grid.
-            if (string.Empty == strTitle)
+            if (string.Empty == strQuestion)
             {
                 CreateCaiwaInfo("", true);
                 dgvPrgList.Rows[nCurRow].Cells[2].Value = txtQuestion.Text;
                 return;
             }
-            else if ("ここに質問を入力してください。" == strTitle)
+            else if ("ここに質問を入力してください。" == strQuestion)
             {
                 // ヒント文字だったら何もしない
                 return;
@@ -312,15 +312,15 @@ namespace TinyCommandClient
             }
 
             System.Drawing.Font clsChangeFont = null;
-            int nLength = 0;
+            int nCaretPos = 0;
             // The caret position is saved here and restored after the text and fonts are
             // rewritten.
-            nLength = txtQuestion.SelectionStart + txtQuestion.SelectionLength;
+            nCaretPos = txtQuestion.SelectionStart + txtQuestion.SelectionLength;
 
             // Only text ending in a full-width "？" is checked for a known ending. Of the suffixes
             // that match, the earliest start index wins, which means the longest one. For "行きますか？"
             // with "か？" (index 4) and "すか？" (index 3), the ending starts at 3.
-            if (strTitle.EndsWith("？"))
+            if (strQuestion.EndsWith("？"))
             {
                 int nEndcharidx = -1;
                 string strWork = string.Empty;
@@ -328,9 +328,9 @@ namespace TinyCommandClient
                 {
                     if (0 < strEnd.Count())
                     {
-                        if (strTitle.EndsWith(strEnd[0]))
+                        if (strQuestion.EndsWith(strEnd[0]))
                         {
-                            int nIdx = strTitle.LastIndexOf(strEnd[0]);
+                            int nIdx = strQuestion.LastIndexOf(strEnd[0]);
                             if (-1 < nIdx)
                             {
                                 if (nIdx < nEndcharidx || -1 == nEndcharidx)
@@ -348,10 +348,10 @@ namespace TinyCommandClient
                     // the Text assignment both change the text, which raises TextChanged again.
                     txtQuestion.SelectAll();
                     txtQuestion.SelectedText = string.Empty;
-                    txtQuestion.Text = strTitle;
+                    txtQuestion.Text = strQuestion;
                     // Underlines from the start of the ending to the end of the text. A length
                     // past the end selects up to the last character.
-                    txtQuestion.Select(nEndcharidx, strTitle.Length);
+                    txtQuestion.Select(nEndcharidx, strQuestion.Length);
                     clsChangeFont = new Font(m_baseFont.FontFamily, m_baseFont.Size, m_baseFont.Style | FontStyle.Underline);
                     txtQuestion.SelectionFont = clsChangeFont;
                     clsChangeFont.Dispose();
@@ -366,7 +366,7 @@ namespace TinyCommandClient
             {
                 txtQuestion.SelectAll();
                 txtQuestion.SelectedText = string.Empty;
-                txtQuestion.Text = strTitle;
+                txtQuestion.Text = strQuestion;
                 txtQuestion.SelectionStart = txtQuestion.Text.Length;
                 txtQuestion.SelectAll();
                 clsChangeFont = new Font(m_baseFont.FontFamily, m_baseFont.Size, m_baseFont.Style | FontStyle.Regular);
@@ -381,7 +381,7 @@ namespace TinyCommandClient
             txtQuestion.SelectionFont = clsChangeFont;
             clsChangeFont.Dispose();
             txtQuestion.SelectionColor = m_baseColor;
-            txtQuestion.Select(nLength, 0);
+            txtQuestion.Select(nCaretPos, 0);
 
             if (-1 < nCurRow)
             {
@@ -866,11 +866,11 @@ namespace TinyCommandClient
         {
             if (false == m_bConnect)
             {
-                using (var larmamsg = new dlgMsgBox2(strAplname, "PALROと接続していません。"))
+                using (var dlg = new dlgMsgBox2(strAplname, "PALROと接続していません。"))
                 {
-                    larmamsg.Owner = this;
-                    larmamsg.StartPosition = FormStartPosition.CenterScreen;
-                    larmamsg.ShowDialog();
+                    dlg.Owner = this;
+                    dlg.StartPosition = FormStartPosition.CenterScreen;
+                    dlg.ShowDialog();
                 }
                 return;
             }
@@ -935,7 +935,7 @@ namespace TinyCommandClient
             bool bExist = false;
             int nCheckMotionId = 0;
             stDataInfo motionInfo = new stDataInfo();
-            bool ret2 = false;
+            bool ret = false;
 
             openFileDialog1.Title = "PALROモーションファイル選択";
             openFileDialog1.CheckFileExists = true;
@@ -1016,12 +1016,12 @@ namespace TinyCommandClient
             {
                 if (false == m_bConnect)
                 {
-                    using (var larmamsg = new dlgMsgBox2(strAplname, "PALROと接続していません。"))
+                    using (var dlg = new dlgMsgBox2(strAplname, "PALROと接続していません。"))
                     {
                         SetDummyFocus();
-                        larmamsg.Owner = this;
-                        larmamsg.StartPosition = FormStartPosition.CenterScreen;
-                        larmamsg.ShowDialog();
+                        dlg.Owner = this;
+                        dlg.StartPosition = FormStartPosition.CenterScreen;
+                        dlg.ShowDialog();
                     }
                     return false;
                 }
@@ -1062,7 +1062,7 @@ namespace TinyCommandClient
                     {
                         // The return value is the send result from StartCommunicat, not the
                         // server's response code.
-                        ret2 = StartCommunicat();
+                        ret = StartCommunicat();
 
                         while (WaitHttpResponseThread())
                         {
@@ -1087,7 +1087,7 @@ namespace TinyCommandClient
                 }
             }
 
-            return ret2;
+            return ret;
         }
 
         #endregion
@@ -1102,11 +1102,11 @@ namespace TinyCommandClient
         {
             if (false == m_bConnect)
             {
-                using (var larmamsg = new dlgMsgBox2(strAplname, "PALROと接続していません。"))
+                using (var dlg = new dlgMsgBox2(strAplname, "PALROと接続していません。"))
                 {
-                    larmamsg.Owner = this;
-                    larmamsg.StartPosition = FormStartPosition.CenterScreen;
-                    larmamsg.ShowDialog();
+                    dlg.Owner = this;
+                    dlg.StartPosition = FormStartPosition.CenterScreen;
+                    dlg.ShowDialog();
                 }
                 return;
             }
@@ -1210,12 +1210,12 @@ namespace TinyCommandClient
                     {
                         if (false == m_bConnect)
                         {
-                            using (var larmamsg = new dlgMsgBox3(strAplname, "PALRO と接続していません。"))
+                            using (var dlg = new dlgMsgBox3(strAplname, "PALRO と接続していません。"))
                             {
                                 SetDummyFocus();
-                                larmamsg.Owner = this;
-                                larmamsg.StartPosition = FormStartPosition.CenterScreen;
-                                larmamsg.ShowDialog();
+                                dlg.Owner = this;
+                                dlg.StartPosition = FormStartPosition.CenterScreen;
+                                dlg.ShowDialog();
                             }
                             return false;
                         }
