@@ -219,7 +219,7 @@ namespace TinyCommandClient
                     m_strSoundTitle = strTitle;
 
                     // 送信データ作成
-                    string strUploadData = openFileDialog1.FileName;    // 選択したファイル名
+                    string strUploadPath = openFileDialog1.FileName;    // 選択したファイル名
 
                     // 送受信クリア
                     ClearHttpRescode();
@@ -230,7 +230,7 @@ namespace TinyCommandClient
 
                     // The whole MP3 is read into memory and Base64 encoded, which grows it by 4/3.
                     // A 3 MB file becomes about 4 MB of post data.
-                    FileStream fs = new FileStream(strUploadData, FileMode.Open, FileAccess.Read);
+                    FileStream fs = new FileStream(strUploadPath, FileMode.Open, FileAccess.Read);
                     // ソースファイルを読み取って、バイト型配列にします。
                     byte[] binByte = new byte[fs.Length];
                     fs.Read(binByte, 0, (int)fs.Length);
@@ -490,8 +490,8 @@ namespace TinyCommandClient
                 {
                     // 番号が0の場合は行並びで1の存在を確認する
 
-                    int now_No = 0;
-                    int pre_No = 0;
+                    int prevNo = 0;
+                    int nextNo = 0;
 
                     // For a line numbered 0, the scan tracks the last numbered line before idx and
                     // the latest numbered line after it. It returns false as soon as before ==
@@ -501,16 +501,16 @@ namespace TinyCommandClient
                     {
                         if (val.Key < idx && 0 < val.Value.nExecNo)
                         {
-                            now_No = val.Value.nExecNo;// 直前の行番号
+                            prevNo = val.Value.nExecNo;// 直前の行番号
                         }
                         else if (idx < val.Key && 0 < val.Value.nExecNo)
                         {
-                            pre_No = val.Value.nExecNo;// 直後の行番号
+                            nextNo = val.Value.nExecNo;// 直後の行番号
                         }
 
                         // This check runs on every pass, not after the loop ends. A match found
                         // partway through the dictionary ends the method early.
-                        if (now_No == pre_No - 1)
+                        if (prevNo == nextNo - 1)
                         {
                             return false;
                         }
@@ -540,7 +540,7 @@ namespace TinyCommandClient
         {
             foreach (var val in m_line_info_list)
             {
-                if (10000 <= val.Value.nExecNo)
+                if (START_REPLY_YES_JUMP <= val.Value.nExecNo)
                 {
                     return false;
                 }
@@ -897,7 +897,7 @@ namespace TinyCommandClient
             }
 
             string[] splitter ={ "\r\n" };
-            string[] lines = strRes.ToString().Split(splitter, StringSplitOptions.RemoveEmptyEntries);
+            string[] lines = strRes.Split(splitter, StringSplitOptions.RemoveEmptyEntries);
             int iLine;
             string strLatestVer = "";
 
@@ -913,7 +913,7 @@ namespace TinyCommandClient
                 }
             }
 
-            string[] strVertmp = strLatestVer.ToString().Split(new char[] { '.' });
+            string[] strVertmp = strLatestVer.Split(new char[] { '.' });
             // A reply without at least three dot-separated parts ends the check quietly. Parts
             // beyond the third are ignored.
             if (strVertmp.Length < 3)
@@ -1135,7 +1135,7 @@ namespace TinyCommandClient
                     m_strLedTitle = strTitle;
 
                     // 送信データ作成
-                    string strUploadData = Path.GetTempPath() + @"\tmp.led"; // LEDデータファイルの絶対パス
+                    string strUploadPath = Path.GetTempPath() + @"\tmp.led"; // LEDデータファイルの絶対パス
 
                     // 送受信クリア
                     ClearHttpRescode();
@@ -1144,7 +1144,7 @@ namespace TinyCommandClient
                     // 要求確認問い合わせに要求を設定
                     m_clsActiveManager.SetQuery(true, "ReqMode_LedPreview", "");
 
-                    FileStream fs = new FileStream(strUploadData, FileMode.Open, FileAccess.Read);
+                    FileStream fs = new FileStream(strUploadPath, FileMode.Open, FileAccess.Read);
                     // ソースファイルを読み取って、バイト型配列にします。
                     byte[] binByte = new byte[fs.Length];
                     fs.Read(binByte, 0, (int)fs.Length);
