@@ -503,17 +503,17 @@ namespace PalroSelector
 						// Looks up who owns palroPort: if this process owns it the port clash is
 						// not reported as "in use" by another program; only the first entry in the
 						// list decides.
-						List<ProcessPort>  ppList = ProcessPortHelper.GetCurrentProccessPort(palroPort);
+						List<ProcessPort>  ppList = ProcessPortHelper.GetCurrentProcessPort(palroPort);
 						if (ppList.Count == 0)
 						{
 							m_bAddressAlreadyInUse = false;
 						}
 						else 
 						{
-							Process hostPrcess = Process.GetCurrentProcess();
+							Process hostProcess = Process.GetCurrentProcess();
 							foreach (ProcessPort pp in ppList)
 							{
-								if (pp.Id == hostPrcess.Id)
+								if (pp.Id == hostProcess.Id)
 								{
 									m_bAddressAlreadyInUse = false;
 									break;

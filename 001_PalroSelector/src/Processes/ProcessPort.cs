@@ -28,7 +28,7 @@ namespace PalroSelector.Processes
 		/// Returns the processes that hold the given UDP or TCP port: the port's socket inodes are read from
 		/// /proc/net, then looked up among the /proc/&lt;pid&gt;/fd links "socket:[inode]".
 		/// </summary>
-		public static List<ProcessPort> GetCurrentProccessPort(int port)
+		public static List<ProcessPort> GetCurrentProcessPort(int port)
 		{
 			List<ProcessPort> ppList = new List<ProcessPort>();
 			HashSet<string> inodes = new HashSet<string>();
