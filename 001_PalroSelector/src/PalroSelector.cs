@@ -165,7 +165,7 @@ namespace PalroSelector
 				ipPreset = ip;
 			}
 
-			string bufPalroSerial = ""; // 戻り値：選択したPALROのシリアル番号
+			string selectedIP = ""; // 戻り値：選択したPALROのIPアドレス
 									
 			this.noLauncher = noLauncher;
 
@@ -198,22 +198,22 @@ namespace PalroSelector
 			mainForm.ShowDialog(appForm);
 		
 			// 使用したPALROの情報を変数に格納します。
-			bufPalroSerial = mainForm.GetSelectedPalro();
+			selectedIP = mainForm.GetSelectedPalro();
 			this.usedNetEP = mainForm.GetEndPoint();
 			this.palroInfo = mainForm.GetPalroInfo();
 			
 			// これは"なんていうか・・・"の処理です。
-			if (bufPalroSerial == null)
+			if (selectedIP == null)
 			{
-				bufPalroSerial = "";
+				selectedIP = "";
 			}
-			return bufPalroSerial;
+			return selectedIP;
 		}
 
 		//  ウインドウ表示＆キャンセル等で戻ってきます。-----------------------------------
 		public string ShowSelector(Form appForm, String appLauncherCmd, bool noLauncher) {
 
-			string bufPalroSerial = ""; // 戻り値：選択したPALROのシリアル番号
+			string selectedIP = ""; // 戻り値：選択したPALROのIPアドレス
 									
 			this.noLauncher = noLauncher;
 
@@ -238,16 +238,16 @@ namespace PalroSelector
 			mainForm.ShowDialog(appForm);
 		
 			// 使用したPALROの情報を変数に格納します。
-			bufPalroSerial = mainForm.GetSelectedPalro();
+			selectedIP = mainForm.GetSelectedPalro();
 			this.usedNetEP = mainForm.GetEndPoint();
 			this.palroInfo = mainForm.GetPalroInfo();
 			
 			// これは"なんていうか・・・"の処理です。
-			if (bufPalroSerial == null)
+			if (selectedIP == null)
 			{
-				bufPalroSerial = "";
+				selectedIP = "";
 			}
-			return bufPalroSerial;
+			return selectedIP;
 		}
 
 		//  使用したPALROの情報を返 --------------------
@@ -294,9 +294,9 @@ namespace PalroSelector
 		}
 
 		// デフォルトで使用するPALROを指定できます。
-		public void SetDefaultPalro(LastSelectType type, String palroName) {
-			this.palroSerial = palroName;
-			mainForm.SetDefaultPalro(type, palroName);
+		public void SetDefaultPalro(LastSelectType type, String serialNo) {
+			this.palroSerial = serialNo;
+			mainForm.SetDefaultPalro(type, serialNo);
 		}
 
 		// 接続成功時のアイコンを指定できます。
@@ -431,7 +431,7 @@ namespace PalroSelector
 
 								// 受信に使用したEP情報を設定します。
 								newEntry.selectedEP = ep;
-								bool selectedFlg = false;
+								bool alreadyListed = false;
 
 								// リストの情報で被っているPALROがあるかを確認します。
 								lock (palroList)
@@ -439,13 +439,13 @@ namespace PalroSelector
 								{
 									if (elem.strSerialNo == newEntry.strSerialNo)
 									{
-										selectedFlg = true;
+										alreadyListed = true;
 										break;
 									}
 								}
 
 								// 未登録のPALROで、出荷区分が対応しているならば。
-								if ( selectedFlg == false && CheckPurposeOfUse(newEntry.strIP) == 1 && loopCancel == false) //ポート検索時に制御
+								if ( alreadyListed == false && CheckPurposeOfUse(newEntry.strIP) == 1 && loopCancel == false) //ポート検索時に制御
 								{
 									// リストビューの更新で重いようなので非同期でおこないます。
 									Task task = new Task( () =>	{
@@ -726,7 +726,7 @@ namespace PalroSelector
 		public int CheckPurposeOfUse(string strIP, bool ignoreFlg = false)
 		{
 			//PALROのポートにコマンドを送信し、出荷区分を判定する
-			String str = launcherCmd.Replace("REQ LAUNCH", this.purposeofuseMsg);
+			String requestMsg = launcherCmd.Replace("REQ LAUNCH", this.purposeofuseMsg);
 			// Defaults to 1 (allowed): a failed connect, failed send, empty reply or a reply not
 			// shaped "PURPOSEOFUSE x" all leave the robot listed. Only "PURPOSEOFUSE" followed by
 			// anything other than "OK" returns 0.
@@ -759,19 +759,18 @@ namespace PalroSelector
 
 					try
 					{
-						String str2 = str;
-						Byte[] displayBytes = System.Text.Encoding.UTF8.GetBytes(str2); 
+						Byte[] cmdBytes = System.Text.Encoding.UTF8.GetBytes(requestMsg); 
 						// 先頭に長さ(+4)を付加した送信バイト配列を作成します
-						Byte[] sendBytes2 = new Byte[] {
-							Convert.ToByte(displayBytes.Length+4),
+						Byte[] sendBytes = new Byte[] {
+							Convert.ToByte(cmdBytes.Length+4),
 							Convert.ToByte(0),
 							Convert.ToByte(0),
 							Convert.ToByte(0) }
-							.Concat(displayBytes).ToArray<byte>();
+							.Concat(cmdBytes).ToArray<byte>();
 
 						if (null != this.netStrmlv)
 						{
-							netStrmlv.Write(sendBytes2, 0, sendBytes2.Length);
+							netStrmlv.Write(sendBytes, 0, sendBytes.Length);
 							bSent = true;
 						}
 					}
@@ -819,18 +818,18 @@ namespace PalroSelector
 						if (bRead)
 						{
 							//受信したバイト数分を文字列に変換
-							String str3 = System.Text.Encoding.UTF8.GetString(resultBuf);
+							String reply = System.Text.Encoding.UTF8.GetString(resultBuf);
 
-							System.Console.WriteLine(str3);
+							System.Console.WriteLine(reply);
 
 							//空欄だったら、終わる
-							if (str3 == String.Empty)
+							if (reply == String.Empty)
 							{
 								iRet = 1;
 							}
 							else
 							{
-								string[] printf_d = str3.Split(' ');
+								string[] printf_d = reply.Split(' ');
 								if ((printf_d.Count() == 2) && (printf_d[0] == "PURPOSEOFUSE")){
 									if (printf_d[1] == "OK")
 									{
@@ -840,7 +839,7 @@ namespace PalroSelector
 									else
 									{
 										iRet = 0;
-										System.Console.WriteLine("[" + str3 + "]出荷区分：未対応");
+										System.Console.WriteLine("[" + reply + "]出荷区分：未対応");
 									}
 								}
 							}
@@ -893,7 +892,7 @@ namespace PalroSelector
 				udpsoc.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, 1);
 
 				// 認証状態チェック文字列設定
-				byte[]		recvBuf = Encoding.UTF8.GetBytes(checkauthMsg);
+				byte[]		sendBuf = Encoding.UTF8.GetBytes(checkauthMsg);
 				IPEndPoint	ep = new IPEndPoint(IPAddress.Parse(palroIP), palroPort);
 
 				// 探索に使用するUDPソケットにローカルEndPointを横付けします。
@@ -907,7 +906,7 @@ namespace PalroSelector
 					{
 						// 指定PALROのポート(50070)へ送信
 						System.Console.WriteLine("認証有無チェック. 送信=" + checkauthMsg);
-						udpsoc.SendTo(recvBuf,  ep);
+						udpsoc.SendTo(sendBuf,  ep);
 
 						// PALRO側からの接続を受け取ります。
 						IPEndPoint	epIn = null;
@@ -999,7 +998,7 @@ namespace PalroSelector
 				udpsoc.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, 1);
 
 				// 認証要求文字列設定
-				byte[]		recvBuf = Encoding.UTF8.GetBytes(authMsg + authCode);
+				byte[]		sendBuf = Encoding.UTF8.GetBytes(authMsg + authCode);
 				// "REQ REQUESTAUTH CTRP-0001"
 				IPEndPoint	ep = new IPEndPoint(IPAddress.Parse(palroIP), palroPort);
 
@@ -1012,7 +1011,7 @@ namespace PalroSelector
 					{
 						// 指定PALROのポート(50070)へ送信
 						System.Console.WriteLine("認証チェック. 送信=" + authMsg + authCode);
-						udpsoc.SendTo(recvBuf,  ep);
+						udpsoc.SendTo(sendBuf,  ep);
 
 						// PALRO側からの接続を受け取ります。
 						IPEndPoint	epIn = null;
@@ -1093,7 +1092,7 @@ namespace PalroSelector
 				udpsoc.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, 1);
 
 				// 認証キャンセル文字列設定
-				byte[]		recvBuf = Encoding.UTF8.GetBytes(cancelauthMsg);
+				byte[]		sendBuf = Encoding.UTF8.GetBytes(cancelauthMsg);
 				IPEndPoint	ep = new IPEndPoint(IPAddress.Parse(palroIP), palroPort);
 
 				// 探索に使用するUDPソケットにローカルEndPointを横付けします。
@@ -1105,7 +1104,7 @@ namespace PalroSelector
 					{
 						// 指定PALROのポート(50070)へ送信
 						System.Console.WriteLine("認証キャンセル. 送信=" + checkauthMsg);
-						udpsoc.SendTo(recvBuf,  ep);
+						udpsoc.SendTo(sendBuf,  ep);
 
 						// PALRO側からの接続を受け取ります。
 						IPEndPoint	epIn = null;
@@ -1197,7 +1196,7 @@ namespace PalroSelector
 					ProtocolType.Udp);
 				udpsoc.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, 1);
 
-				byte[]		recvBuf = Encoding.UTF8.GetBytes(this.launcherCmd);
+				byte[]		sendBuf = Encoding.UTF8.GetBytes(this.launcherCmd);
 				IPEndPoint	ep = new IPEndPoint(IPAddress.Parse(palroIP), palroPort);
 
 				// 探索に使用するUDPソケットにローカルEndPointを横付けします。
@@ -1208,7 +1207,7 @@ namespace PalroSelector
 					try
 					{
 						// 指定PALROのポート(50070)へ送信
-						udpsoc.SendTo(recvBuf,  ep);
+						udpsoc.SendTo(sendBuf,  ep);
 
 						// PALRO側からの接続を受け取ります。
 						IPEndPoint	epIn = null;
