@@ -829,9 +829,9 @@ namespace PalroSelector
 							}
 							else
 							{
-								string[] printf_d = reply.Split(' ');
-								if ((printf_d.Count() == 2) && (printf_d[0] == "PURPOSEOFUSE")){
-									if (printf_d[1] == "OK")
+								string[] replyWords = reply.Split(' ');
+								if ((replyWords.Count() == 2) && (replyWords[0] == "PURPOSEOFUSE")){
+									if (replyWords[1] == "OK")
 									{
 
 										iRet = 1;
@@ -914,17 +914,17 @@ namespace PalroSelector
 
 						// 受信したデータから持ち主を判別します。
 						string	str = Encoding.UTF8.GetString(data);
-						string[] printf_d = str.Split(' ');
-						if ((printf_d.Count() == 3)
-							&&  (printf_d[1] == "CHECKAUTH")
-							&& (printf_d[0] == "ACK"))
+						string[] replyWords = str.Split(' ');
+						if ((replyWords.Count() == 3)
+							&&  (replyWords[1] == "CHECKAUTH")
+							&& (replyWords[0] == "ACK"))
 						{
-							if (printf_d[2] == "AUTHED")
+							if (replyWords[2] == "AUTHED")
 							{
 								iRet = 2;	// 認証要求：認証済み
 								System.Console.WriteLine("[" + str + "]認証要求：認証済み");
 							}
-							else if (printf_d[2] == "AUTHCANCEL")
+							else if (replyWords[2] == "AUTHCANCEL")
 							{
 								iRet = 3;	// 起動失敗(忙しい)
 								// 「PALROが忙しいようなので実行できません。」
@@ -1019,12 +1019,12 @@ namespace PalroSelector
 
 						// 受信したデータから持ち主を判別します。
 						string	str = Encoding.UTF8.GetString(data);
-						string[] printf_d = str.Split(' ');
-						if ((printf_d.Count() == 3)
-							&&  (printf_d[1] == "REQUESTAUTH")
-							&& (printf_d[0] == "ACK"))
+						string[] replyWords = str.Split(' ');
+						if ((replyWords.Count() == 3)
+							&&  (replyWords[1] == "REQUESTAUTH")
+							&& (replyWords[0] == "ACK"))
 						{
-							if (printf_d[2] == "AUTHOK")
+							if (replyWords[2] == "AUTHOK")
 							{
 								iRet = 0;	// 認証：OK
 								System.Console.WriteLine("[" + str + "]認証：OK");
@@ -1112,11 +1112,11 @@ namespace PalroSelector
 
 						// 受信したデータから持ち主を判別します。
 						string	str = Encoding.UTF8.GetString(data);
-						string[] printf_d = str.Split(' ');
+						string[] replyWords = str.Split(' ');
 						// Any two-field reply whose second word is CANCELAUTH counts, whether it
 						// starts with ACK or NAK.
-						if ((printf_d.Count() == 2)
-							&&  (printf_d[1] == "CANCELAUTH"))
+						if ((replyWords.Count() == 2)
+							&&  (replyWords[1] == "CANCELAUTH"))
 						{
 							System.Console.WriteLine("[" + str + "]認証キャンセル");
 							iRet = 0;	// 認証キャンセル通知
@@ -1225,22 +1225,22 @@ namespace PalroSelector
 							continue;
 
 						}
-						string[] printf_d = str.Split(' ');
+						string[] replyWords = str.Split(' ');
 						// A three-field "LAUNCH CTRP" reply has no version and is treated as an
 						// old robot, even when it is ACK.
-						if (printf_d.Count() == 3)
+						if (replyWords.Count() == 3)
 						{
-							if ((printf_d[1] == "LAUNCH")
-								&&  (printf_d[2] == "CTRP"))
+							if ((replyWords[1] == "LAUNCH")
+								&&  (replyWords[2] == "CTRP"))
 							{
-								if (printf_d[0] == "ACK")
+								if (replyWords[0] == "ACK")
 								{
 									mainForm.SetDescription(notice_olds_01, notice_olds_02, notice_olds_03, null);
 									mainForm.SetFromStyleDirectLaunchEndFailure();
 									System.Console.WriteLine("[" + str + "]起動失敗：古い");
 									break;
 								}
-								else if (printf_d[0] == "NAK")
+								else if (replyWords[0] == "NAK")
 								{
 									mainForm.SetDescription(notice_olds_01, notice_olds_02, notice_olds_03, null);
 									mainForm.SetFromStyleDirectLaunchEndFailure();
@@ -1249,17 +1249,17 @@ namespace PalroSelector
 								}
 							}
 						}
-						else if (printf_d.Count() == 4)
+						else if (replyWords.Count() == 4)
 						{
-							if ((printf_d[1] == "LAUNCH")
-								&&  (printf_d[2] == "CTRP"))
+							if ((replyWords[1] == "LAUNCH")
+								&&  (replyWords[2] == "CTRP"))
 							{
 								// SapieVersion取得処理
-								String strSapieVer = printf_d[3];
+								String strSapieVer = replyWords[3];
 								System.Console.WriteLine("SapieVersion["+ strSapieVer +"]");
 
 								// ACKの場合、起動成功
-								if (printf_d[0] == "ACK")
+								if (replyWords[0] == "ACK")
 								{
 									// SapieVersion情報をメンバ変数に格納
 									this.m_strSapieVer = strSapieVer;
@@ -1272,31 +1272,31 @@ namespace PalroSelector
 								}
 							}
 						}
-						else if (printf_d.Count() == 5)
+						else if (replyWords.Count() == 5)
 						{
-							if ((printf_d[1] == "LAUNCH") && (printf_d[2] == "CTRP"))
+							if ((replyWords[1] == "LAUNCH") && (replyWords[2] == "CTRP"))
 							{
 								// SapieVersion取得処理
-								String strSapieVer = printf_d[3];
+								String strSapieVer = replyWords[3];
 								System.Console.WriteLine("SapieVersion["+ strSapieVer +"]");
 
-								if (printf_d[0] == "NAK")
+								if (replyWords[0] == "NAK")
 								{
-									if (printf_d[4] == "VERSION")
+									if (replyWords[4] == "VERSION")
 									{
 										mainForm.SetDescription(notice_olds_01, notice_olds_02, notice_olds_03, null);
 										mainForm.SetFromStyleDirectLaunchEndFailure();
 										System.Console.WriteLine("[" + str + "]起動失敗：古い");
 										break;
 									}
-									if (printf_d[4] == "BUSY")
+									if (replyWords[4] == "BUSY")
 									{
 										mainForm.SetDescription(notice_busy_01, notice_busy_02, notice_busy_03, null);
 										mainForm.SetFromStyleDirectLaunchEndFailure();
 										System.Console.WriteLine("[" + str + "]起動失敗：忙しい");
 										break;
 									}
-									else if (printf_d[4] == "ALREADY")
+									else if (replyWords[4] == "ALREADY")
 									{
 										mainForm.SetDescription(notice_already_01, notice_already_02, notice_already_03, null);
 										mainForm.SetFromStyleDirectLaunchEndFailure();
