@@ -172,7 +172,7 @@ namespace PalroSelector
 			// bIsPreset was just set to true, so the direct-launch style is always applied in this
 			// overload.
 			if (bIsPreset) {
-				mainForm.SetFromStyleDirectLaunch();
+				mainForm.SetFormStyleDirectLaunch();
 			}
 			
 			// The search starts before the dialog opens; its results reach the form through
@@ -674,7 +674,7 @@ namespace PalroSelector
 				if (index == -1)
 				{
 					mainForm.SetDescription(notice_lost_01, notice_lost_02, notice_lost_03, null);
-					mainForm.SetFromStyleDirectLaunchEndFailure();
+					mainForm.SetFormStyleDirectLaunchEndFailure();
 				}
 			}
 		}
@@ -929,7 +929,7 @@ namespace PalroSelector
 								iRet = 3;	// 起動失敗(忙しい)
 								// 「PALROが忙しいようなので実行できません。」
 								mainForm.SetDescription(notice_busy_01, notice_busy_02, notice_busy_03, null);
-								mainForm.SetFromStyleDirectLaunchEndFailure();
+								mainForm.SetFormStyleDirectLaunchEndFailure();
 								System.Console.WriteLine("[" + str + "]起動失敗：忙しい");
 							}
 							else
@@ -954,7 +954,7 @@ namespace PalroSelector
 				System.Console.WriteLine(ex.Message);
 				//「PALROが見つかりませんでした。」
 				mainForm.SetDescription(notice_tout_01, notice_tout_02, notice_tout_03, null);
-				mainForm.SetFromStyleDirectLaunchEndFailure();
+				mainForm.SetFormStyleDirectLaunchEndFailure();
 				// エラー終了
 			}
 			// 5回リトライした場合
@@ -962,7 +962,7 @@ namespace PalroSelector
 			{
 				// 「PALROが見つかりませんでした。」
 				mainForm.SetDescription(notice_tout_01, notice_tout_02, notice_tout_03, null);
-				mainForm.SetFromStyleDirectLaunchEndFailure();
+				mainForm.SetFormStyleDirectLaunchEndFailure();
 			}
 
 			System.Console.WriteLine("認証有無チェック. ret=" + iRet.ToString());
@@ -1052,7 +1052,7 @@ namespace PalroSelector
 				System.Console.WriteLine(ex.Message);
 				//「PALROが見つかりませんでした。」
 				mainForm.SetDescription(notice_tout_01, notice_tout_02, notice_tout_03, null);
-				mainForm.SetFromStyleDirectLaunchEndFailure();
+				mainForm.SetFormStyleDirectLaunchEndFailure();
 				// エラー終了
 			}
 			// 5回リトライした場合
@@ -1060,7 +1060,7 @@ namespace PalroSelector
 			{
 				// 「PALROが見つかりませんでした。」
 				mainForm.SetDescription(notice_tout_01, notice_tout_02, notice_tout_03, null);
-				mainForm.SetFromStyleDirectLaunchEndFailure();
+				mainForm.SetFormStyleDirectLaunchEndFailure();
 			}
 
 			System.Console.WriteLine("認証チェック. ret=" + iRet.ToString());
@@ -1137,7 +1137,7 @@ namespace PalroSelector
 				System.Console.WriteLine(ex.Message);
 				//「PALROが見つかりませんでした。」
 				mainForm.SetDescription(notice_tout_01, notice_tout_02, notice_tout_03, null);
-				mainForm.SetFromStyleDirectLaunchEndFailure();
+				mainForm.SetFormStyleDirectLaunchEndFailure();
 				// エラー終了
 			}
 			// 5回リトライした場合
@@ -1145,7 +1145,7 @@ namespace PalroSelector
 			{
 				// 「PALROが見つかりませんでした。」
 				mainForm.SetDescription(notice_tout_01, notice_tout_02, notice_tout_03, null);
-				mainForm.SetFromStyleDirectLaunchEndFailure();
+				mainForm.SetFormStyleDirectLaunchEndFailure();
 			}
 
 			return iRet;
@@ -1236,14 +1236,14 @@ namespace PalroSelector
 								if (replyWords[0] == "ACK")
 								{
 									mainForm.SetDescription(notice_olds_01, notice_olds_02, notice_olds_03, null);
-									mainForm.SetFromStyleDirectLaunchEndFailure();
+									mainForm.SetFormStyleDirectLaunchEndFailure();
 									System.Console.WriteLine("[" + str + "]起動失敗：古い");
 									break;
 								}
 								else if (replyWords[0] == "NAK")
 								{
 									mainForm.SetDescription(notice_olds_01, notice_olds_02, notice_olds_03, null);
-									mainForm.SetFromStyleDirectLaunchEndFailure();
+									mainForm.SetFormStyleDirectLaunchEndFailure();
 									System.Console.WriteLine("[" + str + "]起動失敗：古い");
 									break;
 								}
@@ -1285,28 +1285,28 @@ namespace PalroSelector
 									if (replyWords[4] == "VERSION")
 									{
 										mainForm.SetDescription(notice_olds_01, notice_olds_02, notice_olds_03, null);
-										mainForm.SetFromStyleDirectLaunchEndFailure();
+										mainForm.SetFormStyleDirectLaunchEndFailure();
 										System.Console.WriteLine("[" + str + "]起動失敗：古い");
 										break;
 									}
 									if (replyWords[4] == "BUSY")
 									{
 										mainForm.SetDescription(notice_busy_01, notice_busy_02, notice_busy_03, null);
-										mainForm.SetFromStyleDirectLaunchEndFailure();
+										mainForm.SetFormStyleDirectLaunchEndFailure();
 										System.Console.WriteLine("[" + str + "]起動失敗：忙しい");
 										break;
 									}
 									else if (replyWords[4] == "ALREADY")
 									{
 										mainForm.SetDescription(notice_already_01, notice_already_02, notice_already_03, null);
-										mainForm.SetFromStyleDirectLaunchEndFailure();
+										mainForm.SetFormStyleDirectLaunchEndFailure();
 										System.Console.WriteLine("[" + str + "]起動失敗：他のひとが使ってる");
 										break;
 									}
 									else
 									{	// 読めないエラーなので忙しいって返しとこ
 										mainForm.SetDescription(notice_busy_01, notice_busy_02, notice_busy_03, null);
-										mainForm.SetFromStyleDirectLaunchEndFailure();
+										mainForm.SetFormStyleDirectLaunchEndFailure();
 										System.Console.WriteLine("[" + str + "]起動失敗：その他（とりあえず忙しいを表示）");
 										break;
 									}
@@ -1329,7 +1329,7 @@ namespace PalroSelector
 				System.Console.WriteLine(ex.Message);
 				//「PALROが見つかりませんでした。」
 				mainForm.SetDescription(notice_tout_01, notice_tout_02, notice_tout_03, null);
-				mainForm.SetFromStyleDirectLaunchEndFailure();
+				mainForm.SetFormStyleDirectLaunchEndFailure();
 				// エラー終了
 			}
 			// 10回リトライした場合
@@ -1338,7 +1338,7 @@ namespace PalroSelector
 				System.Console.WriteLine("2:" + notice_tout_01);
 				// 「PALROに接続できませんでした。」
 				mainForm.SetDescription(notice_retry_01, notice_retry_02, notice_retry_03, null);
-				mainForm.SetFromStyleDirectLaunchEndFailure();
+				mainForm.SetFormStyleDirectLaunchEndFailure();
 			}
 
 			return iRet;
@@ -1451,12 +1451,12 @@ namespace PalroSelector
 						System.Console.WriteLine("3:" + notice_tout_01);
 						this.mainForm.SetDescription(notice_tout_01, notice_tout_02, notice_tout_03, null);
 						this.mainForm.SetErrorStatus();
-						this.mainForm.SetFromStyleDirectLaunchEndFailure();
+						this.mainForm.SetFormStyleDirectLaunchEndFailure();
 					}
 					return;
 			}
 			this.mainForm.SetErrorStatus();
-			this.mainForm.SetFromStyleDirectLaunchEndFailure();
+			this.mainForm.SetFormStyleDirectLaunchEndFailure();
 
 		}
 
@@ -1519,7 +1519,7 @@ namespace PalroSelector
 		//未対応メッセージ表示
 		public void showNotCompatible() {
 			this.mainForm.SetDescription(this.notice_not_compatible_01, this.notice_not_compatible_02, this.notice_not_compatible_03, null);
-			mainForm.SetFromStyleDirectLaunchEndFailure();
+			mainForm.SetFormStyleDirectLaunchEndFailure();
 			System.Console.WriteLine("PALRO未対応");
 			return;
 		}

@@ -237,7 +237,7 @@ namespace PalroSelector
 		}
 
 		// 一覧を出さず、見つけたPALROをそのまま起動します。
-		public void SetFromStyleDirectLaunch()
+		public void SetFormStyleDirectLaunch()
 		{
 			m_bDirectLaunch = true;
 			lvPalro.Visible = false;
@@ -247,7 +247,7 @@ namespace PalroSelector
 		}
 
 		// 起動に失敗したので、一覧から選び直せるようにします。
-		public void SetFromStyleDirectLaunchEndFailure()
+		public void SetFormStyleDirectLaunchEndFailure()
 		{
 			m_bFailed = true;
 			m_entSelected = new PalroEntry();
@@ -337,7 +337,7 @@ namespace PalroSelector
 			if (!m_bFailed)
 			{
 				SetDescription(m_clsParent.notice_retry_01, m_clsParent.notice_retry_02, m_clsParent.notice_retry_03, null);
-				SetFromStyleDirectLaunchEndFailure();
+				SetFormStyleDirectLaunchEndFailure();
 			}
 		}
 
