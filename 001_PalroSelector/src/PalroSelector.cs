@@ -498,7 +498,7 @@ namespace PalroSelector
 				catch(SocketException ex)
 				{
 					System.Console.WriteLine(ex.ErrorCode.ToString()+":"+ex.Message);
-					if (ex.ErrorCode == 10048)
+					if (ex.ErrorCode == (int)SocketError.AddressAlreadyInUse)
 					{
 						// Looks up who owns palroPort: if this process owns it the port clash is
 						// not reported as "in use" by another program; only the first entry in the
@@ -1492,10 +1492,10 @@ namespace PalroSelector
 						sendOK = false;
 					}
 
-					IPEndPoint ipep2 = null;
-					byte[] byteArry = udpclit.Receive(ref ipep2);
+					IPEndPoint senderEP = null;
+					byte[] replyBytes = udpclit.Receive(ref senderEP);
 
-					if (Encoding.UTF8.GetString(byteArry) == "REQ READY CTRP")
+					if (Encoding.UTF8.GetString(replyBytes) == "REQ READY CTRP")
 					{
 						sendOK = true;
 					}
