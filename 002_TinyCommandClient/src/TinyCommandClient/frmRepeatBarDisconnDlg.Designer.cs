@@ -52,7 +52,7 @@ namespace TinyCommandClient
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "PALROと切断中...";
-            this.Shown += new System.EventHandler(this.frmRepeatBarDisconnDlg_Activated);
+            this.Shown += new System.EventHandler(this.frmRepeatBarDisconnDlg_Shown);
             this.ResumeLayout(false);
 
         }

@@ -7,7 +7,7 @@ namespace TinyCommandClient
     {
         private CActiveManager m_clsActiveManager;
         private CHttpClient m_clsHttpClient;
-        private bool m_bIsFormActived;
+        private bool m_bIsFormShown;
 
         public frmRepeatBarDisconnDlg(CActiveManager clsActiveManager)
         {
@@ -21,13 +21,13 @@ namespace TinyCommandClient
             this.StartPosition = FormStartPosition.CenterParent;
         }
 
-        private void frmRepeatBarDisconnDlg_Activated(object sender, EventArgs e)
+        private void frmRepeatBarDisconnDlg_Shown(object sender, EventArgs e)
         {
             // Hooked to Shown: Mono raises Activated only when a window manager reports the active
             // window. The flag runs the disconnect sequence once.
-            if (!m_bIsFormActived)
+            if (!m_bIsFormShown)
             {
-                m_bIsFormActived = true;
+                m_bIsFormShown = true;
 
                 m_clsHttpClient.SetStopHealthCheck(false);
 
