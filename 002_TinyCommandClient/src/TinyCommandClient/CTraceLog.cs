@@ -73,21 +73,21 @@ namespace TinyCommandClient
         {
             DateTime dt_now = DateTime.Now;
             string[] arLogFile = Directory.GetFiles(m_strLogFileDir, "*.log");
-            foreach (string strDir in arLogFile)
+            foreach (string strLogFile in arLogFile)
             {
-                DateTime dt = Directory.GetCreationTime(strDir);
+                DateTime dt = Directory.GetCreationTime(strLogFile);
                 DateTime d1 = new DateTime(dt_now.Year, dt_now.Month, dt_now.Day);
                 DateTime d2 = new DateTime(dt.Year, dt.Month, dt.Day);
                 TimeSpan ts = d1 - d2;
-                int iret = ts.Days;
+                int nDays = ts.Days;
                 // Dates without the time of day are compared. A file created on the 1st is deleted
                 // from the 8th on.
-                if ((0 <= iret) && (7 <= iret))
+                if ((0 <= nDays) && (7 <= nDays))
                 {
-                    FileAttributes attr = File.GetAttributes(strDir);
+                    FileAttributes attr = File.GetAttributes(strLogFile);
                     // File.Delete refuses read-only files, so that flag is cleared first.
-                    File.SetAttributes(strDir, attr & ~FileAttributes.ReadOnly);
-                    File.Delete(strDir);
+                    File.SetAttributes(strLogFile, attr & ~FileAttributes.ReadOnly);
+                    File.Delete(strLogFile);
                 }
             }
         }
