@@ -71,7 +71,7 @@ namespace TinyCommandClient
                 row.Cells[0].Value = info.Value.strTitle;
                 row.Cells[1].Value = info.Value.strUpdate;
                 // システム用は削除不可
-                if (0 != row.DataType)
+                if ((int)frmTinyCommand.eDataType.PALRO != row.DataType)
                 {
                     row.Cells[2].Value = Properties.Resources.papientry_delete;
                     row.Cells[2].ToolTipText = "削除";
@@ -143,7 +143,7 @@ namespace TinyCommandClient
                 return;
             }
             CDataGridViewRow row = (CDataGridViewRow)dgvSceList.Rows[e.RowIndex];
-            if (0 == row.DataType)
+            if ((int)frmTinyCommand.eDataType.PALRO == row.DataType)
             {
                 return;
             }
