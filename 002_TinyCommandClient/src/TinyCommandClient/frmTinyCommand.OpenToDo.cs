@@ -574,7 +574,7 @@ namespace TinyCommandClient
             SortedDictionary<int, PictureBox> image_info_list = new SortedDictionary<int, PictureBox>();        // 画像情報リスト
             // Snapshot of the main row list, taken before loading because OpenSceFile clears
             // m_line_info_list.
-            var test_info_dic = new SortedDictionary<int, stLineInfo>(m_line_info_list);
+            var saved_line_info_list = new SortedDictionary<int, stLineInfo>(m_line_info_list);
 
             DrawSceData(grdData, bReadOnly, bVisibleError, ref caiwa_info_list, ref line_info_list, ref image_info_list, strTargetFile);
 
@@ -582,7 +582,7 @@ namespace TinyCommandClient
             // to, and line_info_list now refers to that object. Here the field is pointed at the
             // copy taken before loading. The caller gets the loaded rows, and the main step list
             // keeps its previous ones.
-            m_line_info_list = test_info_dic;
+            m_line_info_list = saved_line_info_list;
         }
 
         /// <summary>
@@ -653,8 +653,8 @@ namespace TinyCommandClient
             string[] tabs;
             string strVersion = "none";
             int nJumpLine = -1;
-            string osakasen = string.Empty;
-            string tenbosen = string.Empty;
+            string strYesJump = string.Empty;
+            string strNoJump = string.Empty;
 
             grdData.Rows.Clear();
             grdData.ClearSelection();
@@ -706,9 +706,9 @@ namespace TinyCommandClient
                     if (-1 != nJumpLine)
                     {
                         string strJumpTemp = String.Empty;
-                        strJumpTemp += osakasen;
+                        strJumpTemp += strYesJump;
                         strJumpTemp += ",";
-                        strJumpTemp += tenbosen;
+                        strJumpTemp += strNoJump;
                         if (caiwa_info_list.ContainsKey(nJumpLine))
                         {
                             stCaiwaInfo work_caiwa = caiwa_info_list[nJumpLine];
@@ -717,8 +717,8 @@ namespace TinyCommandClient
                         }
                     }
                     nJumpLine = -1;
-                    osakasen = string.Empty;
-                    tenbosen = string.Empty;
+                    strYesJump = string.Empty;
+                    strNoJump = string.Empty;
 
                     if (m_command_info_list.ContainsValue(strCmdTmp))
                     {
@@ -736,15 +736,15 @@ namespace TinyCommandClient
                             bParamNg = true;
                         }
                         strDispText = String.Empty;
-                        int rowList = grdData.Rows.Add(strExecNo, strCmd, strDispText);
+                        int nRowIndex = grdData.Rows.Add(strExecNo, strCmd, strDispText);
 
                         // 赤色
                         if (bVisibleError)
                         {
                             if (bParamNg)
                             {
-                                grdData.Rows[rowList].DefaultCellStyle.ForeColor = System.Drawing.Color.Red;
-                                grdData.Rows[rowList].DefaultCellStyle.SelectionForeColor = System.Drawing.Color.Red;
+                                grdData.Rows[nRowIndex].DefaultCellStyle.ForeColor = System.Drawing.Color.Red;
+                                grdData.Rows[nRowIndex].DefaultCellStyle.SelectionForeColor = System.Drawing.Color.Red;
                                 bAllParamOk = false;
                             }
                         }
@@ -754,34 +754,34 @@ namespace TinyCommandClient
                         lineInfo.nExecNo = Int32.Parse(strExecNo);
                         lineInfo.strCmd = strCmd;
                         lineInfo.strParam = string.Empty;
-                        m_line_info_list.Add(rowList, lineInfo);
+                        m_line_info_list.Add(nRowIndex, lineInfo);
 
                         grdData.ClearSelection();
                         // The new row is made current before SetDispParam runs; the final
                         // selection is reset to row 0 after the whole file is read.
-                        grdData.CurrentCell = grdData[0, rowList];
+                        grdData.CurrentCell = grdData[0, nRowIndex];
 
-                        SetDispParam(strCmd, strParam, true, rowList);
+                        SetDispParam(strCmd, strParam, true, nRowIndex);
 
                         // Read the entry back after SetDispParam instead of reusing the local
                         // lineInfo, which was added with an empty parameter.
-                        lineInfo = m_line_info_list[rowList];
+                        lineInfo = m_line_info_list[nRowIndex];
                         GetDispParam(false, strCmd, lineInfo.strParam, ref strDispText);
-                        grdData.Rows[rowList].Cells[2].Value = strDispText;
+                        grdData.Rows[nRowIndex].Cells[2].Value = strDispText;
                         if (EXEC_CMD_NAME_QUESTION == strCmd)
                         {
                             bool question_end = false;
                             stCaiwaInfo question_info = new stCaiwaInfo();
-                            string[] tabs_2 = strParam.Split(',');
+                            string[] question_params = strParam.Split(',');
                             // The parameter must be exactly "question,yes line,no line", and both
                             // line numbers must parse as integers or Int32.Parse throws. With any
                             // other field count no branch info is stored, and the row keeps the
                             // text from GetDispParam.
-                            if (3 == tabs_2.Count())
+                            if (3 == question_params.Count())
                             {
-                                question_info.strQuestion = tabs_2[0];
-                                question_info.nYesJumpLine = Int32.Parse(tabs_2[1]);
-                                question_info.nNoJumpLine = Int32.Parse(tabs_2[2]);
+                                question_info.strQuestion = question_params[0];
+                                question_info.nYesJumpLine = Int32.Parse(question_params[1]);
+                                question_info.nNoJumpLine = Int32.Parse(question_params[2]);
 
                                 question_info.strQuestionEndText = String.Empty;
                                 question_info.strQuestionJump = String.Empty;
@@ -836,7 +836,7 @@ namespace TinyCommandClient
                                     {
                                         continue;
                                     }
-                                    osakasen = tabs[2];
+                                    strYesJump = tabs[2];
                                 }
                                 //no
                                 if ((line = cStreamReader.ReadLine()) != null)
@@ -876,54 +876,54 @@ namespace TinyCommandClient
                                     {
                                         continue;
                                     }
-                                    tenbosen = tabs[2];
+                                    strNoJump = tabs[2];
                                 }
                                 if (question_end)
                                 {
                                     line = cStreamReader.ReadLine();
                                 }
-                                else if(string.Empty != osakasen && string.Empty != tenbosen)
+                                else if(string.Empty != strYesJump && string.Empty != strNoJump)
                                 {
                                     //読み込んだ値をセット
                                     string strJumpTemp = String.Empty;
-                                    strJumpTemp += osakasen;
+                                    strJumpTemp += strYesJump;
                                     strJumpTemp += ",";
-                                    strJumpTemp += tenbosen;
+                                    strJumpTemp += strNoJump;
 
                                     question_info.strQuestionJump = strJumpTemp;
 
                                     nJumpLine = -1;
-                                    osakasen = string.Empty;
-                                    tenbosen = string.Empty;
+                                    strYesJump = string.Empty;
+                                    strNoJump = string.Empty;
                                 }
                                 else
                                 {
                                     nJumpLine = -1;
-                                    osakasen = string.Empty;
-                                    tenbosen = string.Empty;
+                                    strYesJump = string.Empty;
+                                    strNoJump = string.Empty;
                                 }
 
-                                caiwa_info_list[rowList] = question_info;
+                                caiwa_info_list[nRowIndex] = question_info;
 
-                                grdData.Rows[rowList].Cells[2].Value = question_info.strQuestion;
+                                grdData.Rows[nRowIndex].Cells[2].Value = question_info.strQuestion;
 
                             }
                   
                         }
-                        else if (EXEC_CMD_NAME_PHOTO == strCmd && !image_info_list.ContainsKey(rowList))        //撮影の場合、予測用画像を作成
+                        else if (EXEC_CMD_NAME_PHOTO == strCmd && !image_info_list.ContainsKey(nRowIndex))        //撮影の場合、予測用画像を作成
                         {
                             PictureBox foreImage = new PictureBox();
                             ((System.ComponentModel.ISupportInitialize)(foreImage)).BeginInit();
                             foreImage.Image = global::TinyCommandClient.Properties.Resources.InitialImage;
                             foreImage.Location = pbPhoto.Location;
-                            foreImage.Name = "pic" + rowList.ToString();
+                            foreImage.Name = "pic" + nRowIndex.ToString();
                             foreImage.Size = pbPhoto.Size;
                             foreImage.SizeMode = PictureBoxSizeMode.StretchImage;
                             foreImage.TabStop = false;
                             foreImage.Visible = false;
                             pnlPhoto.Controls.Add(foreImage);
                             ((System.ComponentModel.ISupportInitialize)(foreImage)).EndInit();
-                            image_info_list.Add(rowList, foreImage);
+                            image_info_list.Add(nRowIndex, foreImage);
                         }
                     }
                 }
@@ -932,12 +932,12 @@ namespace TinyCommandClient
             cStreamReader.Close();
             cStreamReader.Dispose();
 
-            if(-1 != nJumpLine && string.Empty != osakasen && string.Empty != tenbosen)
+            if(-1 != nJumpLine && string.Empty != strYesJump && string.Empty != strNoJump)
             {
                 string strJumpTemp = String.Empty;
-                strJumpTemp += osakasen;
+                strJumpTemp += strYesJump;
                 strJumpTemp += ",";
-                strJumpTemp += tenbosen;
+                strJumpTemp += strNoJump;
                 if(caiwa_info_list.ContainsKey(nJumpLine))
                 {
                     stCaiwaInfo work_caiwa = caiwa_info_list[nJumpLine];
@@ -1107,13 +1107,13 @@ namespace TinyCommandClient
                     }
                     string strDispText = string.Empty;
 
-                    int rowList = dgvPrgList.Rows.Add(strExecNo, strCmd, strDispText);
+                    int nRowIndex = dgvPrgList.Rows.Add(strExecNo, strCmd, strDispText);
 
                     // 赤色
                     if (bParamNg)
                     {
-                        dgvPrgList.Rows[rowList].DefaultCellStyle.ForeColor = System.Drawing.Color.Red;
-                        dgvPrgList.Rows[rowList].DefaultCellStyle.SelectionForeColor = System.Drawing.Color.Red;
+                        dgvPrgList.Rows[nRowIndex].DefaultCellStyle.ForeColor = System.Drawing.Color.Red;
+                        dgvPrgList.Rows[nRowIndex].DefaultCellStyle.SelectionForeColor = System.Drawing.Color.Red;
                         bAllParamOk = false;
                     }
 
@@ -1122,37 +1122,37 @@ namespace TinyCommandClient
                     lineInfo.nExecNo = Int32.Parse(strExecNo);
                     lineInfo.strCmd = strCmd;
                     lineInfo.strParam = string.Empty;
-                    m_line_info_list.Add(rowList, lineInfo);
+                    m_line_info_list.Add(nRowIndex, lineInfo);
 
                     dgvPrgList.ClearSelection();
-                    dgvPrgList.CurrentCell = dgvPrgList[0, rowList];
+                    dgvPrgList.CurrentCell = dgvPrgList[0, nRowIndex];
 
-                    SetDispParam(strCmd, strParam, true, rowList);
+                    SetDispParam(strCmd, strParam, true, nRowIndex);
 
-                    lineInfo = m_line_info_list[rowList];
+                    lineInfo = m_line_info_list[nRowIndex];
                     GetDispParam(false, strCmd, lineInfo.strParam, ref strDispText);
-                    dgvPrgList.Rows[rowList].Cells[2].Value = strDispText;
+                    dgvPrgList.Rows[nRowIndex].Cells[2].Value = strDispText;
 
-                    if (EXEC_CMD_NAME_PHOTO == strCmd && !m_image_info_list.ContainsKey(rowList))        //撮影の場合、予測用画像を作成
+                    if (EXEC_CMD_NAME_PHOTO == strCmd && !m_image_info_list.ContainsKey(nRowIndex))        //撮影の場合、予測用画像を作成
                     {
                         PictureBox foreImage = new PictureBox();
                         ((System.ComponentModel.ISupportInitialize)(foreImage)).BeginInit();
                         foreImage.Image = global::TinyCommandClient.Properties.Resources.InitialImage;
                         foreImage.Location = pbPhoto.Location;
-                        foreImage.Name = "pic" + rowList.ToString();
+                        foreImage.Name = "pic" + nRowIndex.ToString();
                         foreImage.Size = pbPhoto.Size;
                         foreImage.SizeMode = PictureBoxSizeMode.StretchImage;
                         foreImage.TabStop = false;
                         foreImage.Visible = false;
                         pnlPhoto.Controls.Add(foreImage);
                         ((System.ComponentModel.ISupportInitialize)(foreImage)).EndInit();
-                        m_image_info_list.Add(rowList, foreImage);
+                        m_image_info_list.Add(nRowIndex, foreImage);
                     }
 
                     if (bParamNg)
                     {
-                        dgvPrgList.Rows[rowList].DefaultCellStyle.ForeColor = System.Drawing.Color.Red;
-                        dgvPrgList.Rows[rowList].DefaultCellStyle.SelectionForeColor = System.Drawing.Color.Red;
+                        dgvPrgList.Rows[nRowIndex].DefaultCellStyle.ForeColor = System.Drawing.Color.Red;
+                        dgvPrgList.Rows[nRowIndex].DefaultCellStyle.SelectionForeColor = System.Drawing.Color.Red;
                         bAllParamOk = false;
                     }
                 }
