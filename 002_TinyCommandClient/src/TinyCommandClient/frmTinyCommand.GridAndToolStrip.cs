@@ -590,14 +590,14 @@ namespace TinyCommandClient
                         // comma-separated fields, so "a,b,c,7" gives 7. Any other field count or
                         // empty data gives 0. A non-numeric fourth field makes int.Parse throw.
                         if (EXEC_CMD_NAME_NECKSP == cmd) {
-                            int strid = 0;
+                            int neck_pos = 0;
                             if ((null != data) && (string.Empty != data)) {
-                                string[] strSt = data.Split(',');
-                                if (4 == strSt.Length) {
-                                    strid = int.Parse(strSt[3]);
+                                string[] csv = data.Split(',');
+                                if (4 == csv.Length) {
+                                    neck_pos = int.Parse(csv[3]);
                                 }
                             }
-                            this.InitMoveNeck(strid);
+                            this.InitMoveNeck(neck_pos);
                         }
 
                         if ((null == data) || (string.Empty == data)) {
@@ -832,9 +832,9 @@ namespace TinyCommandClient
                     }
                     else if (EXEC_CMD_NAME_TALK_MOTION == cmd) {
                         if (m_line_info_list.ContainsKey(row_index)) {
-                            var array = m_line_info_list[row_index].strParam.Split(',');
-                            if (2 == array.Length) {
-                                this.txtTalk.Text = array[0].Replace(REPLACE_LF, "\r\n");
+                            var csv = m_line_info_list[row_index].strParam.Split(',');
+                            if (2 == csv.Length) {
+                                this.txtTalk.Text = csv[0].Replace(REPLACE_LF, "\r\n");
                             } else {
                                 this.txtTalk.Text = string.Empty;
                             }
