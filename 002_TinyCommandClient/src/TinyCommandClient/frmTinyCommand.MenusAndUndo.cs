@@ -35,7 +35,7 @@ namespace TinyCommandClient
                 int iLineNum = 0;      // 行う
                 string strExecNo;      // 行番号
                 string strTmpLine;     // 行内容
-                int nValue = 0;
+                int nExecNo = 0;
                 bool bSkip = false;
 
                 // The file is rewritten from scratch as UTF-8 without a byte order mark; each grid
@@ -68,10 +68,10 @@ namespace TinyCommandClient
                     else
                     {
                         // 実行コマンド
-                        nValue = int.Parse((string)dgvPrgList.Rows[i].Cells[0].Value);
+                        nExecNo = int.Parse((string)dgvPrgList.Rows[i].Cells[0].Value);
                         // Re-formatting the parsed number normalises it, so a cell holding "007"
                         // is written as "7".
-                        strExecNo = nValue.ToString();
+                        strExecNo = nExecNo.ToString();
                         strExecNo += "\t";
                         //
                         strTmpLine = m_command_info_list[strCmdStr];	// 実行パラメータ。
@@ -127,26 +127,26 @@ namespace TinyCommandClient
                                     // replaced by the first matching entry of m_aylstQuestionEnd;
                                     // for example with ending "ka" and a table row {"ka", X},
                                     // "nanika" is written as "nani" followed by X.
-                                    int nFindLen = stCaiwaData.strQuestion.LastIndexOf(stCaiwaData.strQuestionEndText);
+                                    int nEndPos = stCaiwaData.strQuestion.LastIndexOf(stCaiwaData.strQuestionEndText);
                                     // A result of 0 means the ending starts the question (or the
                                     // question equals it), so the whole question is written
                                     // unchanged; a result of -1 (not found) reaches Substring and
                                     // throws.
-                                    if (0 != nFindLen)
+                                    if (0 != nEndPos)
                                     {
-                                        string strWkQst = stCaiwaData.strQuestion.Substring(0, nFindLen);
+                                        string strWkQst = stCaiwaData.strQuestion.Substring(0, nEndPos);
                                         strExecNo += strWkQst;
 
                                         // Each table entry is read as {ending, replacement}; an
                                         // entry with one element matching the ending would fail on
                                         // index 1.
-                                        foreach(string[] strValue in m_aylstQuestionEnd)
+                                        foreach(string[] arstrQuestionEnd in m_aylstQuestionEnd)
                                         {
-                                            if (0 < strValue.Count())
+                                            if (0 < arstrQuestionEnd.Count())
                                             {
-                                                if (stCaiwaData.strQuestionEndText == strValue[0])
+                                                if (stCaiwaData.strQuestionEndText == arstrQuestionEnd[0])
                                                 {
-                                                    strExecNo += strValue[1];
+                                                    strExecNo += arstrQuestionEnd[1];
                                                     break;
                                                 }
                                             }
