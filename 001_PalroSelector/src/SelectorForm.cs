@@ -32,7 +32,11 @@ namespace PalroSelector
 		{
 			if (this.InvokeRequired)
 			{
-				this.BeginInvoke(m);
+				// A search or launch thread may end after the dialog has closed: nothing is left to show then.
+				if (this.IsHandleCreated)
+				{
+					this.BeginInvoke(m);
+				}
 			}
 			else
 			{
