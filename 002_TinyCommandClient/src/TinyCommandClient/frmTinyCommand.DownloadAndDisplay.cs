@@ -774,7 +774,7 @@ namespace TinyCommandClient
 
 			if (m_line_info_list.ContainsKey(nIndex))
 			{
-				stLineInfo lineInfo = (stLineInfo)m_line_info_list[nIndex];
+				stLineInfo lineInfo = m_line_info_list[nIndex];
 				// Column 2 is updated only when the line still holds the same command, so a stale
 				// value cannot land on a changed line.
 				if (strCmd == lineInfo.strCmd)

@@ -738,7 +738,7 @@ namespace TinyCommandClient
                         // earliest in list order wins.
                         bFind = true;
                         nFindId = item.Key;
-                        FindInfo = (stDataInfo)item.Value;
+                        FindInfo = item.Value;
                         break;
                     }
                 }
@@ -1496,7 +1496,7 @@ namespace TinyCommandClient
                             bFind = true;
                             nFindId = item.Key;
                             stDataInfo FindInfo = new stDataInfo();
-                            FindInfo = (stDataInfo)item.Value;
+                            FindInfo = item.Value;
                             break;
                         }
                         else if (id == item.Key)
@@ -1506,7 +1506,7 @@ namespace TinyCommandClient
                             bIdFind = true;
                             nFindId = item.Key;
                             stDataInfo FindInfo = new stDataInfo();
-                            FindInfo = (stDataInfo)item.Value;
+                            FindInfo = item.Value;
                             break;
                         }
                     }
