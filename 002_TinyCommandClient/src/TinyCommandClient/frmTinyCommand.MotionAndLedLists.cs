@@ -22,7 +22,7 @@ namespace TinyCommandClient
                 // 行削除
                 CDataGridViewRow row = (CDataGridViewRow)dgv.Rows[e.RowIndex];
                 // Rows with DataType 0 are system data and cannot be deleted.
-                if (row.DataType == 0) return;  // システム用は削除不可
+                if (row.DataType == (int)eDataType.PALRO) return;  // システム用は削除不可
 
                 if (m_bConnect == false)
                 {
@@ -359,7 +359,7 @@ namespace TinyCommandClient
                 row.Cells[0].Value = pair.Value.strTitle;
                 // System rows get no update date and a blank image in place of the delete icon, so
                 // they show no delete action.
-                if (0 != row.DataType)
+                if ((int)eDataType.PALRO != row.DataType)
                 {
                     row.Cells[1].Value = pair.Value.strUpdate;
                     row.Cells[2].Value = TinyCommandClient.Properties.Resources.calender_edit;
@@ -537,7 +537,7 @@ namespace TinyCommandClient
                 if (bExist)
                 {
                     string strMsg = string.Empty;
-                    if (0 == stData.nDataType)
+                    if ((int)eDataType.PALRO == stData.nDataType)
                     {
                         // システムのファイル
                         strMsg = string.Format("「{0}」はシステムデータとして既に存在します。\r\n他の名前を入力してください。", strFileTitle);
@@ -697,7 +697,7 @@ namespace TinyCommandClient
             if (bExist)
             {
                 strMsg = string.Empty;
-                if (0 == stData.nDataType)
+                if ((int)eDataType.PALRO == stData.nDataType)
                 {
                     // システムのファイル
                     strMsg = string.Format("「{0}」はシステムデータとして既に存在します。\r\n他の名前を入力してください。", strFileTitle);
@@ -812,7 +812,7 @@ namespace TinyCommandClient
             {
                 // 行削除
                 CDataGridViewRow row = (CDataGridViewRow)dgv.Rows[e.RowIndex];
-                if (row.DataType == 0) return;  // システム用は削除不可
+                if (row.DataType == (int)eDataType.PALRO) return;  // システム用は削除不可
 
                 if (m_bConnect == false)
                 {

@@ -748,7 +748,7 @@ namespace TinyCommandClient
                 {
                     string strMessage = string.Empty;
                     //モーションタイプがシステムかどうか
-                    if (0 == FindInfo.nDataType)
+                    if ((int)eDataType.PALRO == FindInfo.nDataType)
                     {
                         //システムはシステムモーション連携で上書きするため
                         strMessage = string.Format("「{0}」はシステムデータとして既に存在します。\r\n他の名前を入力してください。", strTitle);
