@@ -94,7 +94,7 @@ namespace TinyCommandClient
 			if( 0 == string.Compare( extension , ".plr" , true ) )
 			{
 				// A ".plr" file only has its path recorded; its contents are not read here.
-				LoadTodoReleasePrl( strFilePath , ref todoReleaseInfo );
+				LoadTodoReleasePlr( strFilePath , ref todoReleaseInfo );
 
 				return;
 			}
@@ -119,7 +119,7 @@ namespace TinyCommandClient
 			}
 		}
 
-		private void LoadTodoReleasePrl( string strFilePath , ref stTodoReleaseInfo todoReleaseInfo )
+		private void LoadTodoReleasePlr( string strFilePath , ref stTodoReleaseInfo todoReleaseInfo )
 		{
 			try
 			{

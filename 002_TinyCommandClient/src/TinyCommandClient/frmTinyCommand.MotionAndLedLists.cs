@@ -590,14 +590,14 @@ namespace TinyCommandClient
 
                     // LED１件送信
                     m_strLedTitle = strFileTitle;
-                    string strParamData = openFileDialog1.FileName;
+                    string strLedFilePath = openFileDialog1.FileName;
 
                     ClearHttpRescode();
                     m_strPostdata = string.Empty;
                     m_clsActiveManager.SetQuery(true, "ReqMode_LedSave", "");
 
                     FileStream fs;
-                    fs = new FileStream(strParamData, FileMode.Open, FileAccess.Read);
+                    fs = new FileStream(strLedFilePath, FileMode.Open, FileAccess.Read);
                     byte[] data = new byte[fs.Length];
                     fs.Read(data, 0, (int)fs.Length);
                     fs.Close();
@@ -748,14 +748,14 @@ namespace TinyCommandClient
 
                     // Reads the file the LED editor wrote; if it does not exist, FileStream throws
                     // and the upload is skipped.
-                    string strParamData = System.IO.Path.GetTempPath() + "\\tmp.led";
+                    string strLedFilePath = System.IO.Path.GetTempPath() + "\\tmp.led";
 
                     ClearHttpRescode();
                     m_strPostdata = string.Empty;
                     m_clsActiveManager.SetQuery(true, "ReqMode_LedSave", "");
 
                     FileStream fs;
-                    fs = new FileStream(strParamData, FileMode.Open, FileAccess.Read);
+                    fs = new FileStream(strLedFilePath, FileMode.Open, FileAccess.Read);
                     byte[] data = new byte[fs.Length];
                     fs.Read(data, 0, (int)fs.Length);
                     fs.Close();
