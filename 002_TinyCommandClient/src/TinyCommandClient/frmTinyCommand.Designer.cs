@@ -1359,7 +1359,7 @@ namespace TinyCommandClient
             this.txtTalk.Size = new System.Drawing.Size(424, 576);
             this.txtTalk.TabIndex = 53;
             this.txtTalk.WatermarkText = "ここにしゃべる言葉を入力してください。";
-            this.txtTalk.TextChanged += new System.EventHandler(this.watermarkTextBox5_TextChanged_1);
+            this.txtTalk.TextChanged += new System.EventHandler(this.txtTalk_TextChanged);
             this.txtTalk.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtTalk_KeyDown);
             this.txtTalk.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtTalk_KeyPress);
             // 

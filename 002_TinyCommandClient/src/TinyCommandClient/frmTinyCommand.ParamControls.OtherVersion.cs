@@ -711,7 +711,7 @@ namespace TinyCommandClient
             CreateCaiwaInfo();
         }
 
-        private void watermarkTextBox5_TextChanged_1(object sender, EventArgs e)
+        private void txtTalk_TextChanged(object sender, EventArgs e)
         {
             string strTalk = string.Empty;
 

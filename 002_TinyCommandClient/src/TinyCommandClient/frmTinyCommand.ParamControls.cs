@@ -34,17 +34,17 @@ namespace TinyCommandClient
 			if (m_line_info_list.ContainsKey(nTargetRow))
 			{
 				stLineInfo stInfo = m_line_info_list[nTargetRow];
-				string strEXEC_CMD_NAME = stInfo.strCmd;
+				string strCmd = stInfo.strCmd;
 
 				// Passing true makes SetDispParam resolve the row itself and write the normalized
 				// parameter back into m_line_info_list before the display text is rebuilt.
-				SetDispParam(strEXEC_CMD_NAME, strPrms, true);
+				SetDispParam(strCmd, strPrms, true);
 
 				// Re-read after SetDispParam because stLineInfo is a struct: the copy taken above
 				// does not see the parameter just stored.
 				stInfo = m_line_info_list[nTargetRow];
 				string strDispString = "";
-				GetDispParam(false, strEXEC_CMD_NAME, stInfo.strParam, ref strDispString);
+				GetDispParam(false, strCmd, stInfo.strParam, ref strDispString);
 
 				// Column 2 of the program list shows the human-readable parameter text for the
 				// step.
@@ -423,16 +423,16 @@ namespace TinyCommandClient
 				stLineInfo stInfo = m_line_info_list[nRow];
 				stInfo.strParam = txtTalk.Text.Replace("\r\n", REPLACE_LF).Replace("\r", REPLACE_LF).Replace("\n", REPLACE_LF);
 
-				string strFormaceList = string.Empty;
+				string strMotionFile = string.Empty;
 				if (0 < grdMotion.SelectedRows.Count)
 				{
 					CDataGridViewRow selRow = (grdMotion.SelectedRows[0] as CDataGridViewRow);
 					// The motion part is the data file of the first selected motion row, or empty
 					// when none is selected.
-					strFormaceList = selRow.DataFile;
+					strMotionFile = selRow.DataFile;
 				}
 				stInfo.strParam += ",";
-				stInfo.strParam += strFormaceList;
+				stInfo.strParam += strMotionFile;
 				m_line_info_list[nRow] = stInfo;
 			}
 
@@ -869,7 +869,7 @@ namespace TinyCommandClient
 			CreateCaiwaInfo();
 		}
 
-		private void watermarkTextBox5_TextChanged_1(object sender, EventArgs e)
+		private void txtTalk_TextChanged(object sender, EventArgs e)
 		{
 			string strParam = string.Empty;
 
@@ -1119,9 +1119,9 @@ namespace TinyCommandClient
 			{
 				// The dictionary is copied first because it is cleared and refilled while being
 				// iterated; the sorted copy rebuilds it in row order.
-				SortedDictionary<int, stLineInfo> sdic = new SortedDictionary<int, stLineInfo>(m_line_info_list);
+				SortedDictionary<int, stLineInfo> old_line_info_list = new SortedDictionary<int, stLineInfo>(m_line_info_list);
 				m_line_info_list.Clear();
-				foreach (var lineinfo in sdic)
+				foreach (var lineinfo in old_line_info_list)
 				{
 					if (lineinfo.Value.strCmd == EXEC_CMD_NAME_SOUND &&
 						m_selected_file_sound == lineinfo.Value.strParam)
