@@ -440,8 +440,8 @@ namespace TinyCommandClient {
                 return false;
             }
             bool bRet = false;
-            string strSceTitile = string.Empty;
-            strSceTitile = txtSceTitle.Text;
+            string strSceTitle = string.Empty;
+            strSceTitle = txtSceTitle.Text;
             try {
                 if (InvokeRequired) {
                     // Off the UI thread the work is marshalled, and its result is returned.
@@ -456,10 +456,10 @@ namespace TinyCommandClient {
                         m_tmPhoto.Stop();
                     } else {
                         string strMsg = string.Empty;
-                        if (string.Empty == strSceTitile) {
+                        if (string.Empty == strSceTitle) {
                             strMsg = string.Format("プレビューの中断ができませんでした。");
                         } else {
-                            strMsg = string.Format("「{0}」のプレビューが中断できませんでした。", strSceTitile);
+                            strMsg = string.Format("「{0}」のプレビューが中断できませんでした。", strSceTitle);
                         }
                         MessageBox.Show(strMsg, strAplname,
                             MessageBoxButtons.OK, MessageBoxIcon.Warning,
