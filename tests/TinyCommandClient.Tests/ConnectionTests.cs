@@ -25,7 +25,7 @@ namespace TinyCommandClient.Tests
             }
         }
 
-        // The robot goes away: tmA's health check fails and the form asks whether to connect again (answered No).
+        // The robot goes away: m_tmHealthCheck's health check fails and the form asks whether to connect again (answered No).
         [Fact]
         public void LostLinkIsReportedWhenTheRobotStops()
         {
@@ -57,7 +57,7 @@ namespace TinyCommandClient.Tests
                 h.Ui(f => EditingTests.Click(f, "設定SToolStripMenuItem"));
                 Thread.Sleep(7000);
                 Assert.False(bAsked);
-                Assert.False(h.Ui(f => f.m_bConnect || f.m_tmA.Enabled));
+                Assert.False(h.Ui(f => f.m_bConnect || f.m_tmHealthCheck.Enabled));
             }
         }
     }

@@ -116,7 +116,7 @@ namespace TinyCommandClient
 
         /// <summary>
         /// Ends the repeated connection check. Callers pass true around command requests and false
-        /// before connection requests; both end it (the form's tmA checks the link every 3 s itself).
+        /// before connection requests; both end it (the form's m_tmHealthCheck checks the link every 3 s itself).
         /// </summary>
         public void SetStopHealthCheck(bool bStop)
         {
@@ -207,7 +207,7 @@ namespace TinyCommandClient
         }
 
         /// <summary>
-        /// The health check of the form's tmA: true when the robot answers.
+        /// The health check of the form's m_tmHealthCheck: true when the robot answers.
         /// </summary>
         public static bool ConnectCheckForStatus()
         {

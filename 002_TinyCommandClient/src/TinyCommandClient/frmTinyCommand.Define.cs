@@ -439,7 +439,7 @@ namespace TinyCommandClient
         internal string m_load_data = string.Empty;
         internal char[] m_arstrInvalidKey;
 
-        internal System.Timers.Timer m_tmA;
+        internal System.Timers.Timer m_tmHealthCheck;
         internal System.Timers.Timer m_tmExec;
         internal System.Timers.Timer m_tmPhoto;
         internal Thread m_thRecMotFinSync;

@@ -239,12 +239,12 @@ namespace TinyCommandClient
             // 
             // timer1
             // 
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick_1);
+            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             // 
             // tmConCheck
             // 
             this.tmConCheck.Interval = 1000;
-            this.tmConCheck.Tick += new System.EventHandler(this.timer1_Tick);
+            this.tmConCheck.Tick += new System.EventHandler(this.tmConCheck_Tick);
             // 
             // tmExec
             // 

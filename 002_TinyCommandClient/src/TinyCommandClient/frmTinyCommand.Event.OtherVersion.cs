@@ -55,9 +55,9 @@ namespace TinyCommandClient
 			}
 
 
-			if( true == m_tmA.Enabled)
+			if( true == m_tmHealthCheck.Enabled)
 			{
-				m_tmA.Stop();
+				m_tmHealthCheck.Stop();
 			}
 
 			tmConCheck.Stop();

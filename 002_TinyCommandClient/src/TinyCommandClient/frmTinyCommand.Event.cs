@@ -50,8 +50,8 @@ namespace TinyCommandClient {
                     Application.DoEvents();
                 }
             }
-            if (m_tmA.Enabled) {
-                m_tmA.Stop();
+            if (m_tmHealthCheck.Enabled) {
+                m_tmHealthCheck.Stop();
             }
 
             tmConCheck.Stop();

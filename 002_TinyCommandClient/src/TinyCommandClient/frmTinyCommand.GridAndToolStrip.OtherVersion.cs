@@ -885,7 +885,7 @@ namespace TinyCommandClient
         // [    引数   ] イベント
         // [    戻り値 ] なし
         //--------------------------------------------------
-        private void timer1_Tick(object sender, EventArgs e)
+        private void tmConCheck_Tick(object sender, EventArgs e)
         {
             if (m_bConnect == true)
             {
@@ -904,7 +904,7 @@ namespace TinyCommandClient
         // [    引数   ] イベント
         // [    戻り値 ] なし
         //--------------------------------------------------
-        private void tmA_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        private void tmHealthCheck_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             // Health checks are skipped while Connect is running, so the two never probe at the
             // same time.
@@ -928,18 +928,18 @@ namespace TinyCommandClient
                     {
                         if (10 <= m_nPreviewDisconnectCnt)
                         {
-                            if (m_tmA.Enabled == true)
+                            if (m_tmHealthCheck.Enabled == true)
                             {
-                                m_tmA.Stop();
+                                m_tmHealthCheck.Stop();
                             }
                             m_bConnect = false;
                         }
                     }
                     else if (3 <= m_nPreviewDisconnectCnt)
                     {
-                        if (m_tmA.Enabled == true)
+                        if (m_tmHealthCheck.Enabled == true)
                         {
-                            m_tmA.Stop();
+                            m_tmHealthCheck.Stop();
                         }
                         m_bConnect = false;
                     }
@@ -953,9 +953,9 @@ namespace TinyCommandClient
             {
                 // Outside preview mode, one failed check marks the connection as disconnected and
                 // stops the timer.
-                if (bSts == false && m_tmA.Enabled == true)
+                if (bSts == false && m_tmHealthCheck.Enabled == true)
                 {
-                    m_tmA.Stop();
+                    m_tmHealthCheck.Stop();
                 }
 
                 m_bConnect = bSts;

@@ -897,7 +897,7 @@ namespace TinyCommandClient
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e) {
         }
 
-        private void timer1_Tick(object sender, EventArgs e) {
+        private void tmConCheck_Tick(object sender, EventArgs e) {
             if(m_bConnect) {
                 // Images are compared by reference, so the connected image is set only when the
                 // disconnected one is showing.
@@ -909,7 +909,7 @@ namespace TinyCommandClient
             }
         }
 
-        private void tmA_Elapsed(object sender, ElapsedEventArgs e) {
+        private void tmHealthCheck_Elapsed(object sender, ElapsedEventArgs e) {
             // Ticks that fire while Connect is running return at once, so the health check here
             // never overlaps the check in ConnectServerOnce.
             if(m_bInConnect) {
@@ -931,16 +931,16 @@ namespace TinyCommandClient
                         // While walking, 10 misses in a row are tolerated instead of 3. At the
                         // 3000 ms interval set in Connect, that is about 30 s against about 9 s.
                         if(10 <= m_nPreviewDisconnectCnt) {
-                            if(m_tmA.Enabled) {
-                                m_tmA.Stop();
+                            if(m_tmHealthCheck.Enabled) {
+                                m_tmHealthCheck.Stop();
                             }
                             m_bConnect = false;
                             return;
                         }
                     } else {
                         if(3 <= m_nPreviewDisconnectCnt) {
-                            if(m_tmA.Enabled) {
-                                m_tmA.Stop();
+                            if(m_tmHealthCheck.Enabled) {
+                                m_tmHealthCheck.Stop();
                             }
                             m_bConnect = false;
                             return;
@@ -954,8 +954,8 @@ namespace TinyCommandClient
                 }
             } else { //接続状態を確認する
                 if(!bConnect) {
-                    if(m_tmA.Enabled) {
-                        m_tmA.Stop();
+                    if(m_tmHealthCheck.Enabled) {
+                        m_tmHealthCheck.Stop();
                     }
                 }
                 m_bConnect = bConnect;
@@ -1143,11 +1143,11 @@ namespace TinyCommandClient
 
 					// 接続確認用タイマー起動
 					// プレビューを行なっていない通常の常駐接続確認
-					if(!this.m_tmA.Enabled) {
-						this.m_tmA.Interval = 100d;
-						this.m_tmA.Start();
+					if(!this.m_tmHealthCheck.Enabled) {
+						this.m_tmHealthCheck.Interval = 100d;
+						this.m_tmHealthCheck.Start();
 						// Later health checks run every 3000 ms.
-						this.m_tmA.Interval = 3000d;
+						this.m_tmHealthCheck.Interval = 3000d;
 					}
 
 					string strCurSerialNo = Properties.Settings.Default.LastSeleltedSerialNo;
@@ -1166,8 +1166,8 @@ namespace TinyCommandClient
                     if(!this.ConnectServerOnce("ReqMode_HealthCheck", bDispDlg)) {
                         // On a failed first check, the timer and all flags go back to the
                         // not-connected state before returning.
-                        if(this.m_tmA.Enabled) {
-					        this.m_tmA.Stop();
+                        if(this.m_tmHealthCheck.Enabled) {
+					        this.m_tmHealthCheck.Stop();
 					    }
                         this.m_bConnect = false;
                         this.bIsCmdExec = false;
@@ -1180,8 +1180,8 @@ namespace TinyCommandClient
                     this.m_bFirstConnected = true;
 
                     // 接続確認用タイマー起動
-                    if(!this.m_tmA.Enabled) {
-						this.m_tmA.Start();
+                    if(!this.m_tmHealthCheck.Enabled) {
+						this.m_tmHealthCheck.Start();
 					}
 
                     // 無事接続出来たらフラグを設定しておく

@@ -553,10 +553,10 @@ namespace TinyCommandClient
             }
 
             // タイマーA（接続要求用）インスタンス化
-            m_tmA = new System.Timers.Timer(3000);  // msec
-            m_tmA.Elapsed += new ElapsedEventHandler(tmA_Elapsed);
+            m_tmHealthCheck = new System.Timers.Timer(3000);  // msec
+            m_tmHealthCheck.Elapsed += new ElapsedEventHandler(tmHealthCheck_Elapsed);
             // AutoReset makes the request repeat every 3 seconds until the timer is stopped.
-            m_tmA.AutoReset = true;
+            m_tmHealthCheck.AutoReset = true;
 
             // タイマーExec（応答要求用）インスタンス化
             m_tmExec = new System.Timers.Timer(500);           // msec

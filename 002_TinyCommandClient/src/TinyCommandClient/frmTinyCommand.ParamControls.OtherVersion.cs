@@ -754,7 +754,7 @@ namespace TinyCommandClient
             DispParam(strTalk);
         }
 
-        private void timer1_Tick_1(object sender, EventArgs e)
+        private void timer1_Tick(object sender, EventArgs e)
         {
             // The timer is stopped while the preview runs and started again afterwards, so the
             // interval counts from the end of a run rather than overlapping it.

@@ -912,7 +912,7 @@ namespace TinyCommandClient
 		#endregion
 
 		#region タイマー
-		private void timer1_Tick_1(object sender, EventArgs e)
+		private void timer1_Tick(object sender, EventArgs e)
 		{
 			// The timer is stopped during the preview run so ticks do not overlap, and restarted
 			// afterwards.

@@ -517,9 +517,9 @@ namespace TinyCommandClient
             // System.Timers.Timer raises Elapsed on a thread-pool thread, not the UI thread.
             // AutoReset repeats it every interval once started, and none of these timers is
             // started here.
-            this.m_tmA = new System.Timers.Timer(3000);
-            this.m_tmA.Elapsed += new System.Timers.ElapsedEventHandler(this.tmA_Elapsed);
-            this.m_tmA.AutoReset = true;
+            this.m_tmHealthCheck = new System.Timers.Timer(3000);
+            this.m_tmHealthCheck.Elapsed += new System.Timers.ElapsedEventHandler(this.tmHealthCheck_Elapsed);
+            this.m_tmHealthCheck.AutoReset = true;
 
             this.m_tmExec = new System.Timers.Timer(500);
             this.m_tmExec.Elapsed += new System.Timers.ElapsedEventHandler(this.tmExec_Elapsed);

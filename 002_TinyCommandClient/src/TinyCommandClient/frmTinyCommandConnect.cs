@@ -53,13 +53,13 @@ namespace TinyCommandClient
                 {
                     this.Cursor = Cursors.WaitCursor;
                     tmConCheck.Start();
-                    if (m_tmA.Enabled == false)
+                    if (m_tmHealthCheck.Enabled == false)
                     {
                         // A 100 ms first interval makes the first health check run almost at once.
                         // Later checks use 3000 ms.
-                        m_tmA.Interval = 100;
-                        m_tmA.Start();
-                        m_tmA.Interval = 3000;
+                        m_tmHealthCheck.Interval = 100;
+                        m_tmHealthCheck.Start();
+                        m_tmHealthCheck.Interval = 3000;
                     }
 
                     // 前回と異なるPALROを選択した場合
@@ -76,15 +76,15 @@ namespace TinyCommandClient
                         m_strSelSceTitle = String.Empty;
                     }
 
-                    // This flag also pauses the tmA health checks. Every exit path below must
+                    // This flag also pauses the m_tmHealthCheck health checks. Every exit path below must
                     // clear it.
                     m_bInConnect = true; // 二重起動防止
 
                     if (ConnectServerOnce("ReqMode_HealthCheck", bDispDlg) == false)
                     {
-                        if (m_tmA.Enabled == true)
+                        if (m_tmHealthCheck.Enabled == true)
                         {
-                            m_tmA.Stop();
+                            m_tmHealthCheck.Stop();
                         }
                         m_bConnect = false;
                         // コマンド実行中フラグをオフ
@@ -95,9 +95,9 @@ namespace TinyCommandClient
                     }
 
                     m_bFirstConnected = true;
-                    if (m_tmA.Enabled == false)
+                    if (m_tmHealthCheck.Enabled == false)
                     {
-                        m_tmA.Start();
+                        m_tmHealthCheck.Start();
                     }
                     m_bConnect = true;
                     m_connect_info = CONNECT_INFO.CONNECT;
