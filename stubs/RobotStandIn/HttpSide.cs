@@ -1,5 +1,5 @@
 // Stand-in for the robot's HTTP side: answers every request of the client's CHttpClient
-// (002_TinyCommandClient/src/TinyCommandClient/CHttpClient.cs, whose header comment is the transport).
+// (TinyCommandClient/src/TinyCommandClient/CHttpClient.cs, whose header comment is the transport).
 // Transport: HttpListener on http://127.0.0.1:50080/ (the client asks /tinycommand?cmd=ReqMode_X&value=Y,
 // unescaped); post data "KEY=value&KEY=value" as a UTF-8 body, split on '&' and at the first '=', values
 // decoded ('+' stays '+'); the HTTP status is the result code, the header X-Warning the warning code ("1001" too many ToDos);
