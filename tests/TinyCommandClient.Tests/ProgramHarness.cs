@@ -95,7 +95,9 @@ namespace TinyCommandClient.Tests
                 {
                     found = m_answers.FirstOrDefault(kv => kv.Key.IsInstanceOfType(f));
                 }
-                if (found.Value != null && f.Visible)
+                // Mono puts a form on screen while its Load handler still runs (Windows shows it after
+                // Load); a user acts on it once it has been shown (Mono's field shown_raised).
+                if (found.Value != null && f.Visible && (bool)Field(f, typeof(Form), "shown_raised"))
                 {
                     found.Value(f);
                 }
